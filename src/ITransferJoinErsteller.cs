@@ -1,0 +1,11 @@
+namespace ElvoNex.Datenzugriff
+{
+    /// <summary>
+    /// Supplies the JOIN part of the transfer query.
+    /// </summary>
+    public interface ITransferJoinErsteller
+    {
+
+        string ErstelleJoin();
+    }
+}
