@@ -1,0 +1,11 @@
+namespace GlobaleDefinitionen
+{
+    public enum LogLevel
+    {
+        Info = 0,
+        Fehler,
+        FEHLER = Fehler,
+        Error = Fehler,
+        Sehr_Schwerwiegend
+    }
+}
