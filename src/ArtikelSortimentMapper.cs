@@ -35,7 +35,7 @@ namespace ElvoNex.Datenzugriff
             return sortimente;
         }
 
-        private IEnumerable<GlobaleDefinitionen.Afsk> _HoleAsfk(ServerParameter parameter, int keyAgru, int keyAaus)
+        private IEnumerable<global::GlobaleDefinitionen.Afsk> _HoleAsfk(ServerParameter parameter, int keyAgru, int keyAaus)
         {
             Filterkriterium filterKeyAgru = _ErstelleFilterkriterium("afsk_key_agru", Operator.Gleich, keyAgru, Filtertyp.ANZEIGEN);
             Filterkriterium filterKeyAaus = _ErstelleFilterkriterium("afsk_key_aaus", Operator.Gleich, keyAaus, Filtertyp.ANZEIGEN);
@@ -45,7 +45,7 @@ namespace ElvoNex.Datenzugriff
             return _AfskMapper.HoleAlleFuerFilter(parameter, new List<Filterkriterium>() { filterKeyAgru, filterKeyAaus });
         }
 
-        private ObservableCollection<GlobaleDefinitionen.Afsg> _HoleAfsg(ServerParameter parameter, int keyAgru, int keyAaus)
+        private ObservableCollection<global::GlobaleDefinitionen.Afsg> _HoleAfsg(ServerParameter parameter, int keyAgru, int keyAaus)
         {
             Filterkriterium filterKeyAgru = _ErstelleFilterkriterium("afsg_key_agru", Operator.Gleich, keyAgru, Filtertyp.ANZEIGEN);
             Filterkriterium filterKeyAaus = _ErstelleFilterkriterium("afsg_key_aaus", Operator.Gleich, keyAaus, Filtertyp.ANZEIGEN);

@@ -1,4 +1,4 @@
-namespace GlobaleDefinitionen
+namespace ElvoNex
 {
     public enum LogLevel
     {

@@ -24,6 +24,11 @@ namespace ElvoNex.SqlServerStandIn
             "REPLICATE", "SPACE", "STUFF", "STR", "FORMAT", "CONCAT", "IFNULL", "COALESCE", "DECRYPTBYKEY"
         };
 
+        private static readonly HashSet<string> _Schluesselwoerter = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "AND", "OR", "NOT", "IN", "THEN", "ELSE", "WHEN", "SELECT", "WHERE", "ON", "AS", "BY", "EXISTS", "RETURN", "CASE"
+        };
+
         private static readonly Dictionary<string, string> _Umbenennungen = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
         {
             { "ISNULL", "IFNULL" }, { "LEFT", "SQL_LEFT" }, { "RIGHT", "SQL_RIGHT" }, { "SUBSTRING", "substr" },
@@ -291,8 +296,11 @@ namespace ElvoNex.SqlServerStandIn
                 {
                     if (t[k].Ist(")")) tiefe++;
                     else if (t[k].Ist("(") && --tiefe == 0)
-                        return k > 0 && t[k - 1].Art == TokenArt.Wort && _Textfunktionen.Contains(t[k - 1].Text)
-                               || k + 1 < i && _IstText(t, i - 1, true) && t[k + 1].Art != TokenArt.Wort;
+                    {
+                        if (k > 0 && t[k - 1].Art == TokenArt.Wort && !_Schluesselwoerter.Contains(t[k - 1].Text))
+                            return _Textfunktionen.Contains(t[k - 1].Text);
+                        return k + 1 < i && _IstText(t, i - 1, true);
+                    }
                 }
             }
             if (!links && token.Ist("("))

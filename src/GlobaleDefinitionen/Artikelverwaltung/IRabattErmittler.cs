@@ -1,0 +1,7 @@
+namespace GlobaleDefinitionen.Artikelverwaltung
+{
+    public interface IRabattErmittler
+    {
+        decimal BerechneRabatt(decimal ekBrutto, decimal ekNetto, decimal ekKosten);
+    }
+}

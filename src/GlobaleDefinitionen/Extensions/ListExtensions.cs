@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace GlobaleDefinitionen.Extensions
+{
+    public static class ListExtensions
+    {
+        public static void AddRange<T>(this IList<T> liste, IEnumerable<T> elemente)
+        {
+            foreach (T element in elemente) liste.Add(element);
+        }
+    }
+}
