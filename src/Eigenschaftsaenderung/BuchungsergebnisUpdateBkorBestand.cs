@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff.Eigenschaftsaenderung
+{
+    public class BuchungsergebnisUpdateBkorBestand
+    {
+        public FehlerObjekt Buchungsfehler { get; set; }
+    }
+}

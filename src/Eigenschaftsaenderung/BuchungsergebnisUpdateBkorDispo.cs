@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff.Eigenschaftsaenderung
+{
+    public class BuchungsergebnisUpdateBkorDispo
+    {
+        public FehlerObjekt Buchungsfehler { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.GlobaleDefinitionen.Artikelverwaltung.Backend.Datenzugriff
+{
+    public class BuchungsergebnisDispoAenderung
+    {
+        public FehlerObjekt Buchungsfehler { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.GlobaleDefinitionen.Artikelverwaltung.Backend.Datenzugriff
+{
+    public class BuchungsergebnisWePreisAenderung
+    {
+        public FehlerObjekt Buchungsfehler { get; set; }
+    }
+}
