@@ -85,13 +85,13 @@ namespace ElvoNex.Datenzugriff
 
             // The filter builder must be initialised before the Erstelle... calls, because they
             // read the state set here.
-            _FilterErsteller.Initialisiere(filter, parameter.IposSelviro);
+            _FilterErsteller.Initialisiere(filter, parameter.IposVedes);
             var artikelFilter = _FilterErsteller.ErstelleArtikelFilter();
             var weFilter = _FilterErsteller.ErstelleWeFilter();
             var disposFilter = _FilterErsteller.ErstelleDispoFilter();
             var desAdvFilter = _FilterErsteller.ErstelleDesAdvFilter();
 
-            var statementTyp = filter.AlleArtikelAnzeigen ? AnbPositionsMapperStatementTyp.AlleAnbPositionenMitArtikel : AnbPositionsMapperStatementTyp.NurAnbPositionenWithMenge;
+            var statementTyp = filter.AlleArtikelAnzeigen ? AnbPositionsMapperStatementTyp.AlleAnbPositionenMitArtikel : AnbPositionsMapperStatementTyp.AlleAnbPositionenOhneArtikel;
             var parameterListe = _ParameterErsteller.ErstelleFuer(parameter, filter);
             // A filter with a distribution key above zero picks the statement variant that
             // includes that distribution.
@@ -109,9 +109,9 @@ namespace ElvoNex.Datenzugriff
                 .Replace("<<DadpWpagJoin>>", "")
                 .Replace("<<TmpDadp>>", filter.NurOffeneDesAdvAnzeigen ? _StatementFabrik.TempDadp : string.Empty)
                 .Replace("<<TempDadpJoin>>", filter.NurOffeneDesAdvAnzeigen ? _StatementFabrik.TempDadpJoin : string.Empty)
-                .Replace("<<TempAttrJoin>>", parameter.IposSelviro && !string.IsNullOrWhiteSpace(filter.Bestellnummer) ? _StatementFabrik.TempAttrJoin : string.Empty)
-                .Replace("<<TempAttrJoinFuerAnzeige>>", parameter.IposSelviro ? _StatementFabrik.TempAttrJoinFuerAnzeige : string.Empty)
-                .Replace("<<SelviroLieferantenAnr>>", parameter.IposSelviro ? _StatementFabrik.SelviroLieferantenAnr : string.Empty)
+                .Replace("<<TempAttrJoin>>", parameter.IposVedes && !string.IsNullOrWhiteSpace(filter.Bestellnummer) ? _StatementFabrik.TempAttrJoin : string.Empty)
+                .Replace("<<TempAttrJoinFuerAnzeige>>", parameter.IposVedes ? _StatementFabrik.TempAttrJoinFuerAnzeige : string.Empty)
+                .Replace("<<VedesLieferantenAnr>>", parameter.IposVedes ? _StatementFabrik.VedesLieferantenAnr : string.Empty)
                 ;
 
             return _FuehreSqlStatementAus(parameter, parameterListe, statement);
@@ -180,7 +180,7 @@ namespace ElvoNex.Datenzugriff
                 .Replace("<<TempDadpJoin>>", string.Empty)
                 .Replace("<<TempAttrJoin>>", string.Empty)
                 .Replace("<<TempAttrJoinFuerAnzeige>>", string.Empty)
-                .Replace("<<SelviroLieferantenAnr>>", string.Empty);
+                .Replace("<<VedesLieferantenAnr>>", string.Empty);
 
             return _FuehreSqlStatementAus(parameter, parameterListe, statement);
         }
@@ -382,7 +382,7 @@ WHERE wkop_key_wkop IN (<<Liste>>) AND wkop_mandant = @Mandant";
                 .Replace("<<TempDadpJoin>>", string.Empty)
                 .Replace("<<TempAttrJoin>>", string.Empty)
                 .Replace("<<TempAttrJoinFuerAnzeige>>", string.Empty)
-                .Replace("<<SelviroLieferantenAnr>>", string.Empty);
+                .Replace("<<VedesLieferantenAnr>>", string.Empty);
 
             return statement;
         }
@@ -609,6 +609,8 @@ WHERE wkop_key_wkop IN (<<Liste>>) AND wkop_mandant = @Mandant";
                 Rechnungsnummer = _ErmittleWert<string>(datensatz, "wkop_Rechn_Nr"),
 
                 Valuta = _ErmittleWert<int>(datensatz, "bpar_Valuta"),
+                Kurs = _ErmittleWert<decimal>(datensatz, "bpar_kurs"),
+                Waehrung = _ErmittleWert<string>(datensatz, "bpar_waer"),
 
                 Beig = _ErmittleWert<string>(datensatz, "Beig") ?? string.Empty,
                 KeySaison = _ErmittleWert<short>(datensatz, "sais_key_saison"),
@@ -636,7 +638,7 @@ WHERE wkop_key_wkop IN (<<Liste>>) AND wkop_mandant = @Mandant";
                 KeyFiliLieferort = _ErmittleWert<int?>(datensatz, "bkop_key_fili_Lieferort"),
                 Warengruppe = _ErmittleWert<string>(datensatz, "agru_warengrp"),
 
-                SelviroLieferantenAnr = _ErmittleWert<string>(datensatz, "attr_selviro_lieferantenanr"),
+                VedesLieferantenAnr = _ErmittleWert<string>(datensatz, "attr_vedes_lieferantenanr"),
             };
 
             // Totals are computed here so that DesAdvMenge can be tested just below; they are
