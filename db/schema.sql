@@ -25,3 +25,446 @@ CREATE TABLE dbo.afsk (
     afsk_Editdat datetime NOT NULL,
     afsk_EANNr varchar(13) NULL
 )
+
+CREATE TABLE dbo.agru (
+    agru_mandant tinyint NOT NULL,
+    agru_key_agru int NOT NULL,
+    agru_matchcode int NULL,
+    agru_anr varchar(20) NULL,
+    agru_libez varchar(30) NULL,
+    agru_key_lief int NULL,
+    agru_key_herst int NULL,
+    agru_key_saison smallint NULL,
+    agru_Trademark varchar(10) NULL,
+    agru_edi_artikel bit NULL,
+    agru_memo varchar(max) NULL,
+    agru_warengrp varchar(10) NULL,
+    agru_gg smallint NULL,
+    agru_key_mwkz smallint NULL,
+    agru_risiko varchar(10) NULL,
+    agru_branche varchar(10) NULL,
+    agru_erlebnis varchar(10) NULL,
+    agru_jzkz tinyint NULL,
+    agru_key_gebe int NULL,
+    agru_fkat varchar(10) NULL,
+    agru_ferl varchar(10) NULL,
+    agru_fhpt varchar(10) NULL,
+    agru_funt varchar(10) NULL,
+    agru_deldat datetime NULL
+)
+
+CREATE TABLE dbo.aaus (
+    aaus_mandant tinyint NOT NULL,
+    aaus_key_agru int NOT NULL,
+    aaus_key_aaus tinyint NOT NULL,
+    aaus_lianr varchar(30) NULL,
+    aaus_lianr_bereinigt varchar(30) NULL,
+    aaus_ordernr varchar(30) NULL,
+    aaus_OrderNr_bereinigt varchar(30) NULL,
+    aaus_farbe varchar(10) NULL,
+    aaus_weite varchar(10) NULL,
+    aaus_matr varchar(10) NULL,
+    aaus_form varchar(10) NULL,
+    aaus_absa varchar(10) NULL,
+    aaus_sohle varchar(10) NULL,
+    aaus_futter varchar(10) NULL,
+    aaus_lagerplatz varchar(10) NULL,
+    aaus_katalognr varchar(30) NULL,
+    aaus_bild_name varchar(100) NULL
+)
+
+CREATE TABLE dbo.attr (
+    attr_mandant tinyint NOT NULL,
+    attr_key_agru int NOT NULL,
+    attr_key_aaus tinyint NOT NULL,
+    attr_vedes_lieferantenanr varchar(30) NULL
+)
+
+CREATE TABLE dbo.bkop (
+    bkop_mandant tinyint NOT NULL,
+    bkop_bestnr int NOT NULL,
+    bkop_key_lief int NULL,
+    bkop_auftragsnr varchar(20) NULL,
+    bkop_auftrag_lief varchar(80) NULL,
+    bkop_memo varchar(max) NULL,
+    bkop_beig varchar(3) NULL,
+    bkop_key_saison smallint NULL,
+    bkop_key_fili_Lieferort int NULL,
+    bkop_statusWE tinyint NULL,
+    bkop_bestellt datetime NULL,
+    bkop_editor smallint NULL,
+    bkop_editdat datetime NULL
+)
+
+CREATE TABLE dbo.bpar (
+    bpar_mandant tinyint NOT NULL,
+    bpar_bestnr int NOT NULL,
+    bpar_lfd_nr smallint NOT NULL,
+    bpar_key_agru int NOT NULL,
+    bpar_key_aaus tinyint NOT NULL,
+    bpar_waer varchar(4) NULL,
+    bpar_kurs decimal(18, 4) NULL,
+    bpar_statusWE tinyint NULL,
+    bpar_Valuta int NULL,
+    bpar_liefzeit datetime NULL,
+    bpar_fs_anzahl int NULL,
+    bpar_fs_eannr varchar(13) NULL,
+    bpar_fs_name varchar(30) NULL,
+    bpar_editor smallint NULL,
+    bpar_editdat datetime NULL
+)
+
+CREATE TABLE dbo.bpag (
+    bpag_mandant tinyint NOT NULL,
+    bpag_bestnr int NOT NULL,
+    bpag_lfd_nr smallint NOT NULL,
+    bpag_key_agru int NOT NULL,
+    bpag_key_aaus tinyint NOT NULL,
+    bpag_key_fili int NOT NULL,
+    bpag_pos_ref tinyint NOT NULL,
+    bpag_menge decimal(18, 2) NULL,
+    bpag_eing_menge decimal(18, 2) NULL,
+    bpag_ek decimal(18, 2) NULL,
+    bpag_ek_lief decimal(18, 2) NULL,
+    bpag_ek_brutto decimal(18, 2) NULL,
+    bpag_ek_kosten decimal(18, 2) NULL,
+    bpag_vk_soll_netto decimal(18, 2) NULL,
+    bpag_vk_soll_brutto decimal(18, 2) NULL,
+    bpag_liefzeit datetime NULL,
+    bpag_statusWE tinyint NULL,
+    bpag_key_prak int NULL,
+    bpag_key_vert int NULL,
+    bpag_key_akez int NULL,
+    bpag_geprueft datetime NULL,
+    bpag_editdat datetime NULL
+)
+
+CREATE TABLE dbo.bafs (
+    bafs_mandant tinyint NOT NULL,
+    bafs_bestnr int NOT NULL,
+    bafs_lfd_nr smallint NOT NULL,
+    bafs_key_agru int NOT NULL,
+    bafs_key_aaus tinyint NOT NULL,
+    bafs_pos_ref tinyint NOT NULL,
+    bafs_fs_nr tinyint NULL,
+    bafs_fs_name varchar(30) NULL,
+    bafs_menge decimal(18, 2) NULL,
+    bafs_statusBEST tinyint NULL,
+    bafs_ean varchar(13) NULL
+)
+
+CREATE TABLE dbo.bpla (
+    bpla_mandant tinyint NOT NULL,
+    bpla_bestnr int NOT NULL,
+    bpla_lfd_nr smallint NOT NULL,
+    bpla_key_agru int NOT NULL,
+    bpla_key_aaus tinyint NOT NULL,
+    bpla_key_fili int NOT NULL,
+    bpla_pos_ref tinyint NOT NULL,
+    bpla_auftragsnr_lieferant varchar(30) NULL
+)
+
+CREATE TABLE dbo.wkop (
+    wkop_mandant tinyint NOT NULL,
+    wkop_key_wkop int NOT NULL,
+    wkop_key_lief int NULL,
+    wkop_lieferschein_lief varchar(35) NULL,
+    wkop_Eingangsdatum datetime NULL,
+    wkop_rechn_nr varchar(50) NULL,
+    wkop_Rechn_dat datetime NULL,
+    wkop_beig varchar(3) NULL
+)
+
+CREATE TABLE dbo.wpar (
+    wpar_mandant tinyint NOT NULL,
+    wpar_key_wkop int NOT NULL,
+    wpar_key_wpar smallint NOT NULL,
+    wpar_key_agru int NOT NULL,
+    wpar_key_aaus tinyint NOT NULL
+)
+
+CREATE TABLE dbo.wpag (
+    wpag_mandant tinyint NOT NULL,
+    wpag_key_wkop int NOT NULL,
+    wpag_key_wpar smallint NOT NULL,
+    wpag_key_wpag int NOT NULL,
+    wpag_key_fili int NOT NULL,
+    wpag_pos_ref tinyint NOT NULL,
+    wpag_menge int NULL,
+    wpag_bestnr int NULL,
+    wpag_lfd_nr smallint NULL,
+    wpag_editor smallint NULL,
+    wpag_editdat datetime NULL,
+    wpag_kosten decimal(18, 2) NULL,
+    wpag_kosten_anlage decimal(18, 2) NULL,
+    wpag_ek_netto decimal(18, 2) NULL,
+    wpag_ek_netto_anlage decimal(18, 2) NULL,
+    wpag_ek_brutto decimal(18, 2) NULL,
+    wpag_ek_brutto_anlage decimal(18, 2) NULL,
+    wpag_key_vert int NULL,
+    wpag_verteilt bit NULL,
+    wpag_key_akez int NULL
+)
+
+CREATE TABLE dbo.wezi (
+    wezi_mandant tinyint NOT NULL,
+    wezi_key_wkop int NOT NULL,
+    wezi_key_wpar smallint NOT NULL,
+    wezi_key_wpag int NOT NULL,
+    wezi_menge int NULL
+)
+
+CREATE TABLE dbo.bebw (
+    bebw_mandant tinyint NOT NULL,
+    bebw_key_wkop int NOT NULL,
+    bebw_key_wpag int NULL,
+    bebw_key_agru int NOT NULL,
+    bebw_key_aaus tinyint NOT NULL,
+    bebw_key_fili int NOT NULL,
+    bebw_pos_ref tinyint NOT NULL,
+    bebw_EK_Preis_Netto decimal(18, 2) NULL,
+    bebw_EK_Preis_Brutto decimal(18, 2) NULL,
+    bebw_ek_kosten decimal(18, 2) NULL,
+    bebw_vk_soll_netto decimal(18, 2) NULL,
+    bebw_vk_soll_brutto decimal(18, 2) NULL,
+    bebw_key_saison_dispo smallint NULL
+)
+
+CREATE TABLE dbo.dadk (
+    dadk_mandant tinyint NOT NULL,
+    dadk_key_dadk int NOT NULL,
+    dadk_key_lief int NULL,
+    dadk_key_fili int NULL,
+    dadk_lieferdatum datetime NULL
+)
+
+CREATE TABLE dbo.dadp (
+    dadp_mandant tinyint NOT NULL,
+    dadp_key_dadp int NOT NULL,
+    dadp_key_dadk int NULL,
+    dadp_key_agru int NULL,
+    dadp_key_aaus tinyint NULL,
+    dadp_pos_ref tinyint NULL,
+    dadp_bestnr int NULL,
+    dadp_best_lfd_nr smallint NULL,
+    dadp_best_key_fili int NULL,
+    dadp_key_wkop int NULL,
+    dadp_key_wpar smallint NULL,
+    dadp_key_wpag int NULL,
+    dadp_menge int NULL,
+    dadp_we_menge int NULL,
+    dadp_best_menge int NULL,
+    dadp_status tinyint NULL,
+    dadp_paketnummer nvarchar(35) NULL,
+    dadp_lieferscheinnummer nvarchar(50) NULL,
+    dadp_referenznummer nvarchar(50) NULL,
+    dadp_ean varchar(50) NULL,
+    dadp_editor smallint NULL,
+    dadp_editdat datetime NULL
+)
+
+CREATE TABLE dbo.vert (
+    vert_mandant tinyint NOT NULL,
+    vert_key_vert int NOT NULL,
+    vert_bez varchar(800) NULL
+)
+
+CREATE TABLE dbo.fili (
+    fili_mandant tinyint NOT NULL,
+    fili_key_fili int NOT NULL,
+    fili_fili decimal(18, 0) NULL,
+    fili_kurz varchar(20) NULL,
+    fili_land varchar(3) NULL
+)
+
+CREATE TABLE dbo.lief (
+    lief_mandant tinyint NOT NULL,
+    lief_key_lief int NOT NULL,
+    lief_lief decimal(18, 0) NULL,
+    lief_kurz varchar(20) NULL
+)
+
+CREATE TABLE dbo.farb (
+    farb_mandant tinyint NOT NULL,
+    farb_farbe varchar(10) NOT NULL,
+    farb_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.weit (
+    weit_mandant tinyint NOT NULL,
+    weit_weite varchar(10) NOT NULL,
+    weit_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.sais (
+    sais_mandant tinyint NOT NULL,
+    sais_key_saison smallint NOT NULL,
+    sais_saison varchar(10) NULL,
+    sais_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.trmk (
+    trmk_mandant tinyint NOT NULL,
+    trmk_Trademark varchar(10) NOT NULL,
+    trmk_Bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.grps (
+    grps_mandant tinyint NOT NULL,
+    grps_gg smallint NOT NULL,
+    grps_pos_ref tinyint NOT NULL,
+    grps_groesse varchar(10) NULL,
+    grps_druck varchar(10) NULL,
+    grps_originalgroesse varchar(10) NULL
+)
+
+CREATE TABLE dbo.arek (
+    arek_mandant tinyint NOT NULL,
+    arek_key_agru int NOT NULL,
+    arek_key_aaus tinyint NOT NULL,
+    arek_pos_ref tinyint NOT NULL,
+    arek_ab datetime NOT NULL,
+    arek_netto decimal(18, 2) NULL,
+    arek_ek_lief decimal(18, 2) NULL,
+    arek_brutto decimal(18, 2) NULL,
+    arek_Kosten decimal(18, 2) NULL,
+    arek_ek_waer varchar(4) NULL,
+    arek_kurs decimal(18, 4) NULL,
+    arek_key_prak int NULL
+)
+
+CREATE TABLE dbo.arvk (
+    arvk_mandant tinyint NOT NULL,
+    arvk_key_agru int NOT NULL,
+    arvk_key_aaus tinyint NOT NULL,
+    arvk_key_fili int NOT NULL,
+    arvk_pos_ref tinyint NOT NULL,
+    arvk_ab datetime NOT NULL,
+    arvk_vk_soll decimal(18, 2) NULL,
+    arvk_vk_akt decimal(18, 2) NULL
+)
+
+CREATE TABLE dbo.diku (
+    diku_mandant tinyint NOT NULL,
+    diku_key_diku int NOT NULL,
+    diku_key_kund int NULL,
+    diku_ansart smallint NULL,
+    diku_bestnr int NULL,
+    diku_lfdnr smallint NULL,
+    diku_key_agru int NULL,
+    diku_key_aaus tinyint NULL,
+    diku_pos_ref tinyint NULL,
+    diku_key_fili int NULL,
+    diku_menge int NULL
+)
+
+CREATE TABLE dbo.kund (
+    kund_mandant tinyint NOT NULL,
+    kund_key_kund int NOT NULL,
+    kund_kund decimal(18, 0) NULL
+)
+
+CREATE TABLE dbo.adre (
+    adre_mandant tinyint NOT NULL,
+    adre_key_adre int NOT NULL,
+    adre_typ tinyint NOT NULL,
+    adre_ansart smallint NOT NULL,
+    adre_kategorie tinyint NULL,
+    adre_name1 varchar(40) NULL,
+    adre_name2 varchar(40) NULL,
+    adre_firma varchar(40) NULL,
+    adre_firma2 varchar(40) NULL
+)
+
+CREATE TABLE dbo.adrek (
+    adre_mandant tinyint NOT NULL,
+    adre_key_adre int NOT NULL,
+    adre_typ tinyint NOT NULL,
+    adre_ansart smallint NOT NULL,
+    adre_kategorie tinyint NULL,
+    adre_name1 varbinary(max) NULL,
+    adre_name2 varbinary(max) NULL,
+    adre_firma varbinary(max) NULL,
+    adre_firma2 varbinary(max) NULL
+)
+
+CREATE TABLE dbo.bldi (
+    bldi_key_diku int NOT NULL,
+    bldi_key_blgk int NOT NULL
+)
+
+CREATE TABLE dbo.blgk (
+    blgk_key_blgk int NOT NULL,
+    blgk_belegnummer varchar(20) NULL
+)
+
+CREATE TABLE dbo.bkor (
+    bkor_mandant tinyint NOT NULL,
+    bkor_key_agru int NOT NULL,
+    bkor_key_aaus tinyint NOT NULL,
+    bkor_key_fili int NOT NULL,
+    bkor_pos_ref tinyint NOT NULL,
+    bkor_bestandsart varchar(1) NULL,
+    bkor_buchart smallint NULL,
+    bkor_menge int NULL,
+    bkor_ek_wert decimal(18, 2) NULL,
+    bkor_vk_wert decimal(18, 2) NULL,
+    bkor_vk_reduzierung decimal(18, 2) NULL,
+    bkor_redu_kz tinyint NULL,
+    bkor_budat datetime NULL,
+    bkor_anr varchar(20) NULL,
+    bkor_key_lief int NULL,
+    bkor_key_saison_agru smallint NULL,
+    bkor_warengrp varchar(10) NULL,
+    bkor_gg smallint NULL,
+    bkor_risiko varchar(10) NULL,
+    bkor_branche varchar(10) NULL,
+    bkor_erlebnis varchar(10) NULL,
+    bkor_lagerplatz varchar(10) NULL,
+    bkor_farbe varchar(10) NULL,
+    bkor_matr varchar(10) NULL,
+    bkor_form varchar(10) NULL,
+    bkor_weite varchar(10) NULL,
+    bkor_absa varchar(10) NULL,
+    bkor_sohle varchar(10) NULL,
+    bkor_futter varchar(10) NULL,
+    bkor_jzkz tinyint NULL,
+    bkor_memo varchar(max) NULL,
+    bkor_libez varchar(30) NULL,
+    bkor_katalognr varchar(30) NULL,
+    bkor_lianr varchar(30) NULL,
+    bkor_editor smallint NULL,
+    bkor_editdat datetime NULL,
+    bkor_vk_wert_netto decimal(18, 2) NULL,
+    bkor_vk_reduzierung_netto decimal(18, 2) NULL,
+    bkor_ek_brutto decimal(18, 2) NULL,
+    bkor_key_gebe int NULL,
+    bkor_fkat varchar(10) NULL,
+    bkor_ferl varchar(10) NULL,
+    bkor_fhpt varchar(10) NULL,
+    bkor_funt varchar(10) NULL,
+    bkor_vk_auswert_brutto decimal(18, 2) NULL,
+    bkor_vk_auswert_netto decimal(18, 2) NULL,
+    bkor_mwst_wert decimal(18, 2) NULL,
+    bkor_trademark varchar(10) NULL,
+    bkor_fedas varchar(40) NULL,
+    bkor_anlageeditor smallint NULL
+)
+
+CREATE TABLE dbo.vlog (
+    vlog_id int IDENTITY(1, 1) NOT NULL,
+    vlog_mandant tinyint NOT NULL,
+    vlog_pos_ref tinyint NOT NULL,
+    vlog_key_fili int NOT NULL,
+    vlog_bpag_bestnr int NULL,
+    vlog_bpag_lfd_nr smallint NULL,
+    vlog_bpag_key_aaus tinyint NULL,
+    vlog_bpag_key_agru int NULL,
+    vlog_key_wpag int NULL,
+    vlog_bpag_key_vert_alt int NULL,
+    vlog_bpag_key_vert_neu int NULL,
+    vlog_wpag_key_vert_alt int NULL,
+    vlog_wpag_key_vert_neu int NULL,
+    vlog_editor int NULL,
+    vlog_editdat datetime NULL
+)
