@@ -79,9 +79,7 @@ VALUES (@DkarJobnr, @DkarKeyAaus, @DkarMandant, @DkarKeyAgru,
 			dkar.dkar_key_aaus = _ErmittleWert<byte>(datensatz, "dkar_key_aaus");
 			dkar.dkar_mandant = _ErmittleWert<byte>(datensatz, "dkar_mandant");
 			dkar.dkar_key_agru = _ErmittleWert<int>(datensatz, "dkar_key_agru");
-			// The image is read as byte?[], not byte[], so callers receive a nullable-element
-			// array.
-			dkar.dkar_bild = _ErmittleWert<byte?[]>(datensatz, "dkar_bild");
+			dkar.dkar_bild = _ErmittleWert<byte[]>(datensatz, "dkar_bild");
 			dkar.dkar_editor = _ErmittleWert<short>(datensatz, "dkar_editor");
 			dkar.dkar_editdat = _ErmittleWert<DateTime>(datensatz, "dkar_editdat");
 			// Rows read from the database are marked as loaded, which lets the base class tell

@@ -1,0 +1,6 @@
+namespace GlobaleDefinitionen
+{
+    public class FwgrPruefung : Pruefung<Fwgr>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace GlobaleDefinitionen
+{
+    public class ImdaPruefung : Pruefung<Imda>
+    {
+    }
+}

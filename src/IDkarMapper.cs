@@ -1,0 +1,8 @@
+using ElvoNex.Tools.Datenbasis;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IDkarMapper : IDatenMapper<Dkar>
+    {
+    }
+}
