@@ -25,3 +25,345 @@ CREATE TABLE dbo.afsk (
     afsk_Editdat datetime NOT NULL,
     afsk_EANNr varchar(13) NULL
 )
+
+CREATE TABLE dbo.fges (
+    fges_mandant tinyint NOT NULL,
+    fges_fedas varchar(20) NOT NULL,
+    fges_bez varchar(60) NULL,
+    fges_geschlecht int NOT NULL,
+    fges_editor smallint NOT NULL,
+    fges_editdat datetime NOT NULL
+)
+
+CREATE TABLE dbo.fwgr (
+    fwgr_mandant tinyint NOT NULL,
+    fwgr_fedas varchar(20) NOT NULL,
+    fwgr_warengrp varchar(20) NULL,
+    fwgr_editor smallint NOT NULL,
+    fwgr_editdat datetime NOT NULL
+)
+
+CREATE TABLE dbo.shag (
+    shag_key_aaus tinyint NOT NULL,
+    shag_key_agru int NOT NULL,
+    shag_mandant tinyint NOT NULL,
+    shag_Bild_count tinyint NOT NULL,
+    shag_shop_list varchar(255) NULL,
+    shag_Memo varchar(max) NULL,
+    shag_editor smallint NOT NULL,
+    shag_Editdat datetime NOT NULL
+)
+
+CREATE TABLE dbo.shbi (
+    shbi_Bildnr tinyint NOT NULL,
+    shbi_key_aaus tinyint NOT NULL,
+    shbi_key_agru int NOT NULL,
+    shbi_key_shop smallint NOT NULL,
+    shbi_mandant tinyint NOT NULL,
+    shbi_Rang tinyint NOT NULL,
+    shbi_Bildname varchar(255) NULL,
+    shbi_editor smallint NOT NULL,
+    shbi_Editdat datetime NOT NULL
+)
+
+CREATE TABLE dbo.dkar (
+    dkar_jobnr int NOT NULL,
+    dkar_key_aaus tinyint NOT NULL,
+    dkar_mandant tinyint NOT NULL,
+    dkar_key_agru int NOT NULL,
+    dkar_bild varbinary(max) NULL,
+    dkar_editor smallint NOT NULL,
+    dkar_editdat datetime NOT NULL
+)
+
+CREATE TABLE dbo.imda (
+    imda_Satznr int NOT NULL,
+    imda_ImportNr int NOT NULL,
+    imda_Importtyp tinyint NOT NULL,
+    imda_mandant tinyint NOT NULL,
+    imda_Daten varchar(max) NULL,
+    imda_Status tinyint NOT NULL,
+    imda_editor smallint NOT NULL,
+    imda_editdat datetime NOT NULL,
+    imda_bkor_nummer int NULL
+)
+
+CREATE TABLE dbo.impr (
+    impr_fehler_nr int NOT NULL,
+    impr_ImpExp_Nr int NOT NULL,
+    impr_typ tinyint NOT NULL,
+    impr_kasse tinyint NOT NULL,
+    impr_mandant tinyint NOT NULL,
+    impr_key_fili int NOT NULL,
+    impr_status varchar(10) NULL,
+    impr_tabelle varchar(30) NULL,
+    impr_memo varchar(max) NULL,
+    impr_datum datetime NOT NULL,
+    impr_key_table varchar(50) NULL,
+    impr_Bearbeitet tinyint NULL,
+    impr_XML varchar(max) NULL
+)
+
+CREATE TABLE dbo.fsor (
+    fsor_mandant tinyint NOT NULL,
+    fsor_editor smallint NOT NULL,
+    fsor_position tinyint NOT NULL,
+    fsor_bez varchar(50) NULL,
+    fsor_mengen varchar(max) NULL,
+    fsor_favorit bit NOT NULL,
+    fsor_editdat datetime NOT NULL
+)
+
+CREATE TABLE dbo.brik (
+    brik_mandant tinyint NOT NULL,
+    brik_key_brik int IDENTITY(1,1) NOT NULL,
+    brik_dateiname varchar(255) NULL,
+    brik_importstatus tinyint NOT NULL,
+    brik_anzahl_datensaetze int NOT NULL,
+    brik_anzahl_artikel int NOT NULL,
+    brik_anzahl_artikel_plus_groesse int NOT NULL,
+    brik_bestand_menge int NOT NULL,
+    brik_bestand_ek_brutto_wert decimal(18, 2) NOT NULL,
+    brik_bestand_ek_netto_wert decimal(18, 2) NOT NULL,
+    brik_bestand_vk_soll_wert decimal(18, 2) NOT NULL,
+    brik_bestand_vk_redu_wert decimal(18, 2) NOT NULL,
+    brik_anzahl_hersteller int NOT NULL,
+    brik_anzahl_bilder int NOT NULL,
+    brik_anzahl_fehlerhafte_positionen int NOT NULL,
+    brik_anzahl_ohne_ek_brutto int NOT NULL,
+    brik_anzahl_ohne_vk_soll int NOT NULL,
+    brik_anzahl_ohne_hersteller int NOT NULL,
+    brik_anzahl_ohne_groesse int NOT NULL,
+    brik_anzahl_ohne_wg int NOT NULL,
+    brik_anzahl_ohne_saison int NOT NULL,
+    brik_anzahl_fehlerhafte_gtins int NOT NULL,
+    brik_editor int NOT NULL,
+    brik_editdat datetime NOT NULL,
+    brik_anzahl_bereits_erstellte_artikel int NOT NULL
+)
+
+CREATE TABLE dbo.brie (
+    brie_mandant tinyint NOT NULL,
+    brie_key_brie int IDENTITY(1,1) NOT NULL,
+    brie_hersteller_nr decimal(18, 2) NULL,
+    brie_hersteller_bez varchar(255) NULL,
+    brie_hersteller_GLN varchar(255) NULL,
+    brie_anr varchar(255) NULL,
+    brie_hersteller_anr varchar(255) NULL,
+    brie_vedes_anr varchar(255) NULL,
+    brie_modell varchar(255) NULL,
+    brie_gg varchar(255) NULL,
+    brie_ek_brutto decimal(18, 2) NOT NULL,
+    brie_ek_netto decimal(18, 2) NULL,
+    brie_vk_soll decimal(18, 2) NULL,
+    brie_vk_redu decimal(18, 2) NULL,
+    brie_uvp decimal(18, 2) NULL,
+    brie_mwst_proz decimal(18, 2) NULL,
+    brie_warengrp varchar(255) NULL,
+    brie_bildname varchar(255) NULL,
+    brie_matchcode int NULL,
+    brie_groesse varchar(255) NULL,
+    brie_grps_druck varchar(255) NULL,
+    brie_grps_int_pos int NULL,
+    brie_hersteller_GTIN varchar(255) NULL,
+    brie_etikettenbarcode varchar(255) NULL,
+    brie_bestand decimal(18, 2) NULL,
+    brie_weit_weite varchar(255) NULL,
+    brie_weit_bez varchar(255) NULL,
+    brie_erle_erlebnis varchar(255) NULL,
+    brie_erle_bez varchar(255) NULL,
+    brie_absa_absa varchar(255) NULL,
+    brie_absa_bez varchar(255) NULL,
+    brie_form_form varchar(255) NULL,
+    brie_form_bez varchar(255) NULL,
+    brie_sohl_sohle varchar(255) NULL,
+    brie_sohl_bez varchar(255) NULL,
+    brie_futt_futter varchar(255) NULL,
+    brie_futt_bez varchar(255) NULL,
+    brie_matr_matr varchar(255) NULL,
+    brie_matr_bez varchar(255) NULL,
+    brie_farb_farbe varchar(255) NULL,
+    brie_farb_bez varchar(255) NULL,
+    brie_key_saison int NULL,
+    brie_sais_sais decimal(18, 2) NULL,
+    brie_original_fabbez varchar(255) NULL,
+    brie_original_matrbez varchar(255) NULL,
+    brie_trmk_trademark varchar(255) NULL,
+    brie_trmk_bez varchar(255) NULL,
+    brie_key_stkz int NULL,
+    brie_stkz_stkz varchar(255) NULL,
+    brie_stkz_bez varchar(255) NULL,
+    brie_key_kond int NULL,
+    brie_kond_kond varchar(255) NULL,
+    brie_kond_bez varchar(255) NULL,
+    brie_festpreis bit NOT NULL,
+    brie_kein_etikett bit NOT NULL,
+    brie_sortiert bit NOT NULL,
+    brie_min_bestellwert decimal(18, 2) NULL,
+    brie_min_bestellmenge int NULL,
+    brie_bemerkung varchar(max) NULL,
+    brie_ek_abwicklung varchar(255) NULL,
+    brie_shoptext varchar(max) NULL,
+    brie_onlineartikel bit NOT NULL,
+    brie_etiketten_typ varchar(255) NULL,
+    brie_werbemittel varchar(255) NULL,
+    brie_key_serv int NULL,
+    brie_serv_bez varchar(255) NULL,
+    brie_fehlermeldung varchar(max) NULL,
+    brie_importstatus tinyint NOT NULL,
+    brie_key_agru int NOT NULL,
+    brie_key_aaus tinyint NOT NULL,
+    brie_key_lief int NOT NULL,
+    brie_pos_ref tinyint NOT NULL,
+    brie_editor int NOT NULL,
+    brie_editdat datetime NOT NULL,
+    brie_originalzeile varchar(max) NULL,
+    brie_key_brik int NOT NULL,
+    brie_filiale decimal(18, 2) NULL,
+    brie_FedasHerkunft tinyint NULL,
+    brie_FedasRefGG varchar(255) NULL,
+    brie_serv_serv varchar(255) NULL,
+    brie_saisonname varchar(255) NULL
+)
+
+CREATE TABLE dbo.agru (
+    agru_mandant tinyint NOT NULL,
+    agru_key_agru int NOT NULL,
+    agru_anr varchar(20) NULL,
+    agru_matchcode int NULL,
+    agru_libez varchar(60) NULL,
+    agru_gg varchar(10) NULL,
+    agru_key_lief int NOT NULL,
+    agru_key_saison smallint NULL,
+    agru_key_mwkz smallint NULL,
+    agru_fedas varchar(20) NULL,
+    agru_trademark varchar(30) NULL,
+    agru_fkat varchar(10) NULL,
+    agru_ferl varchar(10) NULL,
+    agru_fhpt varchar(10) NULL,
+    agru_funt varchar(10) NULL,
+    agru_warengrp varchar(20) NULL,
+    agru_erlebnis varchar(10) NULL,
+    agru_branche varchar(10) NULL,
+    agru_memo varchar(max) NULL,
+    agru_edi_artikel bit NULL,
+    agru_editdat datetime NULL,
+    agru_deldat datetime NULL
+)
+
+CREATE TABLE dbo.aaus (
+    aaus_mandant tinyint NOT NULL,
+    aaus_key_agru int NOT NULL,
+    aaus_key_aaus tinyint NOT NULL,
+    aaus_lianr varchar(30) NULL,
+    aaus_herst_anr varchar(30) NULL,
+    aaus_sohle varchar(10) NULL,
+    aaus_absa varchar(10) NULL,
+    aaus_futter varchar(10) NULL,
+    aaus_weite varchar(10) NULL,
+    aaus_form varchar(10) NULL,
+    aaus_farbe varchar(10) NULL,
+    aaus_matr varchar(10) NULL,
+    aaus_lagerplatz varchar(20) NULL,
+    aaus_bild_name varchar(255) NULL
+)
+
+CREATE TABLE dbo.aean (
+    aean_mandant tinyint NOT NULL,
+    aean_key_agru int NOT NULL,
+    aean_key_aaus tinyint NOT NULL,
+    aean_key_lief int NOT NULL,
+    aean_pos_ref tinyint NOT NULL,
+    aean_ean13 varchar(14) NULL,
+    aean_ean13_bereinigt varchar(14) NULL,
+    aean_originalgroesse varchar(20) NULL
+)
+
+CREATE TABLE dbo.grps (
+    grps_mandant tinyint NOT NULL,
+    grps_gg varchar(10) NOT NULL,
+    grps_pos_ref tinyint NOT NULL,
+    grps_groesse varchar(10) NULL,
+    grps_druck varchar(10) NULL
+)
+
+CREATE TABLE dbo.abes (
+    abes_mandant tinyint NOT NULL,
+    abes_key_agru int NOT NULL,
+    abes_key_aaus tinyint NOT NULL,
+    abes_pos_ref tinyint NOT NULL
+)
+
+CREATE TABLE dbo.lief (
+    lief_mandant tinyint NOT NULL,
+    lief_key_lief int NOT NULL,
+    lief_kurz varchar(30) NULL
+)
+
+CREATE TABLE dbo.aetg (
+    aetg_mandant tinyint NOT NULL,
+    aetg_key_agru int NOT NULL,
+    aetg_key_aaus tinyint NOT NULL,
+    aetg_pos_ref tinyint NOT NULL,
+    aetg_groesse_us varchar(10) NULL,
+    aetg_groesse_uk varchar(10) NULL,
+    aetg_groesse_eu varchar(10) NULL
+)
+
+CREATE TABLE dbo.sais (
+    sais_mandant tinyint NOT NULL,
+    sais_key_saison smallint NOT NULL,
+    sais_saison tinyint NOT NULL,
+    sais_jzkz tinyint NOT NULL,
+    sais_von datetime NULL
+)
+
+CREATE TABLE dbo.mans (
+    mans_mandant tinyint NOT NULL,
+    mans_vertriebskundennr varchar(20) NULL,
+    mans_hauswaer varchar(4) NULL
+)
+
+CREATE TABLE dbo.mwst (
+    mwst_mandant tinyint NOT NULL,
+    mwst_key_mwkz smallint NOT NULL,
+    mwst_ab datetime NOT NULL,
+    mwst_proz decimal(18, 4) NOT NULL
+)
+
+CREATE TABLE dbo.farb (
+    farb_mandant tinyint NOT NULL,
+    farb_farbe varchar(10) NOT NULL,
+    farb_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.matr (
+    matr_mandant tinyint NOT NULL,
+    matr_matr varchar(10) NOT NULL,
+    matr_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.grga (
+    grga_mandant tinyint NOT NULL,
+    grga_gg varchar(10) NOT NULL,
+    grga_gg_herkunft varchar(10) NULL
+)
+
+CREATE TABLE dbo.arek (
+    arek_mandant tinyint NOT NULL,
+    arek_key_agru int NOT NULL,
+    arek_key_aaus tinyint NOT NULL,
+    arek_pos_ref tinyint NOT NULL,
+    arek_ab datetime NOT NULL,
+    arek_brutto decimal(18, 2) NULL
+)
+
+CREATE TABLE dbo.arvk (
+    arvk_mandant tinyint NOT NULL,
+    arvk_key_agru int NOT NULL,
+    arvk_key_aaus tinyint NOT NULL,
+    arvk_key_fili int NOT NULL,
+    arvk_pos_ref tinyint NOT NULL,
+    arvk_ab datetime NOT NULL,
+    arvk_vk_soll decimal(18, 2) NULL
+)
