@@ -286,6 +286,7 @@ namespace ElvoNex.SqlServerStandIn
             if (token.Art == TokenArt.Wort || token.Art == TokenArt.Bezeichner)
             {
                 if (!links && i + 1 < t.Count && t[i + 1].Ist(".")) return i + 2 < t.Count && _IstText(t, i + 2, false);
+                if (!links && i + 1 < t.Count && t[i + 1].Ist("(") && _IstErsatzfunktion(token)) return _IstText(t, i + 2, false) || _IstText(t, Schliessend(t, i + 1) - 1, true);
                 if (!links && i + 1 < t.Count && t[i + 1].Ist("(")) return _Textfunktionen.Contains(token.Text);
                 return _IstTextspalte(token.Text.Trim('[', ']', '"'));
             }
@@ -297,6 +298,7 @@ namespace ElvoNex.SqlServerStandIn
                     if (t[k].Ist(")")) tiefe++;
                     else if (t[k].Ist("(") && --tiefe == 0)
                     {
+                        if (k > 0 && _IstErsatzfunktion(t[k - 1])) return _IstText(t, k + 1, false) || _IstText(t, i - 1, true);
                         if (k > 0 && t[k - 1].Art == TokenArt.Wort && !_Schluesselwoerter.Contains(t[k - 1].Text))
                             return _Textfunktionen.Contains(t[k - 1].Text);
                         return k + 1 < i && _IstText(t, i - 1, true);
@@ -306,6 +308,14 @@ namespace ElvoNex.SqlServerStandIn
             if (!links && token.Ist("("))
                 return i + 1 < t.Count && _IstText(t, i + 1, false);
             return false;
+        }
+
+        /// <summary>
+        /// ISNULL/COALESCE give text only when their first or last argument is text.
+        /// </summary>
+        private static bool _IstErsatzfunktion(Token token)
+        {
+            return token.Ist("IFNULL") || token.Ist("COALESCE");
         }
 
         /// <summary>
