@@ -191,14 +191,17 @@ namespace ElvoNex.Datenzugriff
 
         /// <summary>
         /// Puts the condition of _FilterWandler, led by AND, in place of &lt;&lt;PlatzhalterWhere&gt;&gt;,
-        /// or appends it to a statement without that placeholder.
+        /// or appends it to a statement without that placeholder (led by WHERE if it has none).
         /// </summary>
         protected string _ErgaenzeStatementUmFilter(string sql)
         {
             string bedingung = _FilterWandler == null || string.IsNullOrEmpty(_FilterWandler.WhereStatement)
                 ? string.Empty
                 : " AND " + _FilterWandler.WhereStatement;
-            return sql.Contains(PlatzhalterWhere) ? sql.Replace(PlatzhalterWhere, bedingung) : sql + bedingung;
+            if (sql.Contains(PlatzhalterWhere)) return sql.Replace(PlatzhalterWhere, bedingung);
+            // A statement without a WHERE part gets the condition as its WHERE part.
+            bool hatWhere = System.Text.RegularExpressions.Regex.IsMatch(sql, @"\bWHERE\b", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            return hatWhere || bedingung.Length == 0 ? sql + bedingung : sql + " WHERE " + _FilterWandler.WhereStatement;
         }
 
         protected ObservableCollection<T> _HoleAlleFuerFilter(ServerParameter serverParameter, IList<Filterkriterium> filterkriterien, string sql)

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using ElvoNex.Tools.Datenbasis;
 using GlobaleDefinitionen;
@@ -114,7 +115,7 @@ namespace ElvoNex.Datenzugriff.Tests
 
             Assert.Equal(new[] { "b1.jpg", "b2.jpg" }, artikel.Select(a => a.Bildname));
             Assert.Equal("K77", artikel[0].KundenNr);
-            Assert.Equal(new[] { "4001/40/59.95/EUR", "4002/41/0/EUR" }, artikel[0].Groessen.Select(g => g.Ean + "/" + g.Groesse + "/" + g.VkSoll + "/" + g.Waehrung));
+            Assert.Equal(new[] { "4001/40/59.95/EUR", "4002/41/0/EUR" }, artikel[0].Groessen.Select(g => g.Ean + "/" + g.Groesse + "/" + g.VkSoll.ToString(CultureInfo.InvariantCulture) + "/" + g.Waehrung));
             var eigenschaften = artikel[0].Eigenschaften.ToDictionary(e => e.Typ, e => e.Wert);
             Assert.Equal("123456 L1 12 2 2026 19", string.Join(" ", eigenschaften["GehorPzn1"], eigenschaften["Lianr"], eigenschaften["Ggruppe"], eigenschaften["Status"], eigenschaften["Liefersaison"], eigenschaften["Mwstsatz"]));
             Assert.Single(artikel[1].Groessen);
