@@ -11,8 +11,8 @@ namespace ElvoNex.Datenzugriff
 
     #region common
 
-    using GlobaleDefinitionen;
-    using GlobaleDefinitionen.Extensions;
+    using global::GlobaleDefinitionen;
+    using global::GlobaleDefinitionen.Extensions;
 
     #endregion
 
@@ -202,7 +202,7 @@ namespace ElvoNex.Datenzugriff
             {
                 // A failing batch adds no rows and its message is collected. The other batches
                 // still run, so a result may be partial; check AktuelleFehlermeldungen.
-                AktuelleFehlermeldungen.Add(ex.Message);
+                AktuelleFehlermeldungen.Add(ex.Message, null);
 
                 return new ObservableCollection<Lsbp>();
             }

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+using GlobaleDefinitionen.WebService;
+
+namespace ElvoNex.GlobaleDefinitionen.Artikelverwaltung
+{
+    public class EpapPruefung : Pruefung<Epap>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace GlobaleDefinitionen
+{
+    public class LsbkPruefung : Pruefung<Lsbk>
+    {
+    }
+}

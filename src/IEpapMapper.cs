@@ -1,0 +1,8 @@
+using GlobaleDefinitionen.WebService;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IEpapMapper : IDatenMapper<Epap>
+    {
+    }
+}
