@@ -31,7 +31,7 @@ CREATE TABLE dbo.agru (
     agru_key_agru int NOT NULL,
     agru_anr varchar(20) NULL,
     agru_libez varchar(40) NULL,
-    agru_gg varchar(10) NULL,
+    agru_gg smallint NULL,
     agru_key_lief int NULL,
     agru_key_saison smallint NULL,
     agru_warengrp varchar(10) NULL,
@@ -62,7 +62,7 @@ CREATE TABLE dbo.lage (
 
 CREATE TABLE dbo.grps (
     grps_mandant tinyint NOT NULL,
-    grps_gg varchar(10) NOT NULL,
+    grps_gg smallint NOT NULL,
     grps_pos_ref tinyint NOT NULL,
     grps_int_pos smallint NULL,
     grps_druck varchar(10) NULL
@@ -112,7 +112,7 @@ CREATE TABLE dbo.farb (
 CREATE TABLE dbo.fili (
     fili_mandant tinyint NOT NULL,
     fili_key_fili int NOT NULL,
-    fili_fili decimal(5, 0) NULL,
+    fili_fili decimal(18, 0) NULL,
     fili_kurz varchar(30) NULL,
     fili_deldat datetime NULL,
     fili_deleditor smallint NULL

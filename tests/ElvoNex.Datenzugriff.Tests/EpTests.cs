@@ -12,17 +12,17 @@ namespace ElvoNex.Datenzugriff.Tests
         private const string Ipos = "001000000500001003";
 
         /// <summary>
-        /// Article 500 (variant 1, size group G1: pos 3 = "42", pos 4 = "43") with EAN 4001234567890
+        /// Article 500 (variant 1, size group 12: pos 3 = "42", pos 4 = "43") with EAN 4001234567890
         /// on pos 4; prices from 2026-01-01: 59.90 for all branches, 49.90 in branch 5; from
         /// 2099-01-01 a future price of 39.90.
         /// </summary>
         private void _Artikel()
         {
-            Sql("INSERT dbo.agru (agru_mandant, agru_key_agru, agru_anr, agru_libez, agru_gg, agru_key_lief, agru_trademark) VALUES (1, 500, 'A-500', 'Sneaker', 'G1', 10, 'TM'), (1, 501, 'A-501', 'Alt', 'G1', 10, NULL)");
+            Sql("INSERT dbo.agru (agru_mandant, agru_key_agru, agru_anr, agru_libez, agru_gg, agru_key_lief, agru_trademark) VALUES (1, 500, 'A-500', 'Sneaker', 12, 10, 'TM'), (1, 501, 'A-501', 'Alt', 12, 10, NULL)");
             Sql("UPDATE dbo.agru SET agru_deldat = @p0 WHERE agru_key_agru = 501", Datum);
-            Sql("INSERT dbo.aaus (aaus_mandant, aaus_key_agru, aaus_key_aaus, aaus_lianr, aaus_bild_name, aaus_lagerplatz, aaus_farbe) VALUES (1, 500, 1, 'LI-77', 'b.jpg', 'L-01', 'rt'), (1, 501, 1, 'LI-78', NULL, 'L-01', NULL)");
+            Sql("INSERT dbo.aaus (aaus_mandant, aaus_key_agru, aaus_key_aaus, aaus_lianr, aaus_bild_name, aaus_lagerplatz, aaus_farbe) VALUES (1, 500, 1, 'LI-77', 'b.jpg', 'L-01', 3), (1, 501, 1, 'LI-78', NULL, 'L-01', NULL)");
             Sql("INSERT dbo.lief (lief_mandant, lief_key_lief, lief_kurz) VALUES (1, 10, 'Hersteller AG')");
-            Sql("INSERT dbo.grps (grps_mandant, grps_gg, grps_pos_ref, grps_int_pos, grps_druck) VALUES (1, 'G1', 3, 1, '42'), (1, 'G1', 4, 2, '43')");
+            Sql("INSERT dbo.grps (grps_mandant, grps_gg, grps_pos_ref, grps_int_pos, grps_druck) VALUES (1, 12, 3, 1, '42'), (1, 12, 4, 2, '43')");
             Sql("INSERT dbo.aean (aean_mandant, aean_key_agru, aean_key_aaus, aean_pos_ref, aean_ean13_bereinigt) VALUES (1, 500, 1, 4, '4001234567890')");
             Sql("INSERT dbo.arek (arek_mandant, arek_key_agru, arek_key_aaus, arek_pos_ref, arek_ab) VALUES (1, 500, 1, 10, @p0), (1, 500, 1, 10, @p1)", Datum, new DateTime(2099, 1, 1));
             Sql("INSERT dbo.arvk (arvk_mandant, arvk_key_agru, arvk_key_aaus, arvk_key_fili, arvk_pos_ref, arvk_ab, arvk_vk_akt, arvk_vk_soll, arvk_vk_redu, arvk_mond) VALUES " +
@@ -101,7 +101,7 @@ namespace ElvoNex.Datenzugriff.Tests
             _Artikel();
             Sql("INSERT dbo.epza (epza_mandant, epza_barcode_etikett, epza_key_agru, epza_key_aaus, epza_pos_ref, epza_key_fili, epza_barcode_artikel, epza_editor, epza_editdat) VALUES " +
                 "(1, 'E5', 500, 1, 3, 5, '111', 7, @p0), (1, 'E6', 500, 1, 4, 6, '222', 7, @p0), (1, 'E7', 501, 1, 3, 6, '333', 7, @p0)", Datum);
-            Sql("INSERT dbo.farb (farb_mandant, farb_farbe, farb_bez) VALUES (1, 'rt', 'rot')");
+            Sql("INSERT dbo.farb (farb_mandant, farb_farbe, farb_bez) VALUES (1, 3, 'rot')");
             Sql("INSERT dbo.trmk (trmk_mandant, trmk_Trademark, trmk_Bez) VALUES (1, 'TM', 'Marke')");
             var mapper = new EpEtikettendatenMapper();
             mapper.InitialisiereMapper(Db);

@@ -21,12 +21,12 @@ namespace ElvoNex.Datenzugriff.Tests
         private void _Transfers()
         {
             Sql("INSERT dbo.fili (fili_mandant, fili_key_fili, fili_fili, fili_kurz) VALUES (1, 1, 10, 'Nord'), (1, 2, 20, 'Sued')");
-            Sql("INSERT dbo.agru (agru_mandant, agru_key_agru, agru_anr, agru_libez, agru_gg, agru_key_lief, agru_key_saison, agru_warengrp) VALUES (1, 500, 'A-500', 'Sneaker', 'G1', 10, 3, 'H12')");
+            Sql("INSERT dbo.agru (agru_mandant, agru_key_agru, agru_anr, agru_libez, agru_gg, agru_key_lief, agru_key_saison, agru_warengrp) VALUES (1, 500, 'A-500', 'Sneaker', 12, 10, 3, 'H12')");
             Sql("INSERT dbo.aaus (aaus_mandant, aaus_key_agru, aaus_key_aaus, aaus_lianr, aaus_bild_name, aaus_lagerplatz) VALUES (1, 500, 1, 'LI-77', 'b.jpg', 'L-01')");
             Sql("INSERT dbo.lief (lief_mandant, lief_key_lief, lief_kurz) VALUES (1, 10, 'Hersteller AG')");
             Sql("INSERT dbo.lage (lage_mandant, lage_lagerplatz) VALUES (1, 'L-01')");
             Sql("INSERT dbo.sais (sais_mandant, sais_key_saison) VALUES (1, 3)");
-            Sql("INSERT dbo.grps (grps_mandant, grps_gg, grps_pos_ref, grps_int_pos, grps_druck) VALUES (1, 'G1', 3, 1, '42'), (1, 'G1', 4, 2, '43')");
+            Sql("INSERT dbo.grps (grps_mandant, grps_gg, grps_pos_ref, grps_int_pos, grps_druck) VALUES (1, 12, 3, 1, '42'), (1, 12, 4, 2, '43')");
             Sql("INSERT dbo.aean (aean_mandant, aean_key_agru, aean_key_aaus, aean_pos_ref, aean_ean13_bereinigt) VALUES (1, 500, 1, 4, '4001234567890')");
             Sql("INSERT dbo.arvk (arvk_mandant, arvk_key_agru, arvk_key_aaus, arvk_key_fili, arvk_pos_ref, arvk_ab, arvk_vk_akt) VALUES (1, 500, 1, 0, 10, @p0, 59.9)", new DateTime(2026, 1, 1));
             Sql("INSERT dbo.lsbk (lsbk_mandant, lsbk_djobnr, lsbk_key_lsbk, lsbk_ls_benutzer, lsbk_status, lsbk_editor, lsbk_editdat) VALUES (1, 1, 100, 'PAKET-1', 0, 7, @p0)", Gebucht);
