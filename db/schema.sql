@@ -25,3 +25,75 @@ CREATE TABLE dbo.afsk (
     afsk_Editdat datetime NOT NULL,
     afsk_EANNr varchar(13) NULL
 )
+
+CREATE TABLE dbo.agru (
+    agru_mandant tinyint NOT NULL,
+    agru_key_agru int NOT NULL,
+    agru_anr varchar(20) NULL,
+    agru_libez varchar(30) NULL,
+    agru_matchcode int NULL,
+    agru_key_saison smallint NULL,
+    agru_key_lief int NULL,
+    agru_key_lief_bevorzugt int NULL,
+    agru_key_lief_gh int NULL,
+    agru_key_herst int NULL,
+    agru_gg smallint NULL,
+    agru_warengrp varchar(10) NULL,
+    agru_risiko varchar(10) NULL,
+    agru_erlebnis varchar(10) NULL,
+    agru_jzkz tinyint NULL,
+    agru_branche varchar(10) NULL,
+    agru_praemie varchar(10) NULL,
+    agru_trademark varchar(10) NULL,
+    agru_fkat varchar(10) NULL,
+    agru_ferl varchar(10) NULL,
+    agru_fhpt varchar(10) NULL,
+    agru_funt varchar(10) NULL,
+    agru_ursprungsland varchar(2) NULL,
+    agru_schaufensterartikel bit NULL,
+    agru_editor smallint NULL,
+    agru_editdat datetime NULL,
+    agru_deldat datetime NULL
+)
+
+CREATE TABLE dbo.aaus (
+    aaus_mandant tinyint NOT NULL,
+    aaus_key_agru int NOT NULL,
+    aaus_key_aaus tinyint NOT NULL,
+    aaus_lianr varchar(30) NULL,
+    aaus_farbe varchar(10) NULL,
+    aaus_matr varchar(10) NULL,
+    aaus_form varchar(10) NULL,
+    aaus_absa varchar(10) NULL,
+    aaus_sohle varchar(10) NULL,
+    aaus_futter varchar(10) NULL,
+    aaus_weite varchar(10) NULL,
+    aaus_lagerplatz varchar(10) NULL,
+    aaus_aktion varchar(10) NULL,
+    aaus_bild_name varchar(100) NULL,
+    aaus_editor smallint NULL,
+    aaus_editdat datetime NULL
+)
+
+CREATE TABLE dbo.fili (
+    fili_mandant tinyint NOT NULL,
+    fili_key_fili int NOT NULL,
+    fili_fili decimal(18, 0) NULL,
+    fili_kurz varchar(20) NULL
+)
+
+CREATE TABLE dbo.adre (
+    adre_mandant tinyint NOT NULL,
+    adre_key_adre int NOT NULL,
+    adre_typ tinyint NOT NULL,
+    adre_ansart smallint NOT NULL,
+    adre_kategorie tinyint NULL,
+    adre_name1 varchar(40) NULL,
+    adre_name2 varchar(40) NULL,
+    adre_firma varchar(40) NULL,
+    adre_firma2 varchar(40) NULL,
+    adre_strasse varchar(40) NULL,
+    adre_plz varchar(10) NULL,
+    adre_ort varchar(40) NULL,
+    adre_land varchar(3) NULL
+)
