@@ -97,3 +97,72 @@ CREATE TABLE dbo.adre (
     adre_ort varchar(40) NULL,
     adre_land varchar(3) NULL
 )
+
+CREATE TABLE dbo.opti (
+    opti_mandant tinyint NOT NULL,
+    opti_option int NOT NULL,
+    opti_wert varchar(255) NULL
+)
+
+CREATE TABLE dbo.bank (
+    bank_mandant tinyint NOT NULL,
+    bank_key_bank int NOT NULL,
+    bank_typ tinyint NOT NULL,
+    bank_name varchar(40) NULL,
+    bank_iban varchar(34) NULL,
+    bank_bic varchar(11) NULL,
+    bank_deldat datetime NULL
+)
+
+CREATE TABLE dbo.bpar (
+    bpar_mandant tinyint NOT NULL,
+    bpar_bestnr int NOT NULL,
+    bpar_key_agru int NOT NULL,
+    bpar_key_aaus tinyint NOT NULL,
+    bpar_lfd_nr smallint NOT NULL,
+    bpar_waer varchar(3) NULL,
+    bpar_kurs decimal(18, 4) NULL,
+    bpar_statusWe tinyint NULL,
+    bpar_liefzeit datetime NULL,
+    bpar_valuta int NULL,
+    bpar_fs_eannr varchar(13) NULL,
+    bpar_fs_name varchar(30) NULL,
+    bpar_fs_nr tinyint NULL,
+    bpar_fs_anzahl int NULL
+)
+
+CREATE TABLE dbo.bpag (
+    bpag_mandant tinyint NOT NULL,
+    bpag_bestnr int NOT NULL,
+    bpag_key_agru int NOT NULL,
+    bpag_key_aaus tinyint NOT NULL,
+    bpag_lfd_nr smallint NOT NULL,
+    bpag_pos_ref tinyint NOT NULL,
+    bpag_key_fili int NOT NULL,
+    bpag_menge decimal(18, 2) NULL,
+    bpag_eing_menge decimal(18, 2) NULL,
+    bpag_ek decimal(18, 2) NULL,
+    bpag_ek_brutto decimal(18, 2) NULL,
+    bpag_ek_kosten decimal(18, 2) NULL,
+    bpag_vk_soll_brutto decimal(18, 2) NULL,
+    bpag_liefzeit datetime NULL
+)
+
+CREATE TABLE dbo.grps (
+    grps_mandant tinyint NOT NULL,
+    grps_gg smallint NOT NULL,
+    grps_pos_ref tinyint NOT NULL,
+    grps_groesse varchar(10) NULL,
+    grps_druck varchar(10) NULL
+)
+
+CREATE TABLE dbo.mand (
+    mand_mandant tinyint NOT NULL,
+    mand_name varchar(40) NULL
+)
+
+CREATE TABLE dbo.mans (
+    mans_mandant tinyint NOT NULL,
+    mans_key_mans int NOT NULL,
+    mans_brief_firmenlogo varchar(255) NULL
+)

@@ -11,6 +11,7 @@ namespace ElvoNex.Backend.Basis
         public static T Erzeuge<T>()
         {
             if (typeof(T) == typeof(IAbfragenAusfuehrer)) return (T)(object)new AbfragenAusfuehrer();
+            if (typeof(T) == typeof(IOptiMapper)) return (T)(object)new OptiMapper();
             throw new NotSupportedException(typeof(T).ToString());
         }
     }
