@@ -26,26 +26,6 @@ CREATE TABLE dbo.afsk (
     afsk_EANNr varchar(13)
 )
 
-CREATE TABLE dbo.agru (
-    agru_mandant tinyint NOT NULL,
-    agru_key_agru int NOT NULL,
-    agru_matchcode int NULL,
-    agru_anr varchar(20) NULL,
-    agru_libez varchar(30) NULL,
-    agru_key_lief int NULL,
-    agru_key_herst int NULL,
-    agru_key_saison smallint NULL,
-    agru_Trademark varchar(10) NULL,
-    agru_edi_artikel bit NULL,
-    agru_memo varchar(max) NULL,
-    agru_warengrp varchar(10) NULL,
-    agru_gg smallint NULL,
-    agru_key_mwkz smallint NULL,
-    agru_risiko varchar(10) NULL,
-    agru_branche varchar(10) NULL,
-    agru_erlebnis varchar(10) NULL,
-    agru_jzkz tinyint NULL,
-    agru_key_gebe int NULL,
 CREATE TABLE dbo.fges (
     fges_mandant tinyint,
     fges_fedas varchar(20),
@@ -268,7 +248,17 @@ CREATE TABLE dbo.agru (
     agru_memo varchar(max),
     agru_edi_artikel bit,
     agru_editdat datetime,
-    agru_deldat datetime
+    agru_deldat datetime,
+    agru_key_lief_bevorzugt int,
+    agru_key_lief_gh int,
+    agru_key_herst int,
+    agru_risiko varchar(10),
+    agru_jzkz tinyint,
+    agru_praemie varchar(10),
+    agru_ursprungsland varchar(2),
+    agru_schaufensterartikel bit,
+    agru_editor smallint,
+    agru_key_gebe int
 )
 
 CREATE TABLE dbo.aaus (
@@ -285,7 +275,14 @@ CREATE TABLE dbo.aaus (
     aaus_farbe varchar(10),
     aaus_matr varchar(10),
     aaus_lagerplatz varchar(20),
-    aaus_bild_name varchar(255)
+    aaus_bild_name varchar(255),
+    aaus_aktion varchar(10),
+    aaus_editor smallint,
+    aaus_editdat datetime,
+    aaus_lianr_bereinigt varchar(30),
+    aaus_ordernr varchar(30),
+    aaus_OrderNr_bereinigt varchar(30),
+    aaus_katalognr varchar(30)
 )
 
 CREATE TABLE dbo.aean (
@@ -305,7 +302,8 @@ CREATE TABLE dbo.grps (
     grps_pos_ref tinyint,
     grps_groesse varchar(10),
     grps_druck varchar(10),
-    grps_int_pos smallint
+    grps_int_pos smallint,
+    grps_originalgroesse varchar(10)
 )
 
 CREATE TABLE dbo.abes (
@@ -321,7 +319,8 @@ CREATE TABLE dbo.abes (
 CREATE TABLE dbo.lief (
     lief_mandant tinyint,
     lief_key_lief int,
-    lief_kurz varchar(30)
+    lief_kurz varchar(30),
+    lief_lief decimal(18, 0)
 )
 
 CREATE TABLE dbo.aetg (
@@ -339,13 +338,16 @@ CREATE TABLE dbo.sais (
     sais_key_saison smallint,
     sais_saison tinyint,
     sais_jzkz tinyint,
-    sais_von datetime
+    sais_von datetime,
+    sais_bez varchar(30)
 )
 
 CREATE TABLE dbo.mans (
     mans_mandant tinyint,
     mans_vertriebskundennr varchar(20),
-    mans_hauswaer varchar(4)
+    mans_hauswaer varchar(4),
+    mans_key_mans int,
+    mans_brief_firmenlogo varchar(255)
 )
 
 CREATE TABLE dbo.mwst (
@@ -384,7 +386,13 @@ CREATE TABLE dbo.arek (
     arek_key_aaus tinyint,
     arek_pos_ref tinyint,
     arek_ab datetime,
-    arek_brutto decimal(18, 2)
+    arek_brutto decimal(18, 2),
+    arek_netto decimal(18, 2),
+    arek_ek_lief decimal(18, 2),
+    arek_Kosten decimal(18, 2),
+    arek_ek_waer varchar(4),
+    arek_kurs decimal(18, 4),
+    arek_key_prak int
 )
 
 CREATE TABLE dbo.arvk (
@@ -412,7 +420,8 @@ CREATE TABLE dbo.fili (
     fili_fili decimal(18, 0),
     fili_kurz varchar(30),
     fili_deldat datetime,
-    fili_deleditor smallint
+    fili_deleditor smallint,
+    fili_land varchar(3)
 )
 
 CREATE TABLE dbo.epza (
@@ -481,7 +490,54 @@ CREATE TABLE dbo.bkor (
     bkor_nummer int,
     bkor_bebw_nummer int,
     bkor_buchart tinyint,
-    bkor_budat datetime
+    bkor_budat datetime,
+    bkor_key_agru int,
+    bkor_key_aaus tinyint,
+    bkor_key_fili int,
+    bkor_pos_ref tinyint,
+    bkor_bestandsart varchar(1),
+    bkor_menge int,
+    bkor_ek_wert decimal(18, 2),
+    bkor_vk_wert decimal(18, 2),
+    bkor_vk_reduzierung decimal(18, 2),
+    bkor_redu_kz tinyint,
+    bkor_anr varchar(20),
+    bkor_key_lief int,
+    bkor_key_saison_agru smallint,
+    bkor_warengrp varchar(10),
+    bkor_gg smallint,
+    bkor_risiko varchar(10),
+    bkor_branche varchar(10),
+    bkor_erlebnis varchar(10),
+    bkor_lagerplatz varchar(10),
+    bkor_farbe varchar(10),
+    bkor_matr varchar(10),
+    bkor_form varchar(10),
+    bkor_weite varchar(10),
+    bkor_absa varchar(10),
+    bkor_sohle varchar(10),
+    bkor_futter varchar(10),
+    bkor_jzkz tinyint,
+    bkor_memo varchar(max),
+    bkor_libez varchar(30),
+    bkor_katalognr varchar(30),
+    bkor_lianr varchar(30),
+    bkor_editor smallint,
+    bkor_editdat datetime,
+    bkor_vk_wert_netto decimal(18, 2),
+    bkor_vk_reduzierung_netto decimal(18, 2),
+    bkor_ek_brutto decimal(18, 2),
+    bkor_key_gebe int,
+    bkor_fkat varchar(10),
+    bkor_ferl varchar(10),
+    bkor_fhpt varchar(10),
+    bkor_funt varchar(10),
+    bkor_vk_auswert_brutto decimal(18, 2),
+    bkor_vk_auswert_netto decimal(18, 2),
+    bkor_mwst_wert decimal(18, 2),
+    bkor_trademark varchar(10),
+    bkor_fedas varchar(40),
+    bkor_anlageeditor smallint
 )
 
 CREATE TABLE dbo.benu (
@@ -489,603 +545,302 @@ CREATE TABLE dbo.benu (
     benu_login varchar(30)
 )
 
-CREATE TABLE dbo.agru (
-    agru_mandant tinyint NOT NULL,
-    agru_key_agru int NOT NULL,
-    agru_anr varchar(20) NULL,
-    agru_libez varchar(30) NULL,
-    agru_matchcode int NULL,
-    agru_key_saison smallint NULL,
-    agru_key_lief int NULL,
-    agru_key_lief_bevorzugt int NULL,
-    agru_key_lief_gh int NULL,
-    agru_key_herst int NULL,
-    agru_gg smallint NULL,
-    agru_warengrp varchar(10) NULL,
-    agru_risiko varchar(10) NULL,
-    agru_erlebnis varchar(10) NULL,
-    agru_jzkz tinyint NULL,
-    agru_branche varchar(10) NULL,
-    agru_praemie varchar(10) NULL,
-    agru_trademark varchar(10) NULL,
-    agru_fkat varchar(10) NULL,
-    agru_ferl varchar(10) NULL,
-    agru_fhpt varchar(10) NULL,
-    agru_funt varchar(10) NULL,
-    agru_ursprungsland varchar(2) NULL,
-    agru_schaufensterartikel bit NULL,
-    agru_editor smallint NULL,
-    agru_editdat datetime NULL,
-    agru_deldat datetime NULL
-)
-
-CREATE TABLE dbo.aaus (
-    aaus_mandant tinyint NOT NULL,
-    aaus_key_agru int NOT NULL,
-    aaus_key_aaus tinyint NOT NULL,
-    aaus_lianr varchar(30) NULL,
-    aaus_lianr_bereinigt varchar(30) NULL,
-    aaus_ordernr varchar(30) NULL,
-    aaus_OrderNr_bereinigt varchar(30) NULL,
-    aaus_farbe varchar(10) NULL,
-    aaus_weite varchar(10) NULL,
-    aaus_matr varchar(10) NULL,
-    aaus_form varchar(10) NULL,
-    aaus_absa varchar(10) NULL,
-    aaus_sohle varchar(10) NULL,
-    aaus_futter varchar(10) NULL,
-    aaus_lagerplatz varchar(10) NULL,
-    aaus_katalognr varchar(30) NULL,
-    aaus_bild_name varchar(100) NULL
-)
-
-CREATE TABLE dbo.attr (
-    attr_mandant tinyint NOT NULL,
-    attr_key_agru int NOT NULL,
-    attr_key_aaus tinyint NOT NULL,
-    attr_vedes_lieferantenanr varchar(30) NULL
-)
-
-CREATE TABLE dbo.bkop (
-    bkop_mandant tinyint NOT NULL,
-    bkop_bestnr int NOT NULL,
-    bkop_key_lief int NULL,
-    bkop_auftragsnr varchar(20) NULL,
-    bkop_auftrag_lief varchar(80) NULL,
-    bkop_memo varchar(max) NULL,
-    bkop_beig varchar(3) NULL,
-    bkop_key_saison smallint NULL,
-    bkop_key_fili_Lieferort int NULL,
-    bkop_statusWE tinyint NULL,
-    bkop_bestellt datetime NULL,
-    bkop_editor smallint NULL,
-    bkop_editdat datetime NULL
-)
-
-CREATE TABLE dbo.bpar (
-    bpar_mandant tinyint NOT NULL,
-    bpar_bestnr int NOT NULL,
-    bpar_lfd_nr smallint NOT NULL,
-    bpar_key_agru int NOT NULL,
-    bpar_key_aaus tinyint NOT NULL,
-    bpar_waer varchar(4) NULL,
-    bpar_kurs decimal(18, 4) NULL,
-    bpar_statusWE tinyint NULL,
-    bpar_Valuta int NULL,
-    bpar_liefzeit datetime NULL,
-    bpar_fs_anzahl int NULL,
-    bpar_fs_eannr varchar(13) NULL,
-    bpar_fs_name varchar(30) NULL,
-    bpar_editor smallint NULL,
-    bpar_editdat datetime NULL
-)
-
-CREATE TABLE dbo.bpag (
-    bpag_mandant tinyint NOT NULL,
-    bpag_bestnr int NOT NULL,
-    bpag_lfd_nr smallint NOT NULL,
-    bpag_key_agru int NOT NULL,
-    bpag_key_aaus tinyint NOT NULL,
-    bpag_key_fili int NOT NULL,
-    bpag_pos_ref tinyint NOT NULL,
-    bpag_menge decimal(18, 2) NULL,
-    bpag_eing_menge decimal(18, 2) NULL,
-    bpag_ek decimal(18, 2) NULL,
-    bpag_ek_lief decimal(18, 2) NULL,
-    bpag_ek_brutto decimal(18, 2) NULL,
-    bpag_ek_kosten decimal(18, 2) NULL,
-    bpag_vk_soll_netto decimal(18, 2) NULL,
-    bpag_vk_soll_brutto decimal(18, 2) NULL,
-    bpag_liefzeit datetime NULL,
-    bpag_statusWE tinyint NULL,
-    bpag_key_prak int NULL,
-    bpag_key_vert int NULL,
-    bpag_key_akez int NULL,
-    bpag_geprueft datetime NULL,
-    bpag_editdat datetime NULL
-)
-
-CREATE TABLE dbo.bafs (
-    bafs_mandant tinyint NOT NULL,
-    bafs_bestnr int NOT NULL,
-    bafs_lfd_nr smallint NOT NULL,
-    bafs_key_agru int NOT NULL,
-    bafs_key_aaus tinyint NOT NULL,
-    bafs_pos_ref tinyint NOT NULL,
-    bafs_fs_nr tinyint NULL,
-    bafs_fs_name varchar(30) NULL,
-    bafs_menge decimal(18, 2) NULL,
-    bafs_statusBEST tinyint NULL,
-    bafs_ean varchar(13) NULL
-)
-
-CREATE TABLE dbo.bpla (
-    bpla_mandant tinyint NOT NULL,
-    bpla_bestnr int NOT NULL,
-    bpla_lfd_nr smallint NOT NULL,
-    bpla_key_agru int NOT NULL,
-    bpla_key_aaus tinyint NOT NULL,
-    bpla_key_fili int NOT NULL,
-    bpla_pos_ref tinyint NOT NULL,
-    bpla_auftragsnr_lieferant varchar(30) NULL
-)
-
-CREATE TABLE dbo.wkop (
-    wkop_mandant tinyint NOT NULL,
-    wkop_key_wkop int NOT NULL,
-    wkop_key_lief int NULL,
-    wkop_lieferschein_lief varchar(35) NULL,
-    wkop_Eingangsdatum datetime NULL,
-    wkop_rechn_nr varchar(50) NULL,
-    wkop_Rechn_dat datetime NULL,
-    wkop_beig varchar(3) NULL
-)
-
-CREATE TABLE dbo.wpar (
-    wpar_mandant tinyint NOT NULL,
-    wpar_key_wkop int NOT NULL,
-    wpar_key_wpar smallint NOT NULL,
-    wpar_key_agru int NOT NULL,
-    wpar_key_aaus tinyint NOT NULL
-)
-
-CREATE TABLE dbo.wpag (
-    wpag_mandant tinyint NOT NULL,
-    wpag_key_wkop int NOT NULL,
-    wpag_key_wpar smallint NOT NULL,
-    wpag_key_wpag int NOT NULL,
-    wpag_key_fili int NOT NULL,
-    wpag_pos_ref tinyint NOT NULL,
-    wpag_menge int NULL,
-    wpag_bestnr int NULL,
-    wpag_lfd_nr smallint NULL,
-    wpag_editor smallint NULL,
-    wpag_editdat datetime NULL,
-    wpag_kosten decimal(18, 2) NULL,
-    wpag_kosten_anlage decimal(18, 2) NULL,
-    wpag_ek_netto decimal(18, 2) NULL,
-    wpag_ek_netto_anlage decimal(18, 2) NULL,
-    wpag_ek_brutto decimal(18, 2) NULL,
-    wpag_ek_brutto_anlage decimal(18, 2) NULL,
-    wpag_key_vert int NULL,
-    wpag_verteilt bit NULL,
-    wpag_key_akez int NULL
-)
-
-CREATE TABLE dbo.wezi (
-    wezi_mandant tinyint NOT NULL,
-    wezi_key_wkop int NOT NULL,
-    wezi_key_wpar smallint NOT NULL,
-    wezi_key_wpag int NOT NULL,
-    wezi_menge int NULL
-)
-
-CREATE TABLE dbo.bebw (
-    bebw_mandant tinyint NOT NULL,
-    bebw_key_wkop int NOT NULL,
-    bebw_key_wpag int NULL,
-    bebw_key_agru int NOT NULL,
-    bebw_key_aaus tinyint NOT NULL,
-    bebw_key_fili int NOT NULL,
-    bebw_pos_ref tinyint NOT NULL,
-    bebw_EK_Preis_Netto decimal(18, 2) NULL,
-    bebw_EK_Preis_Brutto decimal(18, 2) NULL,
-    bebw_ek_kosten decimal(18, 2) NULL,
-    bebw_vk_soll_netto decimal(18, 2) NULL,
-    bebw_vk_soll_brutto decimal(18, 2) NULL,
-    bebw_key_saison_dispo smallint NULL
-)
-
-CREATE TABLE dbo.dadk (
-    dadk_mandant tinyint NOT NULL,
-    dadk_key_dadk int NOT NULL,
-    dadk_key_lief int NULL,
-    dadk_key_fili int NULL,
-    dadk_lieferdatum datetime NULL
-)
-
-CREATE TABLE dbo.dadp (
-    dadp_mandant tinyint NOT NULL,
-    dadp_key_dadp int NOT NULL,
-    dadp_key_dadk int NULL,
-    dadp_key_agru int NULL,
-    dadp_key_aaus tinyint NULL,
-    dadp_pos_ref tinyint NULL,
-    dadp_bestnr int NULL,
-    dadp_best_lfd_nr smallint NULL,
-    dadp_best_key_fili int NULL,
-    dadp_key_wkop int NULL,
-    dadp_key_wpar smallint NULL,
-    dadp_key_wpag int NULL,
-    dadp_menge int NULL,
-    dadp_we_menge int NULL,
-    dadp_best_menge int NULL,
-    dadp_status tinyint NULL,
-    dadp_paketnummer nvarchar(35) NULL,
-    dadp_lieferscheinnummer nvarchar(50) NULL,
-    dadp_referenznummer nvarchar(50) NULL,
-    dadp_ean varchar(50) NULL,
-    dadp_editor smallint NULL,
-    dadp_editdat datetime NULL
-)
-
-CREATE TABLE dbo.vert (
-    vert_mandant tinyint NOT NULL,
-    vert_key_vert int NOT NULL,
-    vert_bez varchar(800) NULL
-)
-
-CREATE TABLE dbo.fili (
-    fili_mandant tinyint NOT NULL,
-    fili_key_fili int NOT NULL,
-    fili_fili decimal(18, 0) NULL,
-    fili_kurz varchar(20) NULL,
-    fili_land varchar(3) NULL
-    aaus_herst_anr varchar(30) NULL,
-    aaus_sohle varchar(10) NULL,
-    aaus_absa varchar(10) NULL,
-    aaus_futter varchar(10) NULL,
-    aaus_weite varchar(10) NULL,
-    aaus_form varchar(10) NULL,
-    aaus_farbe varchar(10) NULL,
-    aaus_matr varchar(10) NULL,
-    aaus_form varchar(10) NULL,
-    aaus_absa varchar(10) NULL,
-    aaus_sohle varchar(10) NULL,
-    aaus_futter varchar(10) NULL,
-    aaus_weite varchar(10) NULL,
-    aaus_lagerplatz varchar(10) NULL,
-    aaus_aktion varchar(10) NULL,
-    aaus_bild_name varchar(100) NULL,
-    aaus_editor smallint NULL,
-    aaus_editdat datetime NULL
-)
-
-CREATE TABLE dbo.fili (
-    fili_mandant tinyint NOT NULL,
-    fili_key_fili int NOT NULL,
-    fili_fili decimal(18, 0) NULL,
-    fili_kurz varchar(20) NULL
-)
-
 CREATE TABLE dbo.adre (
-    adre_mandant tinyint NOT NULL,
-    adre_key_adre int NOT NULL,
-    adre_typ tinyint NOT NULL,
-    adre_ansart smallint NOT NULL,
-    adre_kategorie tinyint NULL,
-    adre_name1 varchar(40) NULL,
-    adre_name2 varchar(40) NULL,
-    adre_firma varchar(40) NULL,
-    adre_firma2 varchar(40) NULL,
-    adre_strasse varchar(40) NULL,
-    adre_plz varchar(10) NULL,
-    adre_ort varchar(40) NULL,
-    adre_land varchar(3) NULL
+    adre_mandant tinyint,
+    adre_key_adre int,
+    adre_typ tinyint,
+    adre_ansart smallint,
+    adre_kategorie tinyint,
+    adre_name1 varchar(40),
+    adre_name2 varchar(40),
+    adre_firma varchar(40),
+    adre_firma2 varchar(40),
+    adre_strasse varchar(40),
+    adre_plz varchar(10),
+    adre_ort varchar(40),
+    adre_land varchar(3)
 )
 
 CREATE TABLE dbo.opti (
-    opti_mandant tinyint NOT NULL,
-    opti_option int NOT NULL,
-    opti_wert varchar(255) NULL
+    opti_mandant tinyint,
+    opti_option int,
+    opti_wert varchar(255)
 )
 
 CREATE TABLE dbo.bank (
-    bank_mandant tinyint NOT NULL,
-    bank_key_bank int NOT NULL,
-    bank_typ tinyint NOT NULL,
-    bank_name varchar(40) NULL,
-    bank_iban varchar(34) NULL,
-    bank_bic varchar(11) NULL,
-    bank_deldat datetime NULL
+    bank_mandant tinyint,
+    bank_key_bank int,
+    bank_typ tinyint,
+    bank_name varchar(40),
+    bank_iban varchar(34),
+    bank_bic varchar(11),
+    bank_deldat datetime
 )
 
 CREATE TABLE dbo.bpar (
-    bpar_mandant tinyint NOT NULL,
-    bpar_bestnr int NOT NULL,
-    bpar_key_agru int NOT NULL,
-    bpar_key_aaus tinyint NOT NULL,
-    bpar_lfd_nr smallint NOT NULL,
-    bpar_waer varchar(3) NULL,
-    bpar_kurs decimal(18, 4) NULL,
-    bpar_statusWe tinyint NULL,
-    bpar_liefzeit datetime NULL,
-    bpar_valuta int NULL,
-    bpar_fs_eannr varchar(13) NULL,
-    bpar_fs_name varchar(30) NULL,
-    bpar_fs_nr tinyint NULL,
-    bpar_fs_anzahl int NULL
+    bpar_mandant tinyint,
+    bpar_bestnr int,
+    bpar_key_agru int,
+    bpar_key_aaus tinyint,
+    bpar_lfd_nr smallint,
+    bpar_waer varchar(3),
+    bpar_kurs decimal(18, 4),
+    bpar_statusWe tinyint,
+    bpar_liefzeit datetime,
+    bpar_valuta int,
+    bpar_fs_eannr varchar(13),
+    bpar_fs_name varchar(30),
+    bpar_fs_nr tinyint,
+    bpar_fs_anzahl int,
+    bpar_editor smallint,
+    bpar_editdat datetime
 )
 
 CREATE TABLE dbo.bpag (
-    bpag_mandant tinyint NOT NULL,
-    bpag_bestnr int NOT NULL,
-    bpag_key_agru int NOT NULL,
-    bpag_key_aaus tinyint NOT NULL,
-    bpag_lfd_nr smallint NOT NULL,
-    bpag_pos_ref tinyint NOT NULL,
-    bpag_key_fili int NOT NULL,
-    bpag_menge decimal(18, 2) NULL,
-    bpag_eing_menge decimal(18, 2) NULL,
-    bpag_ek decimal(18, 2) NULL,
-    bpag_ek_brutto decimal(18, 2) NULL,
-    bpag_ek_kosten decimal(18, 2) NULL,
-    bpag_vk_soll_brutto decimal(18, 2) NULL,
-    bpag_liefzeit datetime NULL
+    bpag_mandant tinyint,
+    bpag_bestnr int,
+    bpag_key_agru int,
+    bpag_key_aaus tinyint,
+    bpag_lfd_nr smallint,
+    bpag_pos_ref tinyint,
+    bpag_key_fili int,
+    bpag_menge decimal(18, 2),
+    bpag_eing_menge decimal(18, 2),
+    bpag_ek decimal(18, 2),
+    bpag_ek_brutto decimal(18, 2),
+    bpag_ek_kosten decimal(18, 2),
+    bpag_vk_soll_brutto decimal(18, 2),
+    bpag_liefzeit datetime,
+    bpag_ek_lief decimal(18, 2),
+    bpag_vk_soll_netto decimal(18, 2),
+    bpag_statusWE tinyint,
+    bpag_key_prak int,
+    bpag_key_vert int,
+    bpag_key_akez int,
+    bpag_geprueft datetime,
+    bpag_editdat datetime
 )
 
-CREATE TABLE dbo.grps (
-    grps_mandant tinyint NOT NULL,
-    grps_gg smallint NOT NULL,
-    grps_pos_ref tinyint NOT NULL,
-    grps_groesse varchar(10) NULL,
-    grps_druck varchar(10) NULL
-)
-
-CREATE TABLE dbo.abes (
-    abes_mandant tinyint NOT NULL,
-    abes_key_agru int NOT NULL,
-    abes_key_aaus tinyint NOT NULL,
-    abes_pos_ref tinyint NOT NULL
-)
-
-CREATE TABLE dbo.lief (
-    lief_mandant tinyint NOT NULL,
-    lief_key_lief int NOT NULL,
-    lief_lief decimal(18, 0) NULL,
-    lief_kurz varchar(20) NULL
-    lief_kurz varchar(30) NULL
-)
-
-CREATE TABLE dbo.aetg (
-    aetg_mandant tinyint NOT NULL,
-    aetg_key_agru int NOT NULL,
-    aetg_key_aaus tinyint NOT NULL,
-    aetg_pos_ref tinyint NOT NULL,
-    aetg_groesse_us varchar(10) NULL,
-    aetg_groesse_uk varchar(10) NULL,
-    aetg_groesse_eu varchar(10) NULL
-)
-
-CREATE TABLE dbo.sais (
-    sais_mandant tinyint NOT NULL,
-    sais_key_saison smallint NOT NULL,
-    sais_saison tinyint NOT NULL,
-    sais_jzkz tinyint NOT NULL,
-    sais_von datetime NULL
 CREATE TABLE dbo.mand (
-    mand_mandant tinyint NOT NULL,
-    mand_name varchar(40) NULL
+    mand_mandant tinyint,
+    mand_name varchar(40)
 )
 
-CREATE TABLE dbo.mans (
-    mans_mandant tinyint NOT NULL,
-    mans_vertriebskundennr varchar(20) NULL,
-    mans_hauswaer varchar(4) NULL
+CREATE TABLE dbo.attr (
+    attr_mandant tinyint,
+    attr_key_agru int,
+    attr_key_aaus tinyint,
+    attr_vedes_lieferantenanr varchar(30)
 )
 
-CREATE TABLE dbo.mwst (
-    mwst_mandant tinyint NOT NULL,
-    mwst_key_mwkz smallint NOT NULL,
-    mwst_ab datetime NOT NULL,
-    mwst_proz decimal(18, 4) NOT NULL
+CREATE TABLE dbo.bkop (
+    bkop_mandant tinyint,
+    bkop_bestnr int,
+    bkop_key_lief int,
+    bkop_auftragsnr varchar(20),
+    bkop_auftrag_lief varchar(80),
+    bkop_memo varchar(max),
+    bkop_beig varchar(3),
+    bkop_key_saison smallint,
+    bkop_key_fili_Lieferort int,
+    bkop_statusWE tinyint,
+    bkop_bestellt datetime,
+    bkop_editor smallint,
+    bkop_editdat datetime
 )
 
-CREATE TABLE dbo.farb (
-    farb_mandant tinyint NOT NULL,
-    farb_farbe varchar(10) NOT NULL,
-    farb_bez varchar(30) NULL
+CREATE TABLE dbo.bafs (
+    bafs_mandant tinyint,
+    bafs_bestnr int,
+    bafs_lfd_nr smallint,
+    bafs_key_agru int,
+    bafs_key_aaus tinyint,
+    bafs_pos_ref tinyint,
+    bafs_fs_nr tinyint,
+    bafs_fs_name varchar(30),
+    bafs_menge decimal(18, 2),
+    bafs_statusBEST tinyint,
+    bafs_ean varchar(13)
+)
+
+CREATE TABLE dbo.bpla (
+    bpla_mandant tinyint,
+    bpla_bestnr int,
+    bpla_lfd_nr smallint,
+    bpla_key_agru int,
+    bpla_key_aaus tinyint,
+    bpla_key_fili int,
+    bpla_pos_ref tinyint,
+    bpla_auftragsnr_lieferant varchar(30)
+)
+
+CREATE TABLE dbo.wkop (
+    wkop_mandant tinyint,
+    wkop_key_wkop int,
+    wkop_key_lief int,
+    wkop_lieferschein_lief varchar(35),
+    wkop_Eingangsdatum datetime,
+    wkop_rechn_nr varchar(50),
+    wkop_Rechn_dat datetime,
+    wkop_beig varchar(3)
+)
+
+CREATE TABLE dbo.wpar (
+    wpar_mandant tinyint,
+    wpar_key_wkop int,
+    wpar_key_wpar smallint,
+    wpar_key_agru int,
+    wpar_key_aaus tinyint
+)
+
+CREATE TABLE dbo.wpag (
+    wpag_mandant tinyint,
+    wpag_key_wkop int,
+    wpag_key_wpar smallint,
+    wpag_key_wpag int,
+    wpag_key_fili int,
+    wpag_pos_ref tinyint,
+    wpag_menge int,
+    wpag_bestnr int,
+    wpag_lfd_nr smallint,
+    wpag_editor smallint,
+    wpag_editdat datetime,
+    wpag_kosten decimal(18, 2),
+    wpag_kosten_anlage decimal(18, 2),
+    wpag_ek_netto decimal(18, 2),
+    wpag_ek_netto_anlage decimal(18, 2),
+    wpag_ek_brutto decimal(18, 2),
+    wpag_ek_brutto_anlage decimal(18, 2),
+    wpag_key_vert int,
+    wpag_verteilt bit,
+    wpag_key_akez int
+)
+
+CREATE TABLE dbo.wezi (
+    wezi_mandant tinyint,
+    wezi_key_wkop int,
+    wezi_key_wpar smallint,
+    wezi_key_wpag int,
+    wezi_menge int
+)
+
+CREATE TABLE dbo.bebw (
+    bebw_mandant tinyint,
+    bebw_key_wkop int,
+    bebw_key_wpag int,
+    bebw_key_agru int,
+    bebw_key_aaus tinyint,
+    bebw_key_fili int,
+    bebw_pos_ref tinyint,
+    bebw_EK_Preis_Netto decimal(18, 2),
+    bebw_EK_Preis_Brutto decimal(18, 2),
+    bebw_ek_kosten decimal(18, 2),
+    bebw_vk_soll_netto decimal(18, 2),
+    bebw_vk_soll_brutto decimal(18, 2),
+    bebw_key_saison_dispo smallint
+)
+
+CREATE TABLE dbo.dadk (
+    dadk_mandant tinyint,
+    dadk_key_dadk int,
+    dadk_key_lief int,
+    dadk_key_fili int,
+    dadk_lieferdatum datetime
+)
+
+CREATE TABLE dbo.dadp (
+    dadp_mandant tinyint,
+    dadp_key_dadp int,
+    dadp_key_dadk int,
+    dadp_key_agru int,
+    dadp_key_aaus tinyint,
+    dadp_pos_ref tinyint,
+    dadp_bestnr int,
+    dadp_best_lfd_nr smallint,
+    dadp_best_key_fili int,
+    dadp_key_wkop int,
+    dadp_key_wpar smallint,
+    dadp_key_wpag int,
+    dadp_menge int,
+    dadp_we_menge int,
+    dadp_best_menge int,
+    dadp_status tinyint,
+    dadp_paketnummer nvarchar(35),
+    dadp_lieferscheinnummer nvarchar(50),
+    dadp_referenznummer nvarchar(50),
+    dadp_ean varchar(50),
+    dadp_editor smallint,
+    dadp_editdat datetime
+)
+
+CREATE TABLE dbo.vert (
+    vert_mandant tinyint,
+    vert_key_vert int,
+    vert_bez varchar(800)
 )
 
 CREATE TABLE dbo.weit (
-    weit_mandant tinyint NOT NULL,
-    weit_weite varchar(10) NOT NULL,
-    weit_bez varchar(30) NULL
-)
-
-CREATE TABLE dbo.sais (
-    sais_mandant tinyint NOT NULL,
-    sais_key_saison smallint NOT NULL,
-    sais_saison varchar(10) NULL,
-    sais_bez varchar(30) NULL
-)
-
-CREATE TABLE dbo.trmk (
-    trmk_mandant tinyint NOT NULL,
-    trmk_Trademark varchar(10) NOT NULL,
-    trmk_Bez varchar(30) NULL
-)
-
-CREATE TABLE dbo.grps (
-    grps_mandant tinyint NOT NULL,
-    grps_gg smallint NOT NULL,
-    grps_pos_ref tinyint NOT NULL,
-    grps_groesse varchar(10) NULL,
-    grps_druck varchar(10) NULL,
-    grps_originalgroesse varchar(10) NULL
-CREATE TABLE dbo.matr (
-    matr_mandant tinyint NOT NULL,
-    matr_matr varchar(10) NOT NULL,
-    matr_bez varchar(30) NULL
-)
-
-CREATE TABLE dbo.grga (
-    grga_mandant tinyint NOT NULL,
-    grga_gg varchar(10) NOT NULL,
-    grga_gg_herkunft varchar(10) NULL
-)
-
-CREATE TABLE dbo.arek (
-    arek_mandant tinyint NOT NULL,
-    arek_key_agru int NOT NULL,
-    arek_key_aaus tinyint NOT NULL,
-    arek_pos_ref tinyint NOT NULL,
-    arek_ab datetime NOT NULL,
-    arek_netto decimal(18, 2) NULL,
-    arek_ek_lief decimal(18, 2) NULL,
-    arek_brutto decimal(18, 2) NULL,
-    arek_Kosten decimal(18, 2) NULL,
-    arek_ek_waer varchar(4) NULL,
-    arek_kurs decimal(18, 4) NULL,
-    arek_key_prak int NULL
-    arek_brutto decimal(18, 2) NULL
-)
-
-CREATE TABLE dbo.arvk (
-    arvk_mandant tinyint NOT NULL,
-    arvk_key_agru int NOT NULL,
-    arvk_key_aaus tinyint NOT NULL,
-    arvk_key_fili int NOT NULL,
-    arvk_pos_ref tinyint NOT NULL,
-    arvk_ab datetime NOT NULL,
-    arvk_vk_soll decimal(18, 2) NULL,
-    arvk_vk_akt decimal(18, 2) NULL
+    weit_mandant tinyint,
+    weit_weite varchar(10),
+    weit_bez varchar(30)
 )
 
 CREATE TABLE dbo.diku (
-    diku_mandant tinyint NOT NULL,
-    diku_key_diku int NOT NULL,
-    diku_key_kund int NULL,
-    diku_ansart smallint NULL,
-    diku_bestnr int NULL,
-    diku_lfdnr smallint NULL,
-    diku_key_agru int NULL,
-    diku_key_aaus tinyint NULL,
-    diku_pos_ref tinyint NULL,
-    diku_key_fili int NULL,
-    diku_menge int NULL
+    diku_mandant tinyint,
+    diku_key_diku int,
+    diku_key_kund int,
+    diku_ansart smallint,
+    diku_bestnr int,
+    diku_lfdnr smallint,
+    diku_key_agru int,
+    diku_key_aaus tinyint,
+    diku_pos_ref tinyint,
+    diku_key_fili int,
+    diku_menge int
 )
 
 CREATE TABLE dbo.kund (
-    kund_mandant tinyint NOT NULL,
-    kund_key_kund int NOT NULL,
-    kund_kund decimal(18, 0) NULL
-)
-
-CREATE TABLE dbo.adre (
-    adre_mandant tinyint NOT NULL,
-    adre_key_adre int NOT NULL,
-    adre_typ tinyint NOT NULL,
-    adre_ansart smallint NOT NULL,
-    adre_kategorie tinyint NULL,
-    adre_name1 varchar(40) NULL,
-    adre_name2 varchar(40) NULL,
-    adre_firma varchar(40) NULL,
-    adre_firma2 varchar(40) NULL
+    kund_mandant tinyint,
+    kund_key_kund int,
+    kund_kund decimal(18, 0)
 )
 
 CREATE TABLE dbo.adrek (
-    adre_mandant tinyint NOT NULL,
-    adre_key_adre int NOT NULL,
-    adre_typ tinyint NOT NULL,
-    adre_ansart smallint NOT NULL,
-    adre_kategorie tinyint NULL,
-    adre_name1 varbinary(max) NULL,
-    adre_name2 varbinary(max) NULL,
-    adre_firma varbinary(max) NULL,
-    adre_firma2 varbinary(max) NULL
+    adre_mandant tinyint,
+    adre_key_adre int,
+    adre_typ tinyint,
+    adre_ansart smallint,
+    adre_kategorie tinyint,
+    adre_name1 varbinary(max),
+    adre_name2 varbinary(max),
+    adre_firma varbinary(max),
+    adre_firma2 varbinary(max)
 )
 
 CREATE TABLE dbo.bldi (
-    bldi_key_diku int NOT NULL,
-    bldi_key_blgk int NOT NULL
+    bldi_key_diku int,
+    bldi_key_blgk int
 )
 
 CREATE TABLE dbo.blgk (
-    blgk_key_blgk int NOT NULL,
-    blgk_belegnummer varchar(20) NULL
-)
-
-CREATE TABLE dbo.bkor (
-    bkor_mandant tinyint NOT NULL,
-    bkor_key_agru int NOT NULL,
-    bkor_key_aaus tinyint NOT NULL,
-    bkor_key_fili int NOT NULL,
-    bkor_pos_ref tinyint NOT NULL,
-    bkor_bestandsart varchar(1) NULL,
-    bkor_buchart smallint NULL,
-    bkor_menge int NULL,
-    bkor_ek_wert decimal(18, 2) NULL,
-    bkor_vk_wert decimal(18, 2) NULL,
-    bkor_vk_reduzierung decimal(18, 2) NULL,
-    bkor_redu_kz tinyint NULL,
-    bkor_budat datetime NULL,
-    bkor_anr varchar(20) NULL,
-    bkor_key_lief int NULL,
-    bkor_key_saison_agru smallint NULL,
-    bkor_warengrp varchar(10) NULL,
-    bkor_gg smallint NULL,
-    bkor_risiko varchar(10) NULL,
-    bkor_branche varchar(10) NULL,
-    bkor_erlebnis varchar(10) NULL,
-    bkor_lagerplatz varchar(10) NULL,
-    bkor_farbe varchar(10) NULL,
-    bkor_matr varchar(10) NULL,
-    bkor_form varchar(10) NULL,
-    bkor_weite varchar(10) NULL,
-    bkor_absa varchar(10) NULL,
-    bkor_sohle varchar(10) NULL,
-    bkor_futter varchar(10) NULL,
-    bkor_jzkz tinyint NULL,
-    bkor_memo varchar(max) NULL,
-    bkor_libez varchar(30) NULL,
-    bkor_katalognr varchar(30) NULL,
-    bkor_lianr varchar(30) NULL,
-    bkor_editor smallint NULL,
-    bkor_editdat datetime NULL,
-    bkor_vk_wert_netto decimal(18, 2) NULL,
-    bkor_vk_reduzierung_netto decimal(18, 2) NULL,
-    bkor_ek_brutto decimal(18, 2) NULL,
-    bkor_key_gebe int NULL,
-    bkor_fkat varchar(10) NULL,
-    bkor_ferl varchar(10) NULL,
-    bkor_fhpt varchar(10) NULL,
-    bkor_funt varchar(10) NULL,
-    bkor_vk_auswert_brutto decimal(18, 2) NULL,
-    bkor_vk_auswert_netto decimal(18, 2) NULL,
-    bkor_mwst_wert decimal(18, 2) NULL,
-    bkor_trademark varchar(10) NULL,
-    bkor_fedas varchar(40) NULL,
-    bkor_anlageeditor smallint NULL
+    blgk_key_blgk int,
+    blgk_belegnummer varchar(20)
 )
 
 CREATE TABLE dbo.vlog (
-    vlog_id int IDENTITY(1, 1) NOT NULL,
-    vlog_mandant tinyint NOT NULL,
-    vlog_pos_ref tinyint NOT NULL,
-    vlog_key_fili int NOT NULL,
-    vlog_bpag_bestnr int NULL,
-    vlog_bpag_lfd_nr smallint NULL,
-    vlog_bpag_key_aaus tinyint NULL,
-    vlog_bpag_key_agru int NULL,
-    vlog_key_wpag int NULL,
-    vlog_bpag_key_vert_alt int NULL,
-    vlog_bpag_key_vert_neu int NULL,
-    vlog_wpag_key_vert_alt int NULL,
-    vlog_wpag_key_vert_neu int NULL,
-    vlog_editor int NULL,
-    vlog_editdat datetime NULL
-    arvk_vk_soll decimal(18, 2) NULL
-    mans_key_mans int NOT NULL,
-    mans_brief_firmenlogo varchar(255) NULL
+    vlog_id int IDENTITY(1, 1),
+    vlog_mandant tinyint,
+    vlog_pos_ref tinyint,
+    vlog_key_fili int,
+    vlog_bpag_bestnr int,
+    vlog_bpag_lfd_nr smallint,
+    vlog_bpag_key_aaus tinyint,
+    vlog_bpag_key_agru int,
+    vlog_key_wpag int,
+    vlog_bpag_key_vert_alt int,
+    vlog_bpag_key_vert_neu int,
+    vlog_wpag_key_vert_alt int,
+    vlog_wpag_key_vert_neu int,
+    vlog_editor int,
+    vlog_editdat datetime
 )
