@@ -83,6 +83,22 @@ namespace ElvoNex.Datenzugriff.Tests
         }
 
         [Fact]
+        public void OffeneDisposMapper_gibt_offene_Positionen_des_Artikels_und_des_Lieferanten()
+        {
+            _Bestellung();
+            var mapper = new OffeneDisposMapper();
+            mapper.InitialisiereMapper(Db);
+
+            var artikel = mapper.HoleOffeneDispos(Server, 500, 1).OrderBy(d => d.bpag_bestnr).ToList();
+            var lieferant = mapper.HoleOffeneDisposVonLieferant(Server, 31).Single();
+
+            Assert.Equal(new[] { 100, 101 }, artikel.Select(d => d.bpag_bestnr));
+            Assert.Equal(("38", 4m, "S1", 1m, "Schuh AG", "A-100"), (artikel[0].grps_groesse, artikel[0].bpag_eing_menge.Value, artikel[0].bafs_fs_name, artikel[0].fili_fili.Value, artikel[0].lief_kurz, artikel[0].bkop_Auftragsnr));
+            Assert.Equal((101, "Nord", "4001", 3m), (lieferant.bpag_bestnr, lieferant.fili_kurz, lieferant.bpar_fs_eannr, lieferant.bafs_menge));
+            Assert.Empty(mapper.HoleOffeneDispos(Server, 500, 2));
+        }
+
+        [Fact]
         public void KundeEinerDispoZuordnenMapper_gibt_offene_Mengen_ohne_Kundenzuordnung()
         {
             _Bestellung();
