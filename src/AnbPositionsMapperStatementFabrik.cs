@@ -12,8 +12,8 @@ namespace ElvoNex.Datenzugriff
         #region Felder
 
         /// <summary>
-        /// The placeholder constants are passed into _DefiniereSqlStatements, while the
-        /// customer-orders subquery writes the same ISNULL expressions out directly.
+        /// The placeholder constants are passed into _DefiniereSqlStatements, which puts them into
+        /// the customer-orders subquery as address table and name expressions.
         /// </summary>
         private const string _PlatzhalterTabelleAdre = "adre";
         private const string _PlatzhalterAdreName1 = "ISNULL(adre_name1, '')";
@@ -562,12 +562,12 @@ SELECT DISTINCT Auftrag, bpag_bestnr, bpag_lfd_nr, agru_key_agru, aaus_key_aaus,
        dsais.sais_key_saison AS KeyAuftragsSaison, dsais.sais_bez AS AuftragsSaison, bpag_key_akez, bkop_key_fili_Lieferort, ISNULL(agru_warengrp,'') AS agru_warengrp,
        STUFF((SELECT DISTINCT (SELECT '@@' +  CONVERT(VARCHAR(10),kund_kund) + '::' + 
                                                     CASE WHEN ISNULL(adre_kategorie, 0) = 0 
-                                                    THEN LTRIM(RTRIM(LTRIM(RTRIM(ISNULL(adre_name1, ''))) + ' ' + LTRIM(RTRIM(ISNULL(adre_name2, '')))))
-                                                    ELSE LTRIM(RTRIM(LTRIM(RTRIM(ISNULL(adre_firma, ''))) + ' ' + LTRIM(RTRIM(ISNULL(adre_firma2, '')))))
+                                                    THEN LTRIM(RTRIM(LTRIM(RTRIM(" + platzhalterAdreName1 + @")) + ' ' + LTRIM(RTRIM(" + platzhalterAdreName2 + @"))))
+                                                    ELSE LTRIM(RTRIM(LTRIM(RTRIM(" + platzhalterFirma + @")) + ' ' + LTRIM(RTRIM(" + platzhalterFirma2 + @"))))
                                                     END + ';;' + ISNULL(blgk_belegnummer, '') AS [text()]
                                                     FROM dbo.diku d2 WITH (NOLOCK)
                                                     JOIN dbo.kund WITH (NOLOCK) ON kund_key_kund = d2.diku_key_kund
-                                                    JOIN dbo.adre WITH (NOLOCK) ON adre_key_adre = kund_key_kund AND adre_ansart = diku_ansart AND adre_typ = 2
+                                                    JOIN dbo." + platzhalterTabelleAdre + @" WITH (NOLOCK) ON adre_key_adre = kund_key_kund AND adre_ansart = diku_ansart AND adre_typ = 2
                                                     LEFT JOIN dbo.bldi b1 WITH (NOLOCK) ON b1.bldi_key_diku = d2.diku_key_diku
                                                     LEFT JOIN dbo.blgk WITH (NOLOCK) ON blgk_key_blgk = b1.bldi_key_blgk
                                                     WHERE d2.diku_mandant  = <<TempTab>>.mandant

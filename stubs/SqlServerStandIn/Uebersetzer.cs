@@ -56,6 +56,7 @@ namespace ElvoNex.SqlServerStandIn
             var t = new List<Token>(anweisung.Select(x => new Token(x.Art, x.Text, x.LeerVorher)));
             _ErsetzeDatenbankfunktionen(t);
             _EntferneTabellenhinweise(t);
+            _ErsetzeForXmlPath(t);
             for (int i = 0; i < t.Count; i++)
             {
                 Token token = t[i];
@@ -227,6 +228,40 @@ namespace ElvoNex.SqlServerStandIn
                 int von = i > 0 && t[i - 1].Ist("WITH") ? i - 1 : i;
                 t.RemoveRange(von, zu - von + 1);
                 i = von - 1;
+            }
+        }
+
+        /// <summary>
+        /// (SELECT x [AS alias] FROM ... [ORDER BY ...] FOR XML PATH('') [, TYPE, ROOT])[.value(...)]
+        /// joins the values of the rows into one text:
+        /// (SELECT group_concat(xml_wert, '') FROM (SELECT x AS xml_wert FROM ... ORDER BY ...)).
+        /// </summary>
+        private static void _ErsetzeForXmlPath(List<Token> t)
+        {
+            for (int i = 1; i + 2 < t.Count; i++)
+            {
+                if (!t[i].Ist("FOR") || !t[i + 1].Ist("XML") || !t[i + 2].Ist("PATH")) continue;
+                int offen = i - 1, tiefe = 0;
+                for (; offen >= 0; offen--)
+                {
+                    if (t[offen].Ist(")")) tiefe++;
+                    else if (t[offen].Ist("(") && tiefe-- == 0) break;
+                }
+                if (offen < 0 || !t[offen + 1].Ist("SELECT")) continue;
+                int zu = Schliessend(t, offen);
+                int from = FindeOben(t, "FROM", offen + 2, i);
+                int listeEnde = from < 0 ? i : from;
+                List<Token> liste = t.Skip(offen + 2).Take(listeEnde - offen - 2).ToList();
+                if (liste.Count > 2 && liste[liste.Count - 2].Ist("AS")) liste.RemoveRange(liste.Count - 2, 2);
+                var neu = _Zerlege("(SELECT group_concat(xml_wert, '') FROM (SELECT");
+                neu.AddRange(liste);
+                neu.AddRange(_Zerlege("AS xml_wert"));
+                neu.AddRange(t.Skip(listeEnde).Take(i - listeEnde));
+                neu.AddRange(_Zerlege("))"));
+                int ende = zu + 2 < t.Count && t[zu + 1].Ist(".") && t[zu + 2].Ist("value") ? Schliessend(t, zu + 3) : zu;
+                t.RemoveRange(offen, ende - offen + 1);
+                t.InsertRange(offen, neu);
+                i = offen;
             }
         }
 
