@@ -9,6 +9,7 @@ using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff
 {
+    using GlobaleDefinitionen = global::GlobaleDefinitionen;
 	/// <summary>
 	///     Dient zum Zugriff auf die Tabelle <see cref="GlobaleDefinitionen.Mpak">Mpak</see>.
 	///     <para>Die Struktur ist in SQL Server in der Tabelle mpak angelegt.</para>

@@ -2,7 +2,7 @@ namespace ElvoNex.Datenzugriff
 {
     #region Using-Direktiven
 
-    using GlobaleDefinitionen;
+    using global::GlobaleDefinitionen;
     using System;
     using System.Collections.Generic;
     using System.Data;

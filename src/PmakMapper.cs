@@ -8,6 +8,7 @@ using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff
 {
+    using GlobaleDefinitionen = global::GlobaleDefinitionen;
     /// <summary>
     /// Data mapper for price campaign headers (table pmak). Reads, inserts, updates and
     /// soft-deletes headers, always scoped to one Mandant. The header queries also join the

@@ -6,6 +6,7 @@ using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff
 {
+    using GlobaleDefinitionen = global::GlobaleDefinitionen;
     /// <summary>
     /// Data mapper for price campaign positions (table pmap). A position is identified by Mandant,
     /// campaign key (pmap_key_pmak) and position key (pmap_key_pmap).

@@ -1,0 +1,11 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    /// <summary>
+    /// Marketplace price campaigns.
+    /// </summary>
+    public interface IMpaAktionMapper : IDatenMapper<MarktplatzPreiseAktion>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    /// <summary>
+    /// Price campaigns.
+    /// </summary>
+    public interface IPmaAktionMapper : IDatenMapper<PmaAktion>
+    {
+    }
+}
