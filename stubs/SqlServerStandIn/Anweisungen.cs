@@ -205,6 +205,7 @@ namespace ElvoNex.SqlServerStandIn
         private bool _GehoertDazu(Token erstes, Token vorher, Token token, ref bool hauptteilGesehen, ref bool setGesehen)
         {
             if (token.Ist("WITH")) return _Ist(1, "(");
+            if (token.Ist("IF")) return erstes.Ist("DROP") && _Ist(1, "EXISTS");
             if (token.Ist("SELECT"))
             {
                 if (vorher.Ist("UNION") || vorher.Ist("ALL") || vorher.Ist("EXCEPT") || vorher.Ist("INTERSECT")) return true;

@@ -102,6 +102,7 @@ namespace ElvoNex.SqlServerStandIn
         /// </summary>
         private DataTable _Fuehre(List<Token> anweisung, bool sammeln)
         {
+            SqlServerFunktionen.Anweisungszeit = DateTime.Now;
             using (SqliteCommand command = _Verbindung.Sqlite.CreateCommand())
             {
                 command.CommandText = Zerleger.Verbinde(anweisung);

@@ -12,9 +12,14 @@ namespace ElvoNex.SqlServerStandIn
     {
         public const string Datumsformat = "yyyy-MM-dd HH:mm:ss.FFFFFFF";
 
+        /// <summary>
+        /// The time the running statement began: GETDATE gives one value within a statement, as in SQL Server.
+        /// </summary>
+        [ThreadStatic] public static DateTime? Anweisungszeit;
+
         public static void Registriere(SqliteConnection verbindung)
         {
-            verbindung.CreateFunction("GETDATE", () => AlsText(DateTime.Now), false);
+            verbindung.CreateFunction("GETDATE", () => AlsText(Anweisungszeit ?? DateTime.Now), false);
             verbindung.CreateFunction("DATEADD", (object[] a) => a[1] == null || a[2] == null ? null : AlsText(_Addiere((string)a[0], Convert.ToInt32(a[1]), AlsDatum(a[2]))), false);
             verbindung.CreateFunction("DATEDIFF", (object[] a) => a[1] == null || a[2] == null ? (long?)null : _Differenz((string)a[0], AlsDatum(a[1]), AlsDatum(a[2])), true);
             verbindung.CreateFunction("DATEPART", (object[] a) => a[1] == null ? (long?)null : _Teil((string)a[0], AlsDatum(a[1])), true);

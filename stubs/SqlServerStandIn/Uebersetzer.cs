@@ -286,7 +286,7 @@ namespace ElvoNex.SqlServerStandIn
             if (token.Art == TokenArt.Wort || token.Art == TokenArt.Bezeichner)
             {
                 if (!links && i + 1 < t.Count && t[i + 1].Ist(".")) return i + 2 < t.Count && _IstText(t, i + 2, false);
-                if (!links && i + 1 < t.Count && t[i + 1].Ist("(")) return _Textfunktionen.Contains(token.Text);
+                if (!links && i + 1 < t.Count && t[i + 1].Ist("(")) return _IstTextfunktion(t, i);
                 return _IstTextspalte(token.Text.Trim('[', ']', '"'));
             }
             if (links && token.Ist(")"))
@@ -298,13 +298,29 @@ namespace ElvoNex.SqlServerStandIn
                     else if (t[k].Ist("(") && --tiefe == 0)
                     {
                         if (k > 0 && t[k - 1].Art == TokenArt.Wort && !_Schluesselwoerter.Contains(t[k - 1].Text))
-                            return _Textfunktionen.Contains(t[k - 1].Text);
+                            return _IstTextfunktion(t, k - 1);
                         return k + 1 < i && _IstText(t, i - 1, true);
                     }
                 }
             }
             if (!links && token.Ist("("))
                 return i + 1 < t.Count && _IstText(t, i + 1, false);
+            return false;
+        }
+
+        /// <summary>
+        /// Whether the function called at t[i] gives text; IFNULL and COALESCE do when one of their
+        /// arguments is text.
+        /// </summary>
+        private bool _IstTextfunktion(List<Token> t, int i)
+        {
+            if (!t[i].Ist("IFNULL") && !t[i].Ist("COALESCE")) return _Textfunktionen.Contains(t[i].Text);
+            int zu = Schliessend(t, i + 1);
+            for (int k = i + 2; k < zu; k = FindeOben(t, ",", k, zu) + 1)
+            {
+                if (_IstText(t, k, false)) return true;
+                if (FindeOben(t, ",", k, zu) < 0) break;
+            }
             return false;
         }
 
