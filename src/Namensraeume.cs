@@ -1,13 +1,5 @@
-// Namespaces the files import (MpaPreismodulArtikelMapper, PmvkMapper) whose types these files do
-// not use; declared so that their using directives resolve.
-namespace ElvoNex.Tools
-{
-}
-
+// A namespace MpaPreismodulArtikelMapper imports and uses no type of; declared so that its using
+// directive resolves.
 namespace ElvoNex.GlobaleDefinitionen.Artikelverwaltung.Backend
-{
-}
-
-namespace GlobaleDefinitionen.WebService
 {
 }

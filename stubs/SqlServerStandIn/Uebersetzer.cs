@@ -286,7 +286,8 @@ namespace ElvoNex.SqlServerStandIn
             if (token.Art == TokenArt.Wort || token.Art == TokenArt.Bezeichner)
             {
                 if (!links && i + 1 < t.Count && t[i + 1].Ist(".")) return i + 2 < t.Count && _IstText(t, i + 2, false);
-                if (!links && i + 1 < t.Count && t[i + 1].Ist("(")) return _IstTextfunktion(t, i);
+                if (!links && i + 1 < t.Count && t[i + 1].Ist("(") && _IstErsatzfunktion(token)) return _IstText(t, i + 2, false) || _IstText(t, Schliessend(t, i + 1) - 1, true);
+                if (!links && i + 1 < t.Count && t[i + 1].Ist("(")) return _Textfunktionen.Contains(token.Text);
                 return _IstTextspalte(token.Text.Trim('[', ']', '"'));
             }
             if (links && token.Ist(")"))
@@ -297,8 +298,9 @@ namespace ElvoNex.SqlServerStandIn
                     if (t[k].Ist(")")) tiefe++;
                     else if (t[k].Ist("(") && --tiefe == 0)
                     {
+                        if (k > 0 && _IstErsatzfunktion(t[k - 1])) return _IstText(t, k + 1, false) || _IstText(t, i - 1, true);
                         if (k > 0 && t[k - 1].Art == TokenArt.Wort && !_Schluesselwoerter.Contains(t[k - 1].Text))
-                            return _IstTextfunktion(t, k - 1);
+                            return _Textfunktionen.Contains(t[k - 1].Text);
                         return k + 1 < i && _IstText(t, i - 1, true);
                     }
                 }
@@ -309,19 +311,11 @@ namespace ElvoNex.SqlServerStandIn
         }
 
         /// <summary>
-        /// Whether the function called at t[i] gives text; IFNULL and COALESCE do when one of their
-        /// arguments is text.
+        /// ISNULL/COALESCE give text only when their first or last argument is text.
         /// </summary>
-        private bool _IstTextfunktion(List<Token> t, int i)
+        private static bool _IstErsatzfunktion(Token token)
         {
-            if (!t[i].Ist("IFNULL") && !t[i].Ist("COALESCE")) return _Textfunktionen.Contains(t[i].Text);
-            int zu = Schliessend(t, i + 1);
-            for (int k = i + 2; k < zu; k = FindeOben(t, ",", k, zu) + 1)
-            {
-                if (_IstText(t, k, false)) return true;
-                if (FindeOben(t, ",", k, zu) < 0) break;
-            }
-            return false;
+            return token.Ist("IFNULL") || token.Ist("COALESCE");
         }
 
         /// <summary>
