@@ -249,7 +249,8 @@ CREATE TABLE dbo.agru (
     agru_edi_artikel bit NULL,
     agru_editdat datetime NULL,
     agru_deldat datetime NULL,
-    agru_deleditor smallint NULL
+    agru_deleditor smallint NULL,
+    agru_key_herst int NULL
 )
 
 CREATE TABLE dbo.aaus (
@@ -301,7 +302,8 @@ CREATE TABLE dbo.lief (
     lief_mandant tinyint NOT NULL,
     lief_key_lief int NOT NULL,
     lief_kurz varchar(30) NULL,
-    lief_lief decimal(18, 0) NULL
+    lief_lief decimal(18, 0) NULL,
+    lief_rechkontrol_aktiv bit NULL
 )
 
 CREATE TABLE dbo.aetg (
@@ -620,4 +622,117 @@ CREATE TABLE dbo.erle (
     erle_mandant tinyint NOT NULL,
     erle_erlebnis varchar(10) NOT NULL,
     erle_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.ivok (
+    ivok_mandant tinyint NOT NULL,
+    ivok_key_ivod int NOT NULL,
+    ivok_key_ivok smallint NOT NULL,
+    ivok_key_lief int NOT NULL,
+    ivok_gln_lieferant varchar(13) NULL,
+    ivok_erledigt bit NOT NULL,
+    ivok_status tinyint NOT NULL,
+    ivok_rechnungsnr_lief varchar(30) NULL,
+    ivok_rechnungsdatum datetime NULL,
+    ivok_positionen int NULL,
+    ivok_menge int NULL,
+    ivok_ek_brutto decimal(18, 2) NULL,
+    ivok_ek_netto decimal(18, 2) NULL,
+    ivok_zuschlag decimal(18, 2) NULL,
+    ivok_abschlag decimal(18, 2) NULL,
+    ivok_betrag_mwst_halb decimal(18, 2) NULL,
+    ivok_betrag_mwst_voll decimal(18, 2) NULL,
+    ivok_betrag_brutto decimal(18, 2) NULL,
+    ivok_umsatz_netto_mwst_voll decimal(18, 2) NULL,
+    ivok_umsatz_netto_mwst_halb decimal(18, 2) NULL,
+    ivok_umsatz_netto_mwst_ohne decimal(18, 2) NULL,
+    ivok_editdat datetime NULL
+)
+
+CREATE TABLE dbo.ivop (
+    ivop_mandant tinyint NOT NULL,
+    ivop_key_ivod int NOT NULL,
+    ivop_key_ivok smallint NOT NULL,
+    ivop_key_ivop smallint NOT NULL,
+    ivop_key_agru int NULL,
+    ivop_key_aaus tinyint NULL,
+    ivop_pos_ref tinyint NULL,
+    ivop_ean varchar(13) NULL,
+    ivop_bezeichnung varchar(60) NULL,
+    ivop_artikelnr varchar(30) NULL,
+    ivop_lieferschein_nr varchar(30) NULL,
+    ivop_lieferscheindatum datetime NULL,
+    ivop_menge int NULL,
+    ivop_brutto decimal(18, 2) NULL,
+    ivop_netto decimal(18, 2) NULL,
+    ivop_kosten decimal(18, 2) NULL,
+    ivop_status tinyint NOT NULL
+)
+
+CREATE TABLE dbo.wezi (
+    wezi_mandant tinyint NOT NULL,
+    wezi_key_wezi int NOT NULL,
+    wezi_key_ivod int NOT NULL,
+    wezi_key_ivok smallint NOT NULL,
+    wezi_key_ivop smallint NOT NULL,
+    wezi_key_wkop int NOT NULL,
+    wezi_key_wpar smallint NOT NULL,
+    wezi_key_wpag int NOT NULL,
+    wezi_menge int NOT NULL,
+    wezi_ek_brutto decimal(18, 2) NULL,
+    wezi_ek_netto decimal(18, 2) NULL,
+    wezi_anreizpraemie_betrag decimal(18, 2) NULL,
+    wezi_kosten decimal(18, 2) NULL
+)
+
+CREATE TABLE dbo.wkop (
+    wkop_mandant tinyint NOT NULL,
+    wkop_key_wkop int NOT NULL,
+    wkop_key_lief int NULL,
+    wkop_lieferschein_lief varchar(30) NULL,
+    wkop_Eingangsdatum datetime NULL,
+    wkop_beig varchar(30) NULL
+)
+
+CREATE TABLE dbo.wpar (
+    wpar_mandant tinyint NOT NULL,
+    wpar_key_wkop int NOT NULL,
+    wpar_key_wpar smallint NOT NULL,
+    wpar_key_agru int NOT NULL,
+    wpar_key_aaus tinyint NOT NULL
+)
+
+CREATE TABLE dbo.wpag (
+    wpag_mandant tinyint NOT NULL,
+    wpag_key_wkop int NOT NULL,
+    wpag_key_wpar smallint NOT NULL,
+    wpag_key_wpag int NOT NULL,
+    wpag_key_fili int NOT NULL,
+    wpag_pos_ref tinyint NOT NULL,
+    wpag_menge decimal(18, 2) NULL,
+    wpag_ek_brutto_anlage decimal(18, 2) NULL,
+    wpag_ek_netto_anlage decimal(18, 2) NULL,
+    wpag_kosten decimal(18, 2) NULL,
+    wpag_key_akez int NULL,
+    wpag_bestnr int NULL,
+    wpag_lfd_nr smallint NULL
+)
+
+CREATE TABLE dbo.bkop (
+    bkop_mandant tinyint NOT NULL,
+    bkop_bestnr int NOT NULL,
+    bkop_auftragsnr varchar(30) NULL,
+    bkop_Auftrag_Lief varchar(30) NULL
+)
+
+CREATE TABLE dbo.bpag (
+    bpag_mandant tinyint NOT NULL,
+    bpag_bestnr int NOT NULL,
+    bpag_lfd_nr smallint NOT NULL,
+    bpag_key_agru int NOT NULL,
+    bpag_key_aaus tinyint NOT NULL,
+    bpag_key_fili int NOT NULL,
+    bpag_pos_ref tinyint NOT NULL,
+    bpag_menge decimal(18, 2) NULL,
+    bpag_liefzeit datetime NULL
 )

@@ -229,8 +229,9 @@ UPDATE dbo.ivop
 
         private void _ErsetzeDiePlatzhalterInSelectStatement()
         {
-            // Replace changes the stored statement itself. After the first call the marker is
-            // gone, so later calls keep the join from the first call.
+            // Replace changes the stored statement itself, so the statement is defined anew
+            // first: each call gets the join of its own filter.
+            _Initialisiere();
             _SqlSelectAlle = _SqlSelectAlle.Replace("<<PlatzhalterJoin>>", _SqlErsteller.PlatzhalterJoin);
         }
         

@@ -77,6 +77,7 @@ namespace ElvoNex.SqlServerStandIn
                 else if (aufruf && token.Ist("CAST")) _ErsetzeCast(t, i);
                 else if (aufruf && token.Ist("OBJECT_ID")) _ErsetzeObjectId(t, i);
             }
+            _ErsetzeAliasZuweisungen(t);
             _ErsetzeVerkettung(t);
             _ErsetzeTop(t);
             _ErsetzeOffsetFetch(t);
@@ -316,6 +317,43 @@ namespace ElvoNex.SqlServerStandIn
         private static bool _IstErsatzfunktion(Token token)
         {
             return token.Ist("IFNULL") || token.Ist("COALESCE");
+        }
+
+        /// <summary>
+        /// An item "alias = expression" of a select list becomes "expression AS alias".
+        /// </summary>
+        private static void _ErsetzeAliasZuweisungen(List<Token> t)
+        {
+            for (int i = 0; i < t.Count; i++)
+            {
+                if (!t[i].Ist("SELECT")) continue;
+                int start = i + 1;
+                if (start < t.Count && (t[start].Ist("DISTINCT") || t[start].Ist("ALL"))) start++;
+                if (start + 1 < t.Count && t[start].Ist("TOP")) start = t[start + 1].Ist("(") ? Schliessend(t, start + 1) + 1 : start + 2;
+                int ende = start, tiefe = 0;
+                for (; ende < t.Count; ende++)
+                {
+                    if (t[ende].Ist("(")) tiefe++;
+                    else if (t[ende].Ist(")") && --tiefe < 0) break;
+                    else if (tiefe == 0 && new[] { "FROM", "INTO", "WHERE", "GROUP", "HAVING", "ORDER", "UNION", "EXCEPT", "INTERSECT", ";" }.Any(x => t[ende].Ist(x))) break;
+                }
+                List<List<Token>> teile = TeileAnKommas(t, start, ende);
+                if (!teile.Any(x => x.Count > 2 && (x[0].Art == TokenArt.Wort || x[0].Art == TokenArt.Bezeichner) && x[1].Ist("="))) continue;
+                var neu = new List<Token>();
+                foreach (List<Token> teil in teile)
+                {
+                    if (neu.Count > 0) neu.Add(new Token(TokenArt.Symbol, ",", false));
+                    if (teil.Count > 2 && (teil[0].Art == TokenArt.Wort || teil[0].Art == TokenArt.Bezeichner) && teil[1].Ist("="))
+                    {
+                        neu.AddRange(teil.Skip(2));
+                        neu.Add(new Token(TokenArt.Wort, "AS", true));
+                        neu.Add(new Token(teil[0].Art, teil[0].Text, true));
+                    }
+                    else neu.AddRange(teil);
+                }
+                t.RemoveRange(start, ende - start);
+                t.InsertRange(start, neu);
+            }
         }
 
         /// <summary>
