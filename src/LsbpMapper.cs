@@ -202,7 +202,7 @@ namespace ElvoNex.Datenzugriff
             {
                 // A failing batch adds no rows and its message is collected. The other batches
                 // still run, so a result may be partial; check AktuelleFehlermeldungen.
-                AktuelleFehlermeldungen.Add(ex.Message, null);
+                AktuelleFehlermeldungen.Add(ex.Message);
 
                 return new ObservableCollection<Lsbp>();
             }

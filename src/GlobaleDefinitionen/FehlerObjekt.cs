@@ -33,7 +33,7 @@ namespace GlobaleDefinitionen
             return Fehlermeldungen.Count > 0;
         }
 
-        public void Add(string meldung, object zusatz)
+        public void Add(string meldung, object zusatz = null)
         {
             Fehlermeldungen.Add(new Fehlermeldung { Text = meldung, Zusatz = zusatz });
         }
