@@ -4,12 +4,12 @@ using GlobaleDefinitionen;
 namespace ElvoNex.Datenzugriff
 {
     /// <summary>
-    /// Builds the joins a filter needs, to be put in place of &lt;&lt;PlatzhalterJoin&gt;&gt;.
+    /// Builds the join part of a statement from the tables the filter refers to.
     /// </summary>
     public interface ISqlErstellerBasis
     {
         string PlatzhalterJoin { get; }
 
-        void Erstelle(ServerParameter serverParameter, IList<Filterkriterium> filterkriterien);
+        void Erstelle(ServerParameter parameter, IList<Filterkriterium> filter);
     }
 }

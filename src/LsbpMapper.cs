@@ -11,8 +11,8 @@ namespace ElvoNex.Datenzugriff
 
     #region common
 
-    using GlobaleDefinitionen;
-    using GlobaleDefinitionen.Extensions;
+    using global::GlobaleDefinitionen;
+    using global::GlobaleDefinitionen.Extensions;
 
     #endregion
 

@@ -1,10 +1,12 @@
 namespace GlobaleDefinitionen
 {
     /// <summary>
-    /// A column a user chose for a result list; ferg_listenreferenz names its list definition.
+    /// A chosen result column of a list, row of dbo.ferg; the reference points into the list
+    /// definitions.
     /// </summary>
-    public class Ferg
+    public class Ferg : IAbbildung
     {
+        public ElementStatus Status { get; set; }
         public short ferg_listenreferenz { get; set; }
     }
 }
