@@ -66,7 +66,7 @@ namespace ElvoNex.Datenzugriff {
         /// </summary>
         public InbPositionBezeichnungenDatenErmittler()
             : this(new FiliMapper(), new PersMapper(), new KassMapper(), new MwstMapper(), new MwkzMapper(), null, new KabkMapper(), new InbPositionBezeichnungenFilterErsteller()) {
-            _Erzeuge = DatenMapperFabrik.Erzeuge<IKundMapper>;
+            _Erzeuge = (serverParameter, dbZugriff) => new KundMapper();
         }
 
         public InbPositionBezeichnungenDatenErmittler(IFiliMapper filiMapper, IPersMapper persMapper, IKassMapper kassMapper, IMwstMapper mwstMapper, IMwkzMapper mwKzMapper, IKundMapper kundMapper, IKabkMapper kabkMapper, IInbPositionBezeichnungenFilterErsteller filterErsteller) {

@@ -1,0 +1,27 @@
+using System.Data;
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    /// <summary>
+    /// Reads the branches of the client (dbo.fili).
+    /// </summary>
+    public class FiliMapper : DatenMapper<Fili>, IFiliMapper
+    {
+        protected override void _DefiniereGenerierteSqlStatements()
+        {
+            _SqlSelectAlle = "SELECT fili_key_fili, fili_fili, fili_kurz FROM dbo.fili WHERE fili_mandant = @Mandant";
+        }
+
+        public override Fili ErzeugeDatenObjektAus(IDataRecord datensatz)
+        {
+            return new Fili
+            {
+                fili_key_fili = _ErmittleWert<int>(datensatz, "fili_key_fili"),
+                fili_fili = _ErmittleWert<decimal>(datensatz, "fili_fili"),
+                fili_kurz = _ErmittleWert<string>(datensatz, "fili_kurz"),
+                Status = ElementStatus.Unveraendert
+            };
+        }
+    }
+}
