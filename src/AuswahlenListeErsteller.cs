@@ -14,8 +14,7 @@ namespace ElvoNex.Datenzugriff
     {
         /// <summary>
         /// State is kept in fields, so one instance must not be used by several threads at once.
-        /// _AktuelleAuswahl is not reset between calls, but the first row of each call still
-        /// differs from it because the list is created anew.
+        /// _AktuelleAuswahl is reset with the list at the start of each call.
         /// </summary>
         IList<AuswahlAbbildung> _AuswahlAbbildungsListe;
         IList<Auswahl> _Auswahlenliste;
@@ -40,6 +39,7 @@ namespace ElvoNex.Datenzugriff
         private void _ErstelleNeueAuswahlenListe()
         {
             _Auswahlenliste = new List<Auswahl>();
+            _AktuelleAuswahl = null;
         }
 
         private void _UebernehmeAuswahlAbbildungsListe(IList<AuswahlAbbildung> auswahlAbbildungsListe)

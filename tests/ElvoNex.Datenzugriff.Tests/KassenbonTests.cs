@@ -57,6 +57,7 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.True(bon.Positionen[1].InRechnung);
             Assert.Equal("Meier", auswahlen[1].Kunde);
             Assert.Null(auswahlen[1].KeyKdap);
+            Assert.Equal(new[] { 21 }, mapper.HoleAuswahlenFuerFilter(Server, Filterkriterium.FilterkriterienFuer(Filtertyp.Gleich, Operator.Gleich, "awal_key_kund", 6)).Select(a => a.Bon));
             Assert.Empty(mapper.HoleAuswahlenFuerFilter(Server, new List<Filterkriterium>()));
         }
 
