@@ -1,29 +1,569 @@
 -- Tables of the data-access layer, as the statements in src/ use them (SQL Server, T-SQL).
 
 CREATE TABLE dbo.afsg (
-    afsg_pos_ref tinyint NOT NULL,
-    afsg_Sortiment smallint NOT NULL,
-    afsg_key_aaus tinyint NOT NULL,
-    afsg_key_agru int NOT NULL,
-    afsg_mandant tinyint NOT NULL,
-    afsg_Menge int NOT NULL,
-    afsg_editor smallint NOT NULL,
-    afsg_Editdat datetime NOT NULL,
-    afsg_ek_brutto decimal(18, 2) NULL,
-    afsg_EK_Lief decimal(18, 2) NULL,
-    afsg_ek_waehr varchar(3) NULL
+    afsg_pos_ref tinyint,
+    afsg_Sortiment smallint,
+    afsg_key_aaus tinyint,
+    afsg_key_agru int,
+    afsg_mandant tinyint,
+    afsg_Menge int,
+    afsg_editor smallint,
+    afsg_Editdat datetime,
+    afsg_ek_brutto decimal(18, 2),
+    afsg_EK_Lief decimal(18, 2),
+    afsg_ek_waehr varchar(3)
 )
 
 CREATE TABLE dbo.afsk (
-    afsk_Sortiment smallint NOT NULL,
-    afsk_key_aaus tinyint NOT NULL,
-    afsk_key_agru int NOT NULL,
-    afsk_mandant tinyint NOT NULL,
-    afsk_Bez varchar(30) NULL,
-    afsk_Menge int NOT NULL,
-    afsk_editor smallint NOT NULL,
-    afsk_Editdat datetime NOT NULL,
-    afsk_EANNr varchar(13) NULL
+    afsk_Sortiment smallint,
+    afsk_key_aaus tinyint,
+    afsk_key_agru int,
+    afsk_mandant tinyint,
+    afsk_Bez varchar(30),
+    afsk_Menge int,
+    afsk_editor smallint,
+    afsk_Editdat datetime,
+    afsk_EANNr varchar(13)
+)
+
+CREATE TABLE dbo.fges (
+    fges_mandant tinyint,
+    fges_fedas varchar(20),
+    fges_bez varchar(60),
+    fges_geschlecht int,
+    fges_editor smallint,
+    fges_editdat datetime
+)
+
+CREATE TABLE dbo.fwgr (
+    fwgr_mandant tinyint,
+    fwgr_fedas varchar(20),
+    fwgr_warengrp varchar(20),
+    fwgr_editor smallint,
+    fwgr_editdat datetime
+)
+
+CREATE TABLE dbo.shag (
+    shag_key_aaus tinyint,
+    shag_key_agru int,
+    shag_mandant tinyint,
+    shag_Bild_count tinyint,
+    shag_shop_list varchar(255),
+    shag_Memo varchar(max),
+    shag_editor smallint,
+    shag_Editdat datetime
+)
+
+CREATE TABLE dbo.shbi (
+    shbi_Bildnr tinyint,
+    shbi_key_aaus tinyint,
+    shbi_key_agru int,
+    shbi_key_shop smallint,
+    shbi_mandant tinyint,
+    shbi_Rang tinyint,
+    shbi_Bildname varchar(255),
+    shbi_editor smallint,
+    shbi_Editdat datetime
+)
+
+CREATE TABLE dbo.dkar (
+    dkar_jobnr int,
+    dkar_key_aaus tinyint,
+    dkar_mandant tinyint,
+    dkar_key_agru int,
+    dkar_bild varbinary(max),
+    dkar_editor smallint,
+    dkar_editdat datetime
+)
+
+CREATE TABLE dbo.imda (
+    imda_Satznr int,
+    imda_ImportNr int,
+    imda_Importtyp tinyint,
+    imda_mandant tinyint,
+    imda_Daten varchar(max),
+    imda_Status tinyint,
+    imda_editor smallint,
+    imda_editdat datetime,
+    imda_bkor_nummer int
+)
+
+CREATE TABLE dbo.impr (
+    impr_fehler_nr int,
+    impr_ImpExp_Nr int,
+    impr_typ tinyint,
+    impr_kasse tinyint,
+    impr_mandant tinyint,
+    impr_key_fili int,
+    impr_status varchar(10),
+    impr_tabelle varchar(30),
+    impr_memo varchar(max),
+    impr_datum datetime,
+    impr_key_table varchar(50),
+    impr_Bearbeitet tinyint,
+    impr_XML varchar(max)
+)
+
+CREATE TABLE dbo.fsor (
+    fsor_mandant tinyint,
+    fsor_editor smallint,
+    fsor_position tinyint,
+    fsor_bez varchar(50),
+    fsor_mengen varchar(max),
+    fsor_favorit bit,
+    fsor_editdat datetime
+)
+
+CREATE TABLE dbo.brik (
+    brik_mandant tinyint,
+    brik_key_brik int IDENTITY(1,1),
+    brik_dateiname varchar(255),
+    brik_importstatus tinyint,
+    brik_anzahl_datensaetze int,
+    brik_anzahl_artikel int,
+    brik_anzahl_artikel_plus_groesse int,
+    brik_bestand_menge int,
+    brik_bestand_ek_brutto_wert decimal(18, 2),
+    brik_bestand_ek_netto_wert decimal(18, 2),
+    brik_bestand_vk_soll_wert decimal(18, 2),
+    brik_bestand_vk_redu_wert decimal(18, 2),
+    brik_anzahl_hersteller int,
+    brik_anzahl_bilder int,
+    brik_anzahl_fehlerhafte_positionen int,
+    brik_anzahl_ohne_ek_brutto int,
+    brik_anzahl_ohne_vk_soll int,
+    brik_anzahl_ohne_hersteller int,
+    brik_anzahl_ohne_groesse int,
+    brik_anzahl_ohne_wg int,
+    brik_anzahl_ohne_saison int,
+    brik_anzahl_fehlerhafte_gtins int,
+    brik_editor int,
+    brik_editdat datetime,
+    brik_anzahl_bereits_erstellte_artikel int
+)
+
+CREATE TABLE dbo.brie (
+    brie_mandant tinyint,
+    brie_key_brie int IDENTITY(1,1),
+    brie_hersteller_nr decimal(18, 2),
+    brie_hersteller_bez varchar(255),
+    brie_hersteller_GLN varchar(255),
+    brie_anr varchar(255),
+    brie_hersteller_anr varchar(255),
+    brie_vedes_anr varchar(255),
+    brie_modell varchar(255),
+    brie_gg varchar(255),
+    brie_ek_brutto decimal(18, 2),
+    brie_ek_netto decimal(18, 2),
+    brie_vk_soll decimal(18, 2),
+    brie_vk_redu decimal(18, 2),
+    brie_uvp decimal(18, 2),
+    brie_mwst_proz decimal(18, 2),
+    brie_warengrp varchar(255),
+    brie_bildname varchar(255),
+    brie_matchcode int,
+    brie_groesse varchar(255),
+    brie_grps_druck varchar(255),
+    brie_grps_int_pos int,
+    brie_hersteller_GTIN varchar(255),
+    brie_etikettenbarcode varchar(255),
+    brie_bestand decimal(18, 2),
+    brie_weit_weite varchar(255),
+    brie_weit_bez varchar(255),
+    brie_erle_erlebnis varchar(255),
+    brie_erle_bez varchar(255),
+    brie_absa_absa varchar(255),
+    brie_absa_bez varchar(255),
+    brie_form_form varchar(255),
+    brie_form_bez varchar(255),
+    brie_sohl_sohle varchar(255),
+    brie_sohl_bez varchar(255),
+    brie_futt_futter varchar(255),
+    brie_futt_bez varchar(255),
+    brie_matr_matr varchar(255),
+    brie_matr_bez varchar(255),
+    brie_farb_farbe varchar(255),
+    brie_farb_bez varchar(255),
+    brie_key_saison int,
+    brie_sais_sais decimal(18, 2),
+    brie_original_fabbez varchar(255),
+    brie_original_matrbez varchar(255),
+    brie_trmk_trademark varchar(255),
+    brie_trmk_bez varchar(255),
+    brie_key_stkz int,
+    brie_stkz_stkz varchar(255),
+    brie_stkz_bez varchar(255),
+    brie_key_kond int,
+    brie_kond_kond varchar(255),
+    brie_kond_bez varchar(255),
+    brie_festpreis bit,
+    brie_kein_etikett bit,
+    brie_sortiert bit,
+    brie_min_bestellwert decimal(18, 2),
+    brie_min_bestellmenge int,
+    brie_bemerkung varchar(max),
+    brie_ek_abwicklung varchar(255),
+    brie_shoptext varchar(max),
+    brie_onlineartikel bit,
+    brie_etiketten_typ varchar(255),
+    brie_werbemittel varchar(255),
+    brie_key_serv int,
+    brie_serv_bez varchar(255),
+    brie_fehlermeldung varchar(max),
+    brie_importstatus tinyint,
+    brie_key_agru int,
+    brie_key_aaus tinyint,
+    brie_key_lief int,
+    brie_pos_ref tinyint,
+    brie_editor int,
+    brie_editdat datetime,
+    brie_originalzeile varchar(max),
+    brie_key_brik int,
+    brie_filiale decimal(18, 2),
+    brie_FedasHerkunft tinyint,
+    brie_FedasRefGG varchar(255),
+    brie_serv_serv varchar(255),
+    brie_saisonname varchar(255)
+)
+
+CREATE TABLE dbo.agru (
+    agru_mandant tinyint,
+    agru_key_agru int,
+    agru_anr varchar(20),
+    agru_matchcode int,
+    agru_libez varchar(60),
+    agru_gg smallint,
+    agru_key_lief int,
+    agru_key_saison smallint,
+    agru_key_mwkz smallint,
+    agru_fedas varchar(20),
+    agru_trademark varchar(30),
+    agru_fkat varchar(10),
+    agru_ferl varchar(10),
+    agru_fhpt varchar(10),
+    agru_funt varchar(10),
+    agru_warengrp varchar(20),
+    agru_erlebnis varchar(10),
+    agru_branche varchar(10),
+    agru_memo varchar(max),
+    agru_edi_artikel bit,
+    agru_editdat datetime,
+    agru_deldat datetime,
+    agru_key_lief_bevorzugt int,
+    agru_key_lief_gh int,
+    agru_key_herst int,
+    agru_risiko varchar(10),
+    agru_jzkz tinyint,
+    agru_praemie varchar(10),
+    agru_ursprungsland varchar(2),
+    agru_schaufensterartikel bit,
+    agru_editor smallint
+)
+
+CREATE TABLE dbo.aaus (
+    aaus_mandant tinyint,
+    aaus_key_agru int,
+    aaus_key_aaus tinyint,
+    aaus_lianr varchar(30),
+    aaus_herst_anr varchar(30),
+    aaus_sohle varchar(10),
+    aaus_absa varchar(10),
+    aaus_futter varchar(10),
+    aaus_weite varchar(10),
+    aaus_form varchar(10),
+    aaus_farbe varchar(10),
+    aaus_matr varchar(10),
+    aaus_lagerplatz varchar(20),
+    aaus_bild_name varchar(255),
+    aaus_aktion varchar(10),
+    aaus_editor smallint,
+    aaus_editdat datetime
+)
+
+CREATE TABLE dbo.aean (
+    aean_mandant tinyint,
+    aean_key_agru int,
+    aean_key_aaus tinyint,
+    aean_key_lief int,
+    aean_pos_ref tinyint,
+    aean_ean13 varchar(14),
+    aean_ean13_bereinigt varchar(20),
+    aean_originalgroesse varchar(20)
+)
+
+CREATE TABLE dbo.grps (
+    grps_mandant tinyint,
+    grps_gg smallint,
+    grps_pos_ref tinyint,
+    grps_groesse varchar(10),
+    grps_druck varchar(10),
+    grps_int_pos smallint
+)
+
+CREATE TABLE dbo.abes (
+    abes_mandant tinyint,
+    abes_key_agru int,
+    abes_key_aaus tinyint,
+    abes_pos_ref tinyint,
+    aaus_bild_name varchar(100),
+    aaus_lagerplatz varchar(20),
+    aaus_farbe varchar(10)
+)
+
+CREATE TABLE dbo.lief (
+    lief_mandant tinyint,
+    lief_key_lief int,
+    lief_kurz varchar(30),
+    lief_lief decimal(18, 0)
+)
+
+CREATE TABLE dbo.aetg (
+    aetg_mandant tinyint,
+    aetg_key_agru int,
+    aetg_key_aaus tinyint,
+    aetg_pos_ref tinyint,
+    aetg_groesse_us varchar(10),
+    aetg_groesse_uk varchar(10),
+    aetg_groesse_eu varchar(10)
+)
+
+CREATE TABLE dbo.sais (
+    sais_mandant tinyint,
+    sais_key_saison smallint,
+    sais_saison tinyint,
+    sais_jzkz tinyint,
+    sais_von datetime
+)
+
+CREATE TABLE dbo.mans (
+    mans_mandant tinyint,
+    mans_vertriebskundennr varchar(20),
+    mans_hauswaer varchar(4),
+    mans_key_mans int,
+    mans_brief_firmenlogo varchar(255)
+)
+
+CREATE TABLE dbo.mwst (
+    mwst_mandant tinyint,
+    mwst_key_mwkz smallint,
+    mwst_ab datetime,
+    mwst_proz decimal(18, 4)
+)
+
+CREATE TABLE dbo.farb (
+    farb_mandant tinyint,
+    farb_farbe varchar(10),
+    farb_bez varchar(30)
+)
+
+CREATE TABLE dbo.matr (
+    matr_mandant tinyint,
+    matr_matr varchar(10),
+    matr_bez varchar(30)
+)
+
+CREATE TABLE dbo.grga (
+    grga_mandant tinyint,
+    grga_gg smallint,
+    grga_gg_herkunft varchar(10)
+)
+
+CREATE TABLE dbo.lage (
+    lage_mandant tinyint,
+    lage_lagerplatz varchar(20)
+)
+
+CREATE TABLE dbo.arek (
+    arek_mandant tinyint,
+    arek_key_agru int,
+    arek_key_aaus tinyint,
+    arek_pos_ref tinyint,
+    arek_ab datetime,
+    arek_brutto decimal(18, 2)
+)
+
+CREATE TABLE dbo.arvk (
+    arvk_mandant tinyint,
+    arvk_key_agru int,
+    arvk_key_aaus tinyint,
+    arvk_key_fili int,
+    arvk_pos_ref tinyint,
+    arvk_ab datetime,
+    arvk_vk_soll decimal(18, 2),
+    arvk_vk_akt decimal(18, 2),
+    arvk_vk_redu decimal(18, 2),
+    arvk_mond decimal(18, 2)
+)
+
+CREATE TABLE dbo.trmk (
+    trmk_mandant tinyint,
+    trmk_Trademark varchar(10),
+    trmk_Bez varchar(30)
+)
+
+CREATE TABLE dbo.fili (
+    fili_mandant tinyint,
+    fili_key_fili int,
+    fili_fili decimal(18, 0),
+    fili_kurz varchar(30),
+    fili_deldat datetime,
+    fili_deleditor smallint,
+    fili_land varchar(3)
+)
+
+CREATE TABLE dbo.epza (
+    epza_mandant tinyint,
+    epza_barcode_etikett varchar(30),
+    epza_key_agru int,
+    epza_key_aaus tinyint,
+    epza_pos_ref tinyint,
+    epza_key_fili int,
+    epza_barcode_artikel varchar(30),
+    epza_editor smallint,
+    epza_editdat datetime
+)
+
+CREATE TABLE dbo.epap (
+    epap_mandant tinyint,
+    epap_key_fili int,
+    epap_nummer tinyint,
+    epap_id varchar(50),
+    epap_adresse varchar(255),
+    epap_benutzer varchar(50),
+    epap_passwort varchar(50),
+    epap_editor smallint,
+    epap_editdat datetime
+)
+
+CREATE TABLE dbo.lsbp (
+    lsbp_mandant tinyint,
+    lsbp_key_lsbk int,
+    lsbp_key_lsbp smallint,
+    lsbp_key_fili_von int,
+    lsbp_key_fili_an int,
+    lsbp_key_agru int,
+    lsbp_key_aaus tinyint,
+    lsbp_ls_artikel varchar(20),
+    lsbp_pos_ref tinyint,
+    lsbp_menge int,
+    lsbp_menge_offen int,
+    lsbp_bkor_nummer int,
+    lsbp_editor smallint,
+    lsbp_editdat datetime,
+    lsbp_anlagedatum datetime,
+    lsbp_anlageeditor smallint
+)
+
+CREATE TABLE dbo.lsbk (
+    lsbk_mandant tinyint,
+    lsbk_djobnr int,
+    lsbk_key_lsbk int,
+    lsbk_ls_benutzer varchar(20),
+    lsbk_status tinyint,
+    lsbk_editor smallint,
+    lsbk_editdat datetime
+)
+
+CREATE TABLE dbo.lsbd (
+    lsbd_mandant tinyint,
+    lsbd_djobnr int,
+    lsbd_ls_artikel varchar(20),
+    lsbd_editor smallint,
+    lsbd_editdat datetime
+)
+
+CREATE TABLE dbo.bkor (
+    bkor_mandant tinyint,
+    bkor_nummer int,
+    bkor_bebw_nummer int,
+    bkor_buchart tinyint,
+    bkor_budat datetime
+)
+
+CREATE TABLE dbo.benu (
+    benu_userid smallint,
+    benu_login varchar(30)
+)
+
+CREATE TABLE dbo.adre (
+    adre_mandant tinyint,
+    adre_key_adre int,
+    adre_typ tinyint,
+    adre_ansart smallint,
+    adre_kategorie tinyint,
+    adre_name1 varchar(40),
+    adre_name2 varchar(40),
+    adre_firma varchar(40),
+    adre_firma2 varchar(40),
+    adre_strasse varchar(40),
+    adre_plz varchar(10),
+    adre_ort varchar(40),
+    adre_land varchar(3),
+    adre_anre decimal(18, 0),
+    adre_telefon char(16),
+    adre_email char(80),
+    adre_titel varchar(20),
+    adre_pofa char(20),
+    adre_plzpofa char(8),
+    adre_pofa_ort varchar(30),
+    adre_hausnummer varchar(15),
+    adre_infix varchar(15),
+    adre_Initials varchar(15)
+)
+
+CREATE TABLE dbo.opti (
+    opti_mandant tinyint,
+    opti_option int,
+    opti_wert varchar(255)
+)
+
+CREATE TABLE dbo.bank (
+    bank_mandant tinyint,
+    bank_key_bank int,
+    bank_typ tinyint,
+    bank_name varchar(40),
+    bank_iban varchar(34),
+    bank_bic varchar(11),
+    bank_deldat datetime
+)
+
+CREATE TABLE dbo.bpar (
+    bpar_mandant tinyint,
+    bpar_bestnr int,
+    bpar_key_agru int,
+    bpar_key_aaus tinyint,
+    bpar_lfd_nr smallint,
+    bpar_waer varchar(3),
+    bpar_kurs decimal(18, 4),
+    bpar_statusWe tinyint,
+    bpar_liefzeit datetime,
+    bpar_valuta int,
+    bpar_fs_eannr varchar(13),
+    bpar_fs_name varchar(30),
+    bpar_fs_nr tinyint,
+    bpar_fs_anzahl int
+)
+
+CREATE TABLE dbo.bpag (
+    bpag_mandant tinyint,
+    bpag_bestnr int,
+    bpag_key_agru int,
+    bpag_key_aaus tinyint,
+    bpag_lfd_nr smallint,
+    bpag_pos_ref tinyint,
+    bpag_key_fili int,
+    bpag_menge decimal(18, 2),
+    bpag_eing_menge decimal(18, 2),
+    bpag_ek decimal(18, 2),
+    bpag_ek_brutto decimal(18, 2),
+    bpag_ek_kosten decimal(18, 2),
+    bpag_vk_soll_brutto decimal(18, 2),
+    bpag_liefzeit datetime
+)
+
+CREATE TABLE dbo.mand (
+    mand_mandant tinyint,
+    mand_name varchar(40)
 )
 
 CREATE TABLE dbo.awal (
@@ -61,261 +601,12 @@ CREATE TABLE dbo.awal (
     awal_key_blgk int NULL,
     awal_belegnummer varchar(20) NULL,
     awal_key_kdap int NULL
-CREATE TABLE dbo.fges (
-    fges_mandant tinyint NOT NULL,
-    fges_fedas varchar(20) NOT NULL,
-    fges_bez varchar(60) NULL,
-    fges_geschlecht int NOT NULL,
-    fges_editor smallint NOT NULL,
-    fges_editdat datetime NOT NULL
-)
-
-CREATE TABLE dbo.fwgr (
-    fwgr_mandant tinyint NOT NULL,
-    fwgr_fedas varchar(20) NOT NULL,
-    fwgr_warengrp varchar(20) NULL,
-    fwgr_editor smallint NOT NULL,
-    fwgr_editdat datetime NOT NULL
-)
-
-CREATE TABLE dbo.shag (
-    shag_key_aaus tinyint NOT NULL,
-    shag_key_agru int NOT NULL,
-    shag_mandant tinyint NOT NULL,
-    shag_Bild_count tinyint NOT NULL,
-    shag_shop_list varchar(255) NULL,
-    shag_Memo varchar(max) NULL,
-    shag_editor smallint NOT NULL,
-    shag_Editdat datetime NOT NULL
-)
-
-CREATE TABLE dbo.shbi (
-    shbi_Bildnr tinyint NOT NULL,
-    shbi_key_aaus tinyint NOT NULL,
-    shbi_key_agru int NOT NULL,
-    shbi_key_shop smallint NOT NULL,
-    shbi_mandant tinyint NOT NULL,
-    shbi_Rang tinyint NOT NULL,
-    shbi_Bildname varchar(255) NULL,
-    shbi_editor smallint NOT NULL,
-    shbi_Editdat datetime NOT NULL
-)
-
-CREATE TABLE dbo.dkar (
-    dkar_jobnr int NOT NULL,
-    dkar_key_aaus tinyint NOT NULL,
-    dkar_mandant tinyint NOT NULL,
-    dkar_key_agru int NOT NULL,
-    dkar_bild varbinary(max) NULL,
-    dkar_editor smallint NOT NULL,
-    dkar_editdat datetime NOT NULL
-)
-
-CREATE TABLE dbo.imda (
-    imda_Satznr int NOT NULL,
-    imda_ImportNr int NOT NULL,
-    imda_Importtyp tinyint NOT NULL,
-    imda_mandant tinyint NOT NULL,
-    imda_Daten varchar(max) NULL,
-    imda_Status tinyint NOT NULL,
-    imda_editor smallint NOT NULL,
-    imda_editdat datetime NOT NULL,
-    imda_bkor_nummer int NULL
-)
-
-CREATE TABLE dbo.impr (
-    impr_fehler_nr int NOT NULL,
-    impr_ImpExp_Nr int NOT NULL,
-    impr_typ tinyint NOT NULL,
-    impr_kasse tinyint NOT NULL,
-    impr_mandant tinyint NOT NULL,
-    impr_key_fili int NOT NULL,
-    impr_status varchar(10) NULL,
-    impr_tabelle varchar(30) NULL,
-    impr_memo varchar(max) NULL,
-    impr_datum datetime NOT NULL,
-    impr_key_table varchar(50) NULL,
-    impr_Bearbeitet tinyint NULL,
-    impr_XML varchar(max) NULL
-)
-
-CREATE TABLE dbo.fsor (
-    fsor_mandant tinyint NOT NULL,
-    fsor_editor smallint NOT NULL,
-    fsor_position tinyint NOT NULL,
-    fsor_bez varchar(50) NULL,
-    fsor_mengen varchar(max) NULL,
-    fsor_favorit bit NOT NULL,
-    fsor_editdat datetime NOT NULL
-)
-
-CREATE TABLE dbo.brik (
-    brik_mandant tinyint NOT NULL,
-    brik_key_brik int IDENTITY(1,1) NOT NULL,
-    brik_dateiname varchar(255) NULL,
-    brik_importstatus tinyint NULL,
-    brik_anzahl_datensaetze int NULL,
-    brik_anzahl_artikel int NULL,
-    brik_anzahl_artikel_plus_groesse int NULL,
-    brik_bestand_menge int NULL,
-    brik_bestand_ek_brutto_wert decimal(18, 2) NULL,
-    brik_bestand_ek_netto_wert decimal(18, 2) NULL,
-    brik_bestand_vk_soll_wert decimal(18, 2) NULL,
-    brik_bestand_vk_redu_wert decimal(18, 2) NULL,
-    brik_anzahl_hersteller int NULL,
-    brik_anzahl_bilder int NULL,
-    brik_anzahl_fehlerhafte_positionen int NULL,
-    brik_anzahl_ohne_ek_brutto int NULL,
-    brik_anzahl_ohne_vk_soll int NULL,
-    brik_anzahl_ohne_hersteller int NULL,
-    brik_anzahl_ohne_groesse int NULL,
-    brik_anzahl_ohne_wg int NULL,
-    brik_anzahl_ohne_saison int NULL,
-    brik_anzahl_fehlerhafte_gtins int NULL,
-    brik_editor int NULL,
-    brik_editdat datetime NULL,
-    brik_anzahl_bereits_erstellte_artikel int NULL
-)
-
-CREATE TABLE dbo.brie (
-    brie_mandant tinyint NOT NULL,
-    brie_key_brie int IDENTITY(1,1) NOT NULL,
-    brie_hersteller_nr decimal(18, 2) NULL,
-    brie_hersteller_bez varchar(255) NULL,
-    brie_hersteller_GLN varchar(255) NULL,
-    brie_anr varchar(255) NULL,
-    brie_hersteller_anr varchar(255) NULL,
-    brie_vedes_anr varchar(255) NULL,
-    brie_modell varchar(255) NULL,
-    brie_gg varchar(255) NULL,
-    brie_ek_brutto decimal(18, 2) NULL,
-    brie_ek_netto decimal(18, 2) NULL,
-    brie_vk_soll decimal(18, 2) NULL,
-    brie_vk_redu decimal(18, 2) NULL,
-    brie_uvp decimal(18, 2) NULL,
-    brie_mwst_proz decimal(18, 2) NULL,
-    brie_warengrp varchar(255) NULL,
-    brie_bildname varchar(255) NULL,
-    brie_matchcode int NULL,
-    brie_groesse varchar(255) NULL,
-    brie_grps_druck varchar(255) NULL,
-    brie_grps_int_pos int NULL,
-    brie_hersteller_GTIN varchar(255) NULL,
-    brie_etikettenbarcode varchar(255) NULL,
-    brie_bestand decimal(18, 2) NULL,
-    brie_weit_weite varchar(255) NULL,
-    brie_weit_bez varchar(255) NULL,
-    brie_erle_erlebnis varchar(255) NULL,
-    brie_erle_bez varchar(255) NULL,
-    brie_absa_absa varchar(255) NULL,
-    brie_absa_bez varchar(255) NULL,
-    brie_form_form varchar(255) NULL,
-    brie_form_bez varchar(255) NULL,
-    brie_sohl_sohle varchar(255) NULL,
-    brie_sohl_bez varchar(255) NULL,
-    brie_futt_futter varchar(255) NULL,
-    brie_futt_bez varchar(255) NULL,
-    brie_matr_matr varchar(255) NULL,
-    brie_matr_bez varchar(255) NULL,
-    brie_farb_farbe varchar(255) NULL,
-    brie_farb_bez varchar(255) NULL,
-    brie_key_saison int NULL,
-    brie_sais_sais decimal(18, 2) NULL,
-    brie_original_fabbez varchar(255) NULL,
-    brie_original_matrbez varchar(255) NULL,
-    brie_trmk_trademark varchar(255) NULL,
-    brie_trmk_bez varchar(255) NULL,
-    brie_key_stkz int NULL,
-    brie_stkz_stkz varchar(255) NULL,
-    brie_stkz_bez varchar(255) NULL,
-    brie_key_kond int NULL,
-    brie_kond_kond varchar(255) NULL,
-    brie_kond_bez varchar(255) NULL,
-    brie_festpreis bit NULL,
-    brie_kein_etikett bit NULL,
-    brie_sortiert bit NULL,
-    brie_min_bestellwert decimal(18, 2) NULL,
-    brie_min_bestellmenge int NULL,
-    brie_bemerkung varchar(max) NULL,
-    brie_ek_abwicklung varchar(255) NULL,
-    brie_shoptext varchar(max) NULL,
-    brie_onlineartikel bit NULL,
-    brie_etiketten_typ varchar(255) NULL,
-    brie_werbemittel varchar(255) NULL,
-    brie_key_serv int NULL,
-    brie_serv_bez varchar(255) NULL,
-    brie_fehlermeldung varchar(max) NULL,
-    brie_importstatus tinyint NULL,
-    brie_key_agru int NULL,
-    brie_key_aaus tinyint NULL,
-    brie_key_lief int NULL,
-    brie_pos_ref tinyint NULL,
-    brie_editor int NULL,
-    brie_editdat datetime NULL,
-    brie_originalzeile varchar(max) NULL,
-    brie_key_brik int NOT NULL,
-    brie_filiale decimal(18, 2) NULL,
-    brie_FedasHerkunft tinyint NULL,
-    brie_FedasRefGG varchar(255) NULL,
-    brie_serv_serv varchar(255) NULL,
-    brie_saisonname varchar(255) NULL
-)
-
-CREATE TABLE dbo.agru (
-    agru_mandant tinyint NOT NULL,
-    agru_key_agru int NOT NULL,
-    agru_anr varchar(30) NULL,
-    agru_libez varchar(60) NULL,
-    agru_key_lief int NULL,
-    agru_gg smallint NULL
-    agru_anr varchar(20) NULL,
-    agru_matchcode int NULL,
-    agru_libez varchar(60) NULL,
-    agru_gg varchar(10) NULL,
-    agru_key_lief int NOT NULL,
-    agru_key_saison smallint NULL,
-    agru_key_mwkz smallint NULL,
-    agru_fedas varchar(20) NULL,
-    agru_trademark varchar(30) NULL,
-    agru_fkat varchar(10) NULL,
-    agru_ferl varchar(10) NULL,
-    agru_fhpt varchar(10) NULL,
-    agru_funt varchar(10) NULL,
-    agru_warengrp varchar(20) NULL,
-    agru_erlebnis varchar(10) NULL,
-    agru_branche varchar(10) NULL,
-    agru_memo varchar(max) NULL,
-    agru_edi_artikel bit NULL,
-    agru_editdat datetime NULL,
-    agru_deldat datetime NULL
-)
-
-CREATE TABLE dbo.aaus (
-    aaus_mandant tinyint NOT NULL,
-    aaus_key_agru int NOT NULL,
-    aaus_lianr varchar(30) NULL,
-    aaus_bild_name varchar(100) NULL
 )
 
 CREATE TABLE dbo.furn (
     furn_mandant tinyint NOT NULL,
     furn_furnitur int NOT NULL,
     furn_bez varchar(60) NULL
-)
-
-CREATE TABLE dbo.lief (
-    lief_mandant tinyint NOT NULL,
-    lief_key_lief int NOT NULL,
-    lief_lief decimal(18, 0) NULL,
-    lief_kurz varchar(30) NULL
-)
-
-CREATE TABLE dbo.fili (
-    fili_mandant tinyint NOT NULL,
-    fili_key_fili int NOT NULL,
-    fili_fili decimal(18, 0) NULL,
-    fili_kurz varchar(30) NULL,
-    fili_land varchar(3) NULL
 )
 
 CREATE TABLE dbo.kund (
@@ -336,63 +627,6 @@ CREATE TABLE dbo.pers (
     pers_key_pers int NOT NULL,
     pers_pers decimal(18, 0) NULL,
     pers_kurz varchar(30) NULL
-    aaus_key_aaus tinyint NOT NULL,
-    aaus_lianr varchar(30) NULL,
-    aaus_herst_anr varchar(30) NULL,
-    aaus_sohle varchar(10) NULL,
-    aaus_absa varchar(10) NULL,
-    aaus_futter varchar(10) NULL,
-    aaus_weite varchar(10) NULL,
-    aaus_form varchar(10) NULL,
-    aaus_farbe varchar(10) NULL,
-    aaus_matr varchar(10) NULL,
-    aaus_lagerplatz varchar(20) NULL,
-    aaus_bild_name varchar(255) NULL
-)
-
-CREATE TABLE dbo.aean (
-    aean_mandant tinyint NOT NULL,
-    aean_key_agru int NOT NULL,
-    aean_key_aaus tinyint NOT NULL,
-    aean_key_lief int NOT NULL,
-    aean_pos_ref tinyint NOT NULL,
-    aean_ean13 varchar(14) NULL,
-    aean_ean13_bereinigt varchar(14) NULL,
-    aean_originalgroesse varchar(20) NULL
-)
-
-CREATE TABLE dbo.grps (
-    grps_mandant tinyint NOT NULL,
-    grps_gg smallint NOT NULL,
-    grps_gg varchar(10) NOT NULL,
-    grps_pos_ref tinyint NOT NULL,
-    grps_groesse varchar(10) NULL,
-    grps_druck varchar(10) NULL
-)
-
-CREATE TABLE dbo.adre (
-    adre_mandant tinyint NOT NULL,
-    adre_key_adre int NOT NULL,
-    adre_typ tinyint NOT NULL,
-    adre_ansart tinyint NOT NULL,
-    adre_anre decimal(18, 0) NULL,
-    adre_ort char(30) NULL,
-    adre_telefon char(16) NULL,
-    adre_email char(80) NULL,
-    adre_firma varchar(60) NULL,
-    adre_firma2 varchar(60) NULL,
-    adre_titel varchar(20) NULL,
-    adre_name1 varchar(60) NULL,
-    adre_name2 varchar(60) NULL,
-    adre_pofa char(20) NULL,
-    adre_plzpofa char(8) NULL,
-    adre_pofa_ort varchar(30) NULL,
-    adre_strasse char(30) NULL,
-    adre_hausnummer varchar(15) NULL,
-    adre_plz char(8) NULL,
-    adre_land varchar(3) NULL,
-    adre_infix varchar(15) NULL,
-    adre_Initials varchar(15) NULL
 )
 
 CREATE TABLE dbo.adrek (
@@ -400,7 +634,7 @@ CREATE TABLE dbo.adrek (
     adre_key_adre int NOT NULL,
     adre_typ tinyint NOT NULL,
     adre_ansart tinyint NOT NULL,
-    adre_anre decimal(18, 0) NULL,
+    adre_anre decimal(18, 0),
     adre_ort varbinary(max) NULL,
     adre_telefon varbinary(max) NULL,
     adre_email varbinary(max) NULL,
@@ -519,91 +753,10 @@ CREATE TABLE dbo.kass (
     kass_key_fili int NOT NULL,
     kass_kasse tinyint NOT NULL,
     kass_bez varchar(30) NULL
-CREATE TABLE dbo.abes (
-    abes_mandant tinyint NOT NULL,
-    abes_key_agru int NOT NULL,
-    abes_key_aaus tinyint NOT NULL,
-    abes_pos_ref tinyint NOT NULL
-)
-
-CREATE TABLE dbo.lief (
-    lief_mandant tinyint NOT NULL,
-    lief_key_lief int NOT NULL,
-    lief_kurz varchar(30) NULL
-)
-
-CREATE TABLE dbo.aetg (
-    aetg_mandant tinyint NOT NULL,
-    aetg_key_agru int NOT NULL,
-    aetg_key_aaus tinyint NOT NULL,
-    aetg_pos_ref tinyint NOT NULL,
-    aetg_groesse_us varchar(10) NULL,
-    aetg_groesse_uk varchar(10) NULL,
-    aetg_groesse_eu varchar(10) NULL
-)
-
-CREATE TABLE dbo.sais (
-    sais_mandant tinyint NOT NULL,
-    sais_key_saison smallint NOT NULL,
-    sais_saison tinyint NOT NULL,
-    sais_jzkz tinyint NOT NULL,
-    sais_von datetime NULL
-)
-
-CREATE TABLE dbo.mans (
-    mans_mandant tinyint NOT NULL,
-    mans_vertriebskundennr varchar(20) NULL,
-    mans_hauswaer varchar(4) NULL
-)
-
-CREATE TABLE dbo.mwst (
-    mwst_mandant tinyint NOT NULL,
-    mwst_key_mwkz int NOT NULL,
-    mwst_proz decimal(18, 2) NULL
 )
 
 CREATE TABLE dbo.mwkz (
     mwkz_mandant tinyint NOT NULL,
     mwkz_key_mwkz int NOT NULL,
     mwkz_bez varchar(30) NULL
-    mwst_key_mwkz smallint NOT NULL,
-    mwst_ab datetime NOT NULL,
-    mwst_proz decimal(18, 4) NOT NULL
-)
-
-CREATE TABLE dbo.farb (
-    farb_mandant tinyint NOT NULL,
-    farb_farbe varchar(10) NOT NULL,
-    farb_bez varchar(30) NULL
-)
-
-CREATE TABLE dbo.matr (
-    matr_mandant tinyint NOT NULL,
-    matr_matr varchar(10) NOT NULL,
-    matr_bez varchar(30) NULL
-)
-
-CREATE TABLE dbo.grga (
-    grga_mandant tinyint NOT NULL,
-    grga_gg varchar(10) NOT NULL,
-    grga_gg_herkunft varchar(10) NULL
-)
-
-CREATE TABLE dbo.arek (
-    arek_mandant tinyint NOT NULL,
-    arek_key_agru int NOT NULL,
-    arek_key_aaus tinyint NOT NULL,
-    arek_pos_ref tinyint NOT NULL,
-    arek_ab datetime NOT NULL,
-    arek_brutto decimal(18, 2) NULL
-)
-
-CREATE TABLE dbo.arvk (
-    arvk_mandant tinyint NOT NULL,
-    arvk_key_agru int NOT NULL,
-    arvk_key_aaus tinyint NOT NULL,
-    arvk_key_fili int NOT NULL,
-    arvk_pos_ref tinyint NOT NULL,
-    arvk_ab datetime NOT NULL,
-    arvk_vk_soll decimal(18, 2) NULL
 )
