@@ -314,7 +314,7 @@ CREATE TABLE dbo.lief (
     lief_mandant tinyint,
     lief_key_lief int,
     lief_kurz varchar(30),
-    lief_lief decimal(18, 0) NULL,
+    lief_lief decimal(18, 0),
     lief_rechkontrol_aktiv bit NULL
 )
 
@@ -409,7 +409,8 @@ CREATE TABLE dbo.fili (
     fili_fili decimal(18, 0),
     fili_kurz varchar(30),
     fili_deldat datetime,
-    fili_deleditor smallint
+    fili_deleditor smallint,
+    fili_land varchar(3)
 )
 
 CREATE TABLE dbo.epza (
@@ -499,7 +500,17 @@ CREATE TABLE dbo.adre (
     adre_strasse varchar(40),
     adre_plz varchar(10),
     adre_ort varchar(40),
-    adre_land varchar(3)
+    adre_land varchar(3),
+    adre_anre decimal(18, 0),
+    adre_telefon char(16),
+    adre_email char(80),
+    adre_titel varchar(20),
+    adre_pofa char(20),
+    adre_plzpofa char(8),
+    adre_pofa_ort varchar(30),
+    adre_hausnummer varchar(15),
+    adre_infix varchar(15),
+    adre_Initials varchar(15)
 )
 
 CREATE TABLE dbo.opti (
@@ -555,6 +566,201 @@ CREATE TABLE dbo.bpag (
 CREATE TABLE dbo.mand (
     mand_mandant tinyint,
     mand_name varchar(40)
+)
+
+CREATE TABLE dbo.awal (
+    awal_posnr int,
+    awal_bonpos int,
+    awal_bonnr int,
+    awal_key_kast int,
+    awal_kasse tinyint,
+    awal_mandant tinyint,
+    awal_key_fili int,
+    awal_posart int,
+    awal_key_pers int,
+    awal_key_kund int,
+    awal_key_agru int,
+    awal_key_aaus tinyint,
+    awal_pos_ref tinyint,
+    awal_Groesse varchar(10),
+    awal_anr varchar(30),
+    awal_Menge int,
+    awal_VK_Soll decimal(18, 2),
+    awal_VK_Akt decimal(18, 2),
+    awal_Rabatt varchar(10),
+    awal_Rabatt_bet decimal(18, 2),
+    awal_Redgru varchar(10),
+    awal_Ausgabe_datum datetime,
+    awal_Rueckgabe_datum datetime,
+    awal_Offen bit,
+    awal_Mahnungsnr varchar(10),
+    awal_Editor smallint,
+    awal_Editdat datetime,
+    awal_menge_offen int,
+    awal_BestNr int,
+    awal_Best_lfd_nr smallint,
+    awal_bebw_nummer int,
+    awal_key_blgk int,
+    awal_belegnummer varchar(20),
+    awal_key_kdap int
+)
+
+CREATE TABLE dbo.furn (
+    furn_mandant tinyint,
+    furn_furnitur int,
+    furn_bez varchar(60)
+)
+
+CREATE TABLE dbo.kund (
+    kund_mandant tinyint,
+    kund_key_kund int,
+    kund_kund decimal(18, 0),
+    kund_kurz varchar(12)
+)
+
+CREATE TABLE dbo.kudu (
+    kudu_mandant tinyint,
+    kudu_alter_key_kund int,
+    kudu_neuer_key_kund int
+)
+
+CREATE TABLE dbo.pers (
+    pers_mandant tinyint,
+    pers_key_pers int,
+    pers_pers decimal(18, 0),
+    pers_kurz varchar(30)
+)
+
+CREATE TABLE dbo.adrek (
+    adre_mandant tinyint,
+    adre_key_adre int,
+    adre_typ tinyint,
+    adre_ansart tinyint,
+    adre_anre decimal(18, 0),
+    adre_ort varbinary(max),
+    adre_telefon varbinary(max),
+    adre_email varbinary(max),
+    adre_firma varbinary(max),
+    adre_firma2 varbinary(max),
+    adre_titel varbinary(max),
+    adre_name1 varbinary(max),
+    adre_name2 varbinary(max),
+    adre_pofa varbinary(max),
+    adre_plzpofa varbinary(max),
+    adre_pofa_ort varbinary(max),
+    adre_strasse varbinary(max),
+    adre_Hausnummer varbinary(max),
+    adre_plz varbinary(max),
+    adre_land varchar(3),
+    adre_infix varbinary(max),
+    adre_Initials varbinary(max)
+)
+
+CREATE TABLE dbo.land (
+    land_mandant tinyint,
+    land_land varchar(3),
+    land_bez varchar(30)
+)
+
+CREATE TABLE dbo.kdap (
+    kdap_mandant tinyint,
+    kdap_key_kund int,
+    kdap_key_kdap int,
+    kdap_name nvarchar(120),
+    kdap_position nvarchar(50)
+)
+
+CREATE TABLE dbo.anre (
+    anre_mandant tinyint,
+    anre_anre decimal(18, 0),
+    anre_kurz varchar(30)
+)
+
+CREATE TABLE dbo.anrek (
+    anre_mandant tinyint,
+    anre_anre decimal(18, 0),
+    anre_kurz varbinary(max)
+)
+
+CREATE TABLE dbo.kare (
+    kare_bonpos int,
+    kare_bonnr int,
+    kare_key_kast int,
+    kare_kasse tinyint,
+    kare_mandant tinyint,
+    kare_key_fili int,
+    kare_redgru varchar(10),
+    kare_redgru_betrag decimal(18, 2),
+    kare_aktion varchar(10),
+    kare_aktion_betrag decimal(18, 2),
+    kare_editor smallint,
+    kare_editdat datetime
+)
+
+CREATE TABLE dbo.kabt (
+    kabt_mandant tinyint,
+    kabt_key_fili int,
+    kabt_kasse tinyint,
+    kabt_key_kast int,
+    kabt_lfdnr int,
+    kabt_bonnr varchar(30),
+    kabt_key_kund int,
+    kabt_artikel varchar(max),
+    kabt_personal varchar(max),
+    kabt_gutscheine varchar(max),
+    kabt_bontext varchar(max),
+    kabt_status tinyint,
+    kabt_editor smallint,
+    kabt_editdat datetime
+)
+
+CREATE TABLE dbo.kabk (
+    kabk_mandant tinyint,
+    kabk_key_fili int,
+    kabk_kasse tinyint,
+    kabk_key_kast int,
+    kabk_bonnr int,
+    kabk_datum datetime,
+    kabk_key_kund int
+)
+
+CREATE TABLE dbo.kabp (
+    kabp_mandant tinyint,
+    kabp_key_fili int,
+    kabp_kasse tinyint,
+    kabp_key_kast int,
+    kabp_bonnr int,
+    kabp_key_agru int,
+    kabp_key_aaus tinyint,
+    kabp_pos_ref tinyint
+)
+
+CREATE TABLE dbo.kabz (
+    kabz_mandant tinyint,
+    kabz_key_fili int,
+    kabz_kasse tinyint,
+    kabz_key_kast int,
+    kabz_bonnr int,
+    kabz_key_guts int
+)
+
+CREATE TABLE dbo.guts (
+    guts_mandant tinyint,
+    guts_key_guts int,
+    guts_nummer varchar(30)
+)
+
+CREATE TABLE dbo.kass (
+    kass_mandant tinyint,
+    kass_key_fili int,
+    kass_kasse tinyint,
+    kass_bez varchar(30)
+)
+
+CREATE TABLE dbo.mwkz (
+    mwkz_mandant tinyint,
+    mwkz_key_mwkz int,
+    mwkz_bez varchar(30)
 )
 
 CREATE TABLE dbo.mpak (
