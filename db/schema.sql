@@ -258,7 +258,7 @@ CREATE TABLE dbo.agru (
     agru_ursprungsland varchar(2),
     agru_schaufensterartikel bit,
     agru_editor smallint,
-    agru_deleditor smallint NULL
+    agru_deleditor smallint
 )
 
 CREATE TABLE dbo.aaus (
@@ -306,8 +306,8 @@ CREATE TABLE dbo.abes (
     abes_key_agru int,
     abes_key_aaus tinyint,
     abes_pos_ref tinyint,
-    abes_key_fili int NULL,
-    abes_m_bestand decimal(18, 2) NULL
+    abes_key_fili int,
+    abes_m_bestand decimal(18, 2)
 )
 
 CREATE TABLE dbo.lief (
@@ -315,7 +315,7 @@ CREATE TABLE dbo.lief (
     lief_key_lief int,
     lief_kurz varchar(30),
     lief_lief decimal(18, 0),
-    lief_rechkontrol_aktiv bit NULL
+    lief_rechkontrol_aktiv bit
 )
 
 CREATE TABLE dbo.aetg (
@@ -334,7 +334,7 @@ CREATE TABLE dbo.sais (
     sais_saison tinyint,
     sais_jzkz tinyint,
     sais_von datetime,
-    sais_bez varchar(30) NULL
+    sais_bez varchar(30)
 )
 
 CREATE TABLE dbo.mans (
@@ -764,337 +764,337 @@ CREATE TABLE dbo.mwkz (
 )
 
 CREATE TABLE dbo.mpak (
-    mpak_mandant tinyint NOT NULL,
-    mpak_key_mpak int NOT NULL,
-    mpak_nummer int NOT NULL,
-    mpak_status tinyint NOT NULL,
-    mpak_bez varchar(50) NULL,
-    mpak_von datetime NOT NULL,
-    mpak_bis datetime NULL,
-    mpak_memo varchar(max) NULL,
-    mpak_filter varchar(max) NULL,
-    mpak_vk_aenderung tinyint NOT NULL,
-    mpak_ohne_bestand_laden bit NOT NULL,
-    mpak_anlagedatum datetime NULL,
-    mpak_uebernahmedatum datetime NULL,
-    mpak_alle_umsaetze_anzeigen bit NOT NULL,
-    mpak_alle_marktplaetze_anzeigen bit NOT NULL,
-    mpak_aq_von decimal(18, 2) NULL,
-    mpak_aq_bis decimal(18, 2) NULL,
-    mpak_profitability_von decimal(18, 2) NULL,
-    mpak_profitability_bis decimal(18, 2) NULL,
-    mpak_retourenquote_von decimal(18, 2) NULL,
-    mpak_retourenquote_bis decimal(18, 2) NULL,
-    mpak_nos tinyint NULL,
-    mpak_aktive_artikel_in_mapl bit NOT NULL,
-    mpak_vk_akt_von decimal(18, 2) NULL,
-    mpak_vk_akt_bis decimal(18, 2) NULL,
-    mpak_maxbestand int NOT NULL,
-    mpak_editor smallint NOT NULL,
-    mpak_editdat datetime NOT NULL,
-    mpak_deldat datetime NULL,
-    mpak_deleditor smallint NULL,
-    mpak_sortierung varchar(200) NULL,
-    mpak_ek_netto_aenderung_groesser decimal(18, 2) NULL,
-    mpak_vk_soll_aenderung_groesser decimal(18, 2) NULL,
-    mpak_ek_netto_aenderung_seit datetime NULL,
-    mpak_vk_soll_aenderung_seit datetime NULL,
-    mpak_zeitraum_von datetime NULL,
-    mpak_zeitraum_bis datetime NULL,
-    mpak_uebernahme_von datetime NULL,
-    mpak_uebernahme_bis datetime NULL
+    mpak_mandant tinyint,
+    mpak_key_mpak int,
+    mpak_nummer int,
+    mpak_status tinyint,
+    mpak_bez varchar(50),
+    mpak_von datetime,
+    mpak_bis datetime,
+    mpak_memo varchar(max),
+    mpak_filter varchar(max),
+    mpak_vk_aenderung tinyint,
+    mpak_ohne_bestand_laden bit,
+    mpak_anlagedatum datetime,
+    mpak_uebernahmedatum datetime,
+    mpak_alle_umsaetze_anzeigen bit,
+    mpak_alle_marktplaetze_anzeigen bit,
+    mpak_aq_von decimal(18, 2),
+    mpak_aq_bis decimal(18, 2),
+    mpak_profitability_von decimal(18, 2),
+    mpak_profitability_bis decimal(18, 2),
+    mpak_retourenquote_von decimal(18, 2),
+    mpak_retourenquote_bis decimal(18, 2),
+    mpak_nos tinyint,
+    mpak_aktive_artikel_in_mapl bit,
+    mpak_vk_akt_von decimal(18, 2),
+    mpak_vk_akt_bis decimal(18, 2),
+    mpak_maxbestand int,
+    mpak_editor smallint,
+    mpak_editdat datetime,
+    mpak_deldat datetime,
+    mpak_deleditor smallint,
+    mpak_sortierung varchar(200),
+    mpak_ek_netto_aenderung_groesser decimal(18, 2),
+    mpak_vk_soll_aenderung_groesser decimal(18, 2),
+    mpak_ek_netto_aenderung_seit datetime,
+    mpak_vk_soll_aenderung_seit datetime,
+    mpak_zeitraum_von datetime,
+    mpak_zeitraum_bis datetime,
+    mpak_uebernahme_von datetime,
+    mpak_uebernahme_bis datetime
 )
 
 CREATE TABLE dbo.mpap (
-    mpap_mandant tinyint NOT NULL,
-    mpap_key_mpak int NOT NULL,
-    mpap_key_mpap int NOT NULL,
-    mpap_key_agru int NOT NULL,
-    mpap_key_aaus tinyint NOT NULL,
-    mpap_pos_ref tinyint NOT NULL,
-    mpap_key_mapl int NOT NULL,
-    mpap_bestand decimal(18, 2) NULL,
-    mpap_dispo decimal(18, 2) NULL,
-    mpap_umsatz decimal(18, 2) NULL,
-    mpap_umsatz_positiv decimal(18, 2) NULL,
-    mpap_umsatz_onlinefilialen decimal(18, 2) NULL,
-    mpap_preissprung bit NULL,
-    mpap_filialpreis bit NULL,
-    mpap_ek_brutto decimal(18, 2) NULL,
-    mpap_ek_netto decimal(18, 2) NULL,
-    mpap_rabatt decimal(18, 2) NULL,
-    mpap_kalkulation decimal(18, 2) NULL,
-    mpap_vk_soll decimal(18, 2) NULL,
-    mpap_vk_redu decimal(18, 2) NULL,
-    mpap_vk_mond decimal(18, 2) NULL,
-    mpap_vk_next decimal(18, 2) NULL,
-    mpap_vk_next_datum datetime NULL,
-    mpap_vk_neu decimal(18, 2) NULL,
-    mpap_neu_kalkulation decimal(18, 2) NULL,
-    mpap_vk_mp decimal(18, 2) NULL,
-    mpap_vk_soll_diff_prozent decimal(18, 2) NULL,
-    mpap_vk_soll_diff decimal(18, 2) NULL,
-    mpap_ab_datum datetime NULL,
-    mpap_vkkond_preis decimal(18, 2) NULL,
-    mpap_bester_preis decimal(18, 2) NULL,
-    mpap_durchschnittspreis decimal(18, 2) NULL,
-    mpap_anzahl int NULL,
-    mpap_orq_prozent decimal(18, 2) NULL,
-    mpap_aq_prozent decimal(18, 2) NULL,
-    mpap_prof_prozent decimal(18, 2) NULL,
-    mpap_weggefallen_am datetime NULL,
-    mpap_editor smallint NOT NULL,
-    mpap_editdat datetime NOT NULL
+    mpap_mandant tinyint,
+    mpap_key_mpak int,
+    mpap_key_mpap int,
+    mpap_key_agru int,
+    mpap_key_aaus tinyint,
+    mpap_pos_ref tinyint,
+    mpap_key_mapl int,
+    mpap_bestand decimal(18, 2),
+    mpap_dispo decimal(18, 2),
+    mpap_umsatz decimal(18, 2),
+    mpap_umsatz_positiv decimal(18, 2),
+    mpap_umsatz_onlinefilialen decimal(18, 2),
+    mpap_preissprung bit,
+    mpap_filialpreis bit,
+    mpap_ek_brutto decimal(18, 2),
+    mpap_ek_netto decimal(18, 2),
+    mpap_rabatt decimal(18, 2),
+    mpap_kalkulation decimal(18, 2),
+    mpap_vk_soll decimal(18, 2),
+    mpap_vk_redu decimal(18, 2),
+    mpap_vk_mond decimal(18, 2),
+    mpap_vk_next decimal(18, 2),
+    mpap_vk_next_datum datetime,
+    mpap_vk_neu decimal(18, 2),
+    mpap_neu_kalkulation decimal(18, 2),
+    mpap_vk_mp decimal(18, 2),
+    mpap_vk_soll_diff_prozent decimal(18, 2),
+    mpap_vk_soll_diff decimal(18, 2),
+    mpap_ab_datum datetime,
+    mpap_vkkond_preis decimal(18, 2),
+    mpap_bester_preis decimal(18, 2),
+    mpap_durchschnittspreis decimal(18, 2),
+    mpap_anzahl int,
+    mpap_orq_prozent decimal(18, 2),
+    mpap_aq_prozent decimal(18, 2),
+    mpap_prof_prozent decimal(18, 2),
+    mpap_weggefallen_am datetime,
+    mpap_editor smallint,
+    mpap_editdat datetime
 )
 
 CREATE TABLE dbo.mppr (
-    mppr_mandant tinyint NOT NULL,
-    mppr_key_mppr int IDENTITY(1,1) NOT NULL,
-    mppr_key_agru int NOT NULL,
-    mppr_key_aaus tinyint NOT NULL,
-    mppr_key_mapl int NOT NULL,
-    mppr_ab datetime NOT NULL,
-    mppr_bis datetime NULL,
-    mppr_key_mpak int NOT NULL,
-    mppr_vk_preis decimal(18, 2) NOT NULL,
-    mppr_editor smallint NOT NULL,
-    mppr_editdat datetime NOT NULL,
-    mppr_anlageeditor smallint NULL,
-    mppr_anlagedatum datetime NULL,
-    mppr_deldat datetime NULL,
-    mppr_deleditor smallint NULL
+    mppr_mandant tinyint,
+    mppr_key_mppr int IDENTITY(1,1),
+    mppr_key_agru int,
+    mppr_key_aaus tinyint,
+    mppr_key_mapl int,
+    mppr_ab datetime,
+    mppr_bis datetime,
+    mppr_key_mpak int,
+    mppr_vk_preis decimal(18, 2),
+    mppr_editor smallint,
+    mppr_editdat datetime,
+    mppr_anlageeditor smallint,
+    mppr_anlagedatum datetime,
+    mppr_deldat datetime,
+    mppr_deleditor smallint
 )
 
 CREATE TABLE dbo.mapl (
-    mapl_mandant tinyint NOT NULL,
-    mapl_key_mapl int NOT NULL,
-    mapl_bezeichnung varchar(50) NULL
+    mapl_mandant tinyint,
+    mapl_key_mapl int,
+    mapl_bezeichnung varchar(50)
 )
 
 CREATE TABLE dbo.pmak (
-    pmak_mandant tinyint NOT NULL,
-    pmak_key_pmak int NOT NULL,
-    pmak_status tinyint NOT NULL,
-    pmak_nummer int NOT NULL,
-    pmak_bez varchar(50) NULL,
-    pmak_von datetime NOT NULL,
-    pmak_bis datetime NULL,
-    pmak_filialen varchar(max) NULL,
-    pmak_aktionscode int NULL,
-    pmak_memo varchar(max) NULL,
-    pmak_filter varchar(max) NULL,
-    pmak_vk_aenderung tinyint NOT NULL,
-    pmak_deaktivierte_laden bit NOT NULL,
-    pmak_ohne_bestand_laden bit NOT NULL,
-    pmak_anlagedatum datetime NULL,
-    pmak_editor smallint NOT NULL,
-    pmak_editdat datetime NOT NULL,
-    pmak_deldat datetime NULL,
-    pmak_deleditor smallint NULL,
-    pmak_filipreise_anlegen bit NOT NULL,
-    pmak_alle_umsaetze_anzeigen bit NOT NULL,
-    pmak_artikelanzeige_gruppierung tinyint NOT NULL,
-    pmak_taeglich bit NOT NULL,
-    pmak_aq_zeitraum_von datetime NULL,
-    pmak_aq_zeitraum_bis datetime NULL,
-    pmak_aq_von decimal(18, 2) NULL,
-    pmak_aq_bis decimal(18, 2) NULL,
-    pmak_profitability_von decimal(18, 2) NULL,
-    pmak_profitability_bis decimal(18, 2) NULL,
-    pmak_abgeschlossen_am datetime NULL
+    pmak_mandant tinyint,
+    pmak_key_pmak int,
+    pmak_status tinyint,
+    pmak_nummer int,
+    pmak_bez varchar(50),
+    pmak_von datetime,
+    pmak_bis datetime,
+    pmak_filialen varchar(max),
+    pmak_aktionscode int,
+    pmak_memo varchar(max),
+    pmak_filter varchar(max),
+    pmak_vk_aenderung tinyint,
+    pmak_deaktivierte_laden bit,
+    pmak_ohne_bestand_laden bit,
+    pmak_anlagedatum datetime,
+    pmak_editor smallint,
+    pmak_editdat datetime,
+    pmak_deldat datetime,
+    pmak_deleditor smallint,
+    pmak_filipreise_anlegen bit,
+    pmak_alle_umsaetze_anzeigen bit,
+    pmak_artikelanzeige_gruppierung tinyint,
+    pmak_taeglich bit,
+    pmak_aq_zeitraum_von datetime,
+    pmak_aq_zeitraum_bis datetime,
+    pmak_aq_von decimal(18, 2),
+    pmak_aq_bis decimal(18, 2),
+    pmak_profitability_von decimal(18, 2),
+    pmak_profitability_bis decimal(18, 2),
+    pmak_abgeschlossen_am datetime
 )
 
 CREATE TABLE dbo.acod (
-    acod_mandant tinyint NOT NULL,
-    acod_aktionscode int NOT NULL,
-    acod_bez varchar(50) NULL
+    acod_mandant tinyint,
+    acod_aktionscode int,
+    acod_bez varchar(50)
 )
 
 CREATE TABLE dbo.pmap (
-    pmap_mandant tinyint NOT NULL,
-    pmap_key_pmak int NOT NULL,
-    pmap_key_pmap int NOT NULL,
-    pmap_key_agru int NOT NULL,
-    pmap_key_aaus tinyint NOT NULL,
-    pmap_pos_ref tinyint NOT NULL,
-    pmap_editor smallint NOT NULL,
-    pmap_editdat datetime NOT NULL,
-    pmap_vk_neu decimal(18, 2) NOT NULL,
-    pmap_kalkulation_neu decimal(18, 2) NOT NULL,
-    pmap_deldat datetime NULL,
-    pmap_deleditor smallint NULL,
-    pmap_key_fili int NULL,
-    pmap_reduziert bit NOT NULL,
-    pmap_vk_soll_start decimal(18, 2) NOT NULL
+    pmap_mandant tinyint,
+    pmap_key_pmak int,
+    pmap_key_pmap int,
+    pmap_key_agru int,
+    pmap_key_aaus tinyint,
+    pmap_pos_ref tinyint,
+    pmap_editor smallint,
+    pmap_editdat datetime,
+    pmap_vk_neu decimal(18, 2),
+    pmap_kalkulation_neu decimal(18, 2),
+    pmap_deldat datetime,
+    pmap_deleditor smallint,
+    pmap_key_fili int,
+    pmap_reduziert bit,
+    pmap_vk_soll_start decimal(18, 2)
 )
 
 CREATE TABLE dbo.pmvk (
-    pmvk_mandant tinyint NOT NULL,
-    pmvk_key_pmak int NOT NULL,
-    pmvk_key_pmap int NOT NULL,
-    pmvk_key_pmvk int NOT NULL,
-    pmvk_key_agru int NOT NULL,
-    pmvk_key_aaus tinyint NOT NULL,
-    pmvk_pos_ref tinyint NOT NULL,
-    pmvk_key_fili int NOT NULL,
-    pmvk_ab datetime NULL,
-    pmvk_bis datetime NULL,
-    pmvk_vk_akt decimal(18, 2) NOT NULL,
-    pmvk_kalkulation decimal(18, 2) NOT NULL,
-    pmvk_anlageeditor smallint NOT NULL,
-    pmvk_anlagedatum datetime NOT NULL,
-    pmvk_editor smallint NOT NULL,
-    pmvk_editdat datetime NOT NULL,
-    pmvk_taeglich bit NOT NULL
+    pmvk_mandant tinyint,
+    pmvk_key_pmak int,
+    pmvk_key_pmap int,
+    pmvk_key_pmvk int,
+    pmvk_key_agru int,
+    pmvk_key_aaus tinyint,
+    pmvk_pos_ref tinyint,
+    pmvk_key_fili int,
+    pmvk_ab datetime,
+    pmvk_bis datetime,
+    pmvk_vk_akt decimal(18, 2),
+    pmvk_kalkulation decimal(18, 2),
+    pmvk_anlageeditor smallint,
+    pmvk_anlagedatum datetime,
+    pmvk_editor smallint,
+    pmvk_editdat datetime,
+    pmvk_taeglich bit
 )
 
 CREATE TABLE dbo.attr (
-    attr_mandant tinyint NOT NULL,
-    attr_key_agru int NOT NULL,
-    attr_key_aaus tinyint NOT NULL,
-    attr_vedes_lieferantenanr varchar(30) NULL,
-    attr_festpreis bit NULL,
-    attr_vertriebsstatus varchar(10) NULL,
-    attr_werbeartikel bit NULL,
-    attr_werbemittel varchar(30) NULL,
-    attr_key_stkz int NULL,
-    attr_key_kond int NULL
+    attr_mandant tinyint,
+    attr_key_agru int,
+    attr_key_aaus tinyint,
+    attr_vedes_lieferantenanr varchar(30),
+    attr_festpreis bit,
+    attr_vertriebsstatus varchar(10),
+    attr_werbeartikel bit,
+    attr_werbemittel varchar(30),
+    attr_key_stkz int,
+    attr_key_kond int
 )
 
 CREATE TABLE dbo.rvwp (
-    rvwp_mandant tinyint NOT NULL,
-    rvwp_key_agru int NOT NULL,
-    rvwp_key_aaus tinyint NOT NULL,
-    rvwp_versandkosten decimal(18, 2) NULL
+    rvwp_mandant tinyint,
+    rvwp_key_agru int,
+    rvwp_key_aaus tinyint,
+    rvwp_versandkosten decimal(18, 2)
 )
 
 CREATE TABLE dbo.stkz (
-    stkz_mandant tinyint NOT NULL,
-    stkz_key_stkz int NOT NULL,
-    stkz_bez varchar(30) NULL
+    stkz_mandant tinyint,
+    stkz_key_stkz int,
+    stkz_bez varchar(30)
 )
 
 CREATE TABLE dbo.kond (
-    kond_mandant tinyint NOT NULL,
-    kond_key_kond int NOT NULL,
-    kond_bez varchar(30) NULL
+    kond_mandant tinyint,
+    kond_key_kond int,
+    kond_bez varchar(30)
 )
 
 CREATE TABLE dbo.weit (
-    weit_mandant tinyint NOT NULL,
-    weit_weite varchar(10) NOT NULL,
-    weit_bez varchar(30) NULL
+    weit_mandant tinyint,
+    weit_weite varchar(10),
+    weit_bez varchar(30)
 )
 
 CREATE TABLE dbo.wgru (
-    wgru_mandant tinyint NOT NULL,
-    wgru_warengrp varchar(10) NOT NULL,
-    wgru_bez varchar(30) NULL
+    wgru_mandant tinyint,
+    wgru_warengrp varchar(10),
+    wgru_bez varchar(30)
 )
 
 CREATE TABLE dbo.erle (
-    erle_mandant tinyint NOT NULL,
-    erle_erlebnis varchar(10) NOT NULL,
-    erle_bez varchar(30) NULL
+    erle_mandant tinyint,
+    erle_erlebnis varchar(10),
+    erle_bez varchar(30)
 )
 
 CREATE TABLE dbo.ivok (
-    ivok_mandant tinyint NOT NULL,
-    ivok_key_ivod int NOT NULL,
-    ivok_key_ivok smallint NOT NULL,
-    ivok_key_lief int NOT NULL,
-    ivok_gln_lieferant varchar(13) NULL,
-    ivok_erledigt bit NOT NULL,
-    ivok_status tinyint NOT NULL,
-    ivok_rechnungsnr_lief varchar(30) NULL,
-    ivok_rechnungsdatum datetime NULL,
-    ivok_positionen int NULL,
-    ivok_menge int NULL,
-    ivok_ek_brutto decimal(18, 2) NULL,
-    ivok_ek_netto decimal(18, 2) NULL,
-    ivok_zuschlag decimal(18, 2) NULL,
-    ivok_abschlag decimal(18, 2) NULL,
-    ivok_betrag_mwst_halb decimal(18, 2) NULL,
-    ivok_betrag_mwst_voll decimal(18, 2) NULL,
-    ivok_betrag_brutto decimal(18, 2) NULL,
-    ivok_umsatz_netto_mwst_voll decimal(18, 2) NULL,
-    ivok_umsatz_netto_mwst_halb decimal(18, 2) NULL,
-    ivok_umsatz_netto_mwst_ohne decimal(18, 2) NULL,
-    ivok_editdat datetime NULL
+    ivok_mandant tinyint,
+    ivok_key_ivod int,
+    ivok_key_ivok smallint,
+    ivok_key_lief int,
+    ivok_gln_lieferant varchar(13),
+    ivok_erledigt bit,
+    ivok_status tinyint,
+    ivok_rechnungsnr_lief varchar(30),
+    ivok_rechnungsdatum datetime,
+    ivok_positionen int,
+    ivok_menge int,
+    ivok_ek_brutto decimal(18, 2),
+    ivok_ek_netto decimal(18, 2),
+    ivok_zuschlag decimal(18, 2),
+    ivok_abschlag decimal(18, 2),
+    ivok_betrag_mwst_halb decimal(18, 2),
+    ivok_betrag_mwst_voll decimal(18, 2),
+    ivok_betrag_brutto decimal(18, 2),
+    ivok_umsatz_netto_mwst_voll decimal(18, 2),
+    ivok_umsatz_netto_mwst_halb decimal(18, 2),
+    ivok_umsatz_netto_mwst_ohne decimal(18, 2),
+    ivok_editdat datetime
 )
 
 CREATE TABLE dbo.ivop (
-    ivop_mandant tinyint NOT NULL,
-    ivop_key_ivod int NOT NULL,
-    ivop_key_ivok smallint NOT NULL,
-    ivop_key_ivop smallint NOT NULL,
-    ivop_key_agru int NULL,
-    ivop_key_aaus tinyint NULL,
-    ivop_pos_ref tinyint NULL,
-    ivop_ean varchar(13) NULL,
-    ivop_bezeichnung varchar(60) NULL,
-    ivop_artikelnr varchar(30) NULL,
-    ivop_lieferschein_nr varchar(30) NULL,
-    ivop_lieferscheindatum datetime NULL,
-    ivop_menge int NULL,
-    ivop_brutto decimal(18, 2) NULL,
-    ivop_netto decimal(18, 2) NULL,
-    ivop_kosten decimal(18, 2) NULL,
-    ivop_status tinyint NOT NULL
+    ivop_mandant tinyint,
+    ivop_key_ivod int,
+    ivop_key_ivok smallint,
+    ivop_key_ivop smallint,
+    ivop_key_agru int,
+    ivop_key_aaus tinyint,
+    ivop_pos_ref tinyint,
+    ivop_ean varchar(13),
+    ivop_bezeichnung varchar(60),
+    ivop_artikelnr varchar(30),
+    ivop_lieferschein_nr varchar(30),
+    ivop_lieferscheindatum datetime,
+    ivop_menge int,
+    ivop_brutto decimal(18, 2),
+    ivop_netto decimal(18, 2),
+    ivop_kosten decimal(18, 2),
+    ivop_status tinyint
 )
 
 CREATE TABLE dbo.wezi (
-    wezi_mandant tinyint NOT NULL,
-    wezi_key_wezi int NOT NULL,
-    wezi_key_ivod int NOT NULL,
-    wezi_key_ivok smallint NOT NULL,
-    wezi_key_ivop smallint NOT NULL,
-    wezi_key_wkop int NOT NULL,
-    wezi_key_wpar smallint NOT NULL,
-    wezi_key_wpag int NOT NULL,
-    wezi_menge int NOT NULL,
-    wezi_ek_brutto decimal(18, 2) NULL,
-    wezi_ek_netto decimal(18, 2) NULL,
-    wezi_anreizpraemie_betrag decimal(18, 2) NULL,
-    wezi_kosten decimal(18, 2) NULL
+    wezi_mandant tinyint,
+    wezi_key_wezi int,
+    wezi_key_ivod int,
+    wezi_key_ivok smallint,
+    wezi_key_ivop smallint,
+    wezi_key_wkop int,
+    wezi_key_wpar smallint,
+    wezi_key_wpag int,
+    wezi_menge int,
+    wezi_ek_brutto decimal(18, 2),
+    wezi_ek_netto decimal(18, 2),
+    wezi_anreizpraemie_betrag decimal(18, 2),
+    wezi_kosten decimal(18, 2)
 )
 
 CREATE TABLE dbo.wkop (
-    wkop_mandant tinyint NOT NULL,
-    wkop_key_wkop int NOT NULL,
-    wkop_key_lief int NULL,
-    wkop_lieferschein_lief varchar(30) NULL,
-    wkop_Eingangsdatum datetime NULL,
-    wkop_beig varchar(30) NULL
+    wkop_mandant tinyint,
+    wkop_key_wkop int,
+    wkop_key_lief int,
+    wkop_lieferschein_lief varchar(30),
+    wkop_Eingangsdatum datetime,
+    wkop_beig varchar(30)
 )
 
 CREATE TABLE dbo.wpar (
-    wpar_mandant tinyint NOT NULL,
-    wpar_key_wkop int NOT NULL,
-    wpar_key_wpar smallint NOT NULL,
-    wpar_key_agru int NOT NULL,
-    wpar_key_aaus tinyint NOT NULL
+    wpar_mandant tinyint,
+    wpar_key_wkop int,
+    wpar_key_wpar smallint,
+    wpar_key_agru int,
+    wpar_key_aaus tinyint
 )
 
 CREATE TABLE dbo.wpag (
-    wpag_mandant tinyint NOT NULL,
-    wpag_key_wkop int NOT NULL,
-    wpag_key_wpar smallint NOT NULL,
-    wpag_key_wpag int NOT NULL,
-    wpag_key_fili int NOT NULL,
-    wpag_pos_ref tinyint NOT NULL,
-    wpag_menge decimal(18, 2) NULL,
-    wpag_ek_brutto_anlage decimal(18, 2) NULL,
-    wpag_ek_netto_anlage decimal(18, 2) NULL,
-    wpag_kosten decimal(18, 2) NULL,
-    wpag_key_akez int NULL,
-    wpag_bestnr int NULL,
-    wpag_lfd_nr smallint NULL
+    wpag_mandant tinyint,
+    wpag_key_wkop int,
+    wpag_key_wpar smallint,
+    wpag_key_wpag int,
+    wpag_key_fili int,
+    wpag_pos_ref tinyint,
+    wpag_menge decimal(18, 2),
+    wpag_ek_brutto_anlage decimal(18, 2),
+    wpag_ek_netto_anlage decimal(18, 2),
+    wpag_kosten decimal(18, 2),
+    wpag_key_akez int,
+    wpag_bestnr int,
+    wpag_lfd_nr smallint
 )
 
 CREATE TABLE dbo.bkop (
-    bkop_mandant tinyint NOT NULL,
-    bkop_bestnr int NOT NULL,
-    bkop_auftragsnr varchar(30) NULL,
-    bkop_Auftrag_Lief varchar(30) NULL
+    bkop_mandant tinyint,
+    bkop_bestnr int,
+    bkop_auftragsnr varchar(30),
+    bkop_Auftrag_Lief varchar(30)
 )
