@@ -258,6 +258,7 @@ CREATE TABLE dbo.agru (
     agru_ursprungsland varchar(2),
     agru_schaufensterartikel bit,
     agru_editor smallint,
+    agru_deleditor smallint,
     agru_key_gebe int
 )
 
@@ -311,16 +312,16 @@ CREATE TABLE dbo.abes (
     abes_key_agru int,
     abes_key_aaus tinyint,
     abes_pos_ref tinyint,
-    aaus_bild_name varchar(100),
-    aaus_lagerplatz varchar(20),
-    aaus_farbe varchar(10)
+    abes_key_fili int,
+    abes_m_bestand decimal(18, 2)
 )
 
 CREATE TABLE dbo.lief (
     lief_mandant tinyint,
     lief_key_lief int,
     lief_kurz varchar(30),
-    lief_lief decimal(18, 0)
+    lief_lief decimal(18, 0),
+    lief_rechkontrol_aktiv bit
 )
 
 CREATE TABLE dbo.aetg (
@@ -558,7 +559,17 @@ CREATE TABLE dbo.adre (
     adre_strasse varchar(40),
     adre_plz varchar(10),
     adre_ort varchar(40),
-    adre_land varchar(3)
+    adre_land varchar(3),
+    adre_anre decimal(18, 0),
+    adre_telefon char(16),
+    adre_email char(80),
+    adre_titel varchar(20),
+    adre_pofa char(20),
+    adre_plzpofa char(8),
+    adre_pofa_ort varchar(30),
+    adre_hausnummer varchar(15),
+    adre_infix varchar(15),
+    adre_Initials varchar(15)
 )
 
 CREATE TABLE dbo.opti (
@@ -626,19 +637,546 @@ CREATE TABLE dbo.mand (
     mand_name varchar(40)
 )
 
+CREATE TABLE dbo.awal (
+    awal_posnr int,
+    awal_bonpos int,
+    awal_bonnr int,
+    awal_key_kast int,
+    awal_kasse tinyint,
+    awal_mandant tinyint,
+    awal_key_fili int,
+    awal_posart int,
+    awal_key_pers int,
+    awal_key_kund int,
+    awal_key_agru int,
+    awal_key_aaus tinyint,
+    awal_pos_ref tinyint,
+    awal_Groesse varchar(10),
+    awal_anr varchar(30),
+    awal_Menge int,
+    awal_VK_Soll decimal(18, 2),
+    awal_VK_Akt decimal(18, 2),
+    awal_Rabatt varchar(10),
+    awal_Rabatt_bet decimal(18, 2),
+    awal_Redgru varchar(10),
+    awal_Ausgabe_datum datetime,
+    awal_Rueckgabe_datum datetime,
+    awal_Offen bit,
+    awal_Mahnungsnr varchar(10),
+    awal_Editor smallint,
+    awal_Editdat datetime,
+    awal_menge_offen int,
+    awal_BestNr int,
+    awal_Best_lfd_nr smallint,
+    awal_bebw_nummer int,
+    awal_key_blgk int,
+    awal_belegnummer varchar(20),
+    awal_key_kdap int
+)
+
+CREATE TABLE dbo.furn (
+    furn_mandant tinyint,
+    furn_furnitur int,
+    furn_bez varchar(60)
+)
+
+CREATE TABLE dbo.kund (
+    kund_mandant tinyint,
+    kund_key_kund int,
+    kund_kund decimal(18, 0),
+    kund_kurz varchar(12)
+)
+
+CREATE TABLE dbo.kudu (
+    kudu_mandant tinyint,
+    kudu_alter_key_kund int,
+    kudu_neuer_key_kund int
+)
+
+CREATE TABLE dbo.pers (
+    pers_mandant tinyint,
+    pers_key_pers int,
+    pers_pers decimal(18, 0),
+    pers_kurz varchar(30)
+)
+
+CREATE TABLE dbo.adrek (
+    adre_mandant tinyint,
+    adre_key_adre int,
+    adre_typ tinyint,
+    adre_ansart tinyint,
+    adre_anre decimal(18, 0),
+    adre_ort varbinary(max),
+    adre_telefon varbinary(max),
+    adre_email varbinary(max),
+    adre_firma varbinary(max),
+    adre_firma2 varbinary(max),
+    adre_titel varbinary(max),
+    adre_name1 varbinary(max),
+    adre_name2 varbinary(max),
+    adre_pofa varbinary(max),
+    adre_plzpofa varbinary(max),
+    adre_pofa_ort varbinary(max),
+    adre_strasse varbinary(max),
+    adre_Hausnummer varbinary(max),
+    adre_plz varbinary(max),
+    adre_land varchar(3),
+    adre_infix varbinary(max),
+    adre_Initials varbinary(max),
+    adre_kategorie tinyint
+)
+
+CREATE TABLE dbo.land (
+    land_mandant tinyint,
+    land_land varchar(3),
+    land_bez varchar(30)
+)
+
+CREATE TABLE dbo.kdap (
+    kdap_mandant tinyint,
+    kdap_key_kund int,
+    kdap_key_kdap int,
+    kdap_name nvarchar(120),
+    kdap_position nvarchar(50)
+)
+
+CREATE TABLE dbo.anre (
+    anre_mandant tinyint,
+    anre_anre decimal(18, 0),
+    anre_kurz varchar(30)
+)
+
+CREATE TABLE dbo.anrek (
+    anre_mandant tinyint,
+    anre_anre decimal(18, 0),
+    anre_kurz varbinary(max)
+)
+
+CREATE TABLE dbo.kare (
+    kare_bonpos int,
+    kare_bonnr int,
+    kare_key_kast int,
+    kare_kasse tinyint,
+    kare_mandant tinyint,
+    kare_key_fili int,
+    kare_redgru varchar(10),
+    kare_redgru_betrag decimal(18, 2),
+    kare_aktion varchar(10),
+    kare_aktion_betrag decimal(18, 2),
+    kare_editor smallint,
+    kare_editdat datetime
+)
+
+CREATE TABLE dbo.kabt (
+    kabt_mandant tinyint,
+    kabt_key_fili int,
+    kabt_kasse tinyint,
+    kabt_key_kast int,
+    kabt_lfdnr int,
+    kabt_bonnr varchar(30),
+    kabt_key_kund int,
+    kabt_artikel varchar(max),
+    kabt_personal varchar(max),
+    kabt_gutscheine varchar(max),
+    kabt_bontext varchar(max),
+    kabt_status tinyint,
+    kabt_editor smallint,
+    kabt_editdat datetime
+)
+
+CREATE TABLE dbo.kabk (
+    kabk_mandant tinyint,
+    kabk_key_fili int,
+    kabk_kasse tinyint,
+    kabk_key_kast int,
+    kabk_bonnr int,
+    kabk_datum datetime,
+    kabk_key_kund int
+)
+
+CREATE TABLE dbo.kabp (
+    kabp_mandant tinyint,
+    kabp_key_fili int,
+    kabp_kasse tinyint,
+    kabp_key_kast int,
+    kabp_bonnr int,
+    kabp_key_agru int,
+    kabp_key_aaus tinyint,
+    kabp_pos_ref tinyint
+)
+
+CREATE TABLE dbo.kabz (
+    kabz_mandant tinyint,
+    kabz_key_fili int,
+    kabz_kasse tinyint,
+    kabz_key_kast int,
+    kabz_bonnr int,
+    kabz_key_guts int
+)
+
+CREATE TABLE dbo.guts (
+    guts_mandant tinyint,
+    guts_key_guts int,
+    guts_nummer varchar(30)
+)
+
+CREATE TABLE dbo.kass (
+    kass_mandant tinyint,
+    kass_key_fili int,
+    kass_kasse tinyint,
+    kass_bez varchar(30)
+)
+
+CREATE TABLE dbo.mwkz (
+    mwkz_mandant tinyint,
+    mwkz_key_mwkz int,
+    mwkz_bez varchar(30)
+)
+
+CREATE TABLE dbo.mpak (
+    mpak_mandant tinyint,
+    mpak_key_mpak int,
+    mpak_nummer int,
+    mpak_status tinyint,
+    mpak_bez varchar(50),
+    mpak_von datetime,
+    mpak_bis datetime,
+    mpak_memo varchar(max),
+    mpak_filter varchar(max),
+    mpak_vk_aenderung tinyint,
+    mpak_ohne_bestand_laden bit,
+    mpak_anlagedatum datetime,
+    mpak_uebernahmedatum datetime,
+    mpak_alle_umsaetze_anzeigen bit,
+    mpak_alle_marktplaetze_anzeigen bit,
+    mpak_aq_von decimal(18, 2),
+    mpak_aq_bis decimal(18, 2),
+    mpak_profitability_von decimal(18, 2),
+    mpak_profitability_bis decimal(18, 2),
+    mpak_retourenquote_von decimal(18, 2),
+    mpak_retourenquote_bis decimal(18, 2),
+    mpak_nos tinyint,
+    mpak_aktive_artikel_in_mapl bit,
+    mpak_vk_akt_von decimal(18, 2),
+    mpak_vk_akt_bis decimal(18, 2),
+    mpak_maxbestand int,
+    mpak_editor smallint,
+    mpak_editdat datetime,
+    mpak_deldat datetime,
+    mpak_deleditor smallint,
+    mpak_sortierung varchar(200),
+    mpak_ek_netto_aenderung_groesser decimal(18, 2),
+    mpak_vk_soll_aenderung_groesser decimal(18, 2),
+    mpak_ek_netto_aenderung_seit datetime,
+    mpak_vk_soll_aenderung_seit datetime,
+    mpak_zeitraum_von datetime,
+    mpak_zeitraum_bis datetime,
+    mpak_uebernahme_von datetime,
+    mpak_uebernahme_bis datetime
+)
+
+CREATE TABLE dbo.mpap (
+    mpap_mandant tinyint,
+    mpap_key_mpak int,
+    mpap_key_mpap int,
+    mpap_key_agru int,
+    mpap_key_aaus tinyint,
+    mpap_pos_ref tinyint,
+    mpap_key_mapl int,
+    mpap_bestand decimal(18, 2),
+    mpap_dispo decimal(18, 2),
+    mpap_umsatz decimal(18, 2),
+    mpap_umsatz_positiv decimal(18, 2),
+    mpap_umsatz_onlinefilialen decimal(18, 2),
+    mpap_preissprung bit,
+    mpap_filialpreis bit,
+    mpap_ek_brutto decimal(18, 2),
+    mpap_ek_netto decimal(18, 2),
+    mpap_rabatt decimal(18, 2),
+    mpap_kalkulation decimal(18, 2),
+    mpap_vk_soll decimal(18, 2),
+    mpap_vk_redu decimal(18, 2),
+    mpap_vk_mond decimal(18, 2),
+    mpap_vk_next decimal(18, 2),
+    mpap_vk_next_datum datetime,
+    mpap_vk_neu decimal(18, 2),
+    mpap_neu_kalkulation decimal(18, 2),
+    mpap_vk_mp decimal(18, 2),
+    mpap_vk_soll_diff_prozent decimal(18, 2),
+    mpap_vk_soll_diff decimal(18, 2),
+    mpap_ab_datum datetime,
+    mpap_vkkond_preis decimal(18, 2),
+    mpap_bester_preis decimal(18, 2),
+    mpap_durchschnittspreis decimal(18, 2),
+    mpap_anzahl int,
+    mpap_orq_prozent decimal(18, 2),
+    mpap_aq_prozent decimal(18, 2),
+    mpap_prof_prozent decimal(18, 2),
+    mpap_weggefallen_am datetime,
+    mpap_editor smallint,
+    mpap_editdat datetime
+)
+
+CREATE TABLE dbo.mppr (
+    mppr_mandant tinyint,
+    mppr_key_mppr int IDENTITY(1,1),
+    mppr_key_agru int,
+    mppr_key_aaus tinyint,
+    mppr_key_mapl int,
+    mppr_ab datetime,
+    mppr_bis datetime,
+    mppr_key_mpak int,
+    mppr_vk_preis decimal(18, 2),
+    mppr_editor smallint,
+    mppr_editdat datetime,
+    mppr_anlageeditor smallint,
+    mppr_anlagedatum datetime,
+    mppr_deldat datetime,
+    mppr_deleditor smallint
+)
+
+CREATE TABLE dbo.mapl (
+    mapl_mandant tinyint,
+    mapl_key_mapl int,
+    mapl_bezeichnung varchar(50)
+)
+
+CREATE TABLE dbo.pmak (
+    pmak_mandant tinyint,
+    pmak_key_pmak int,
+    pmak_status tinyint,
+    pmak_nummer int,
+    pmak_bez varchar(50),
+    pmak_von datetime,
+    pmak_bis datetime,
+    pmak_filialen varchar(max),
+    pmak_aktionscode int,
+    pmak_memo varchar(max),
+    pmak_filter varchar(max),
+    pmak_vk_aenderung tinyint,
+    pmak_deaktivierte_laden bit,
+    pmak_ohne_bestand_laden bit,
+    pmak_anlagedatum datetime,
+    pmak_editor smallint,
+    pmak_editdat datetime,
+    pmak_deldat datetime,
+    pmak_deleditor smallint,
+    pmak_filipreise_anlegen bit,
+    pmak_alle_umsaetze_anzeigen bit,
+    pmak_artikelanzeige_gruppierung tinyint,
+    pmak_taeglich bit,
+    pmak_aq_zeitraum_von datetime,
+    pmak_aq_zeitraum_bis datetime,
+    pmak_aq_von decimal(18, 2),
+    pmak_aq_bis decimal(18, 2),
+    pmak_profitability_von decimal(18, 2),
+    pmak_profitability_bis decimal(18, 2),
+    pmak_abgeschlossen_am datetime
+)
+
+CREATE TABLE dbo.acod (
+    acod_mandant tinyint,
+    acod_aktionscode int,
+    acod_bez varchar(50)
+)
+
+CREATE TABLE dbo.pmap (
+    pmap_mandant tinyint,
+    pmap_key_pmak int,
+    pmap_key_pmap int,
+    pmap_key_agru int,
+    pmap_key_aaus tinyint,
+    pmap_pos_ref tinyint,
+    pmap_editor smallint,
+    pmap_editdat datetime,
+    pmap_vk_neu decimal(18, 2),
+    pmap_kalkulation_neu decimal(18, 2),
+    pmap_deldat datetime,
+    pmap_deleditor smallint,
+    pmap_key_fili int,
+    pmap_reduziert bit,
+    pmap_vk_soll_start decimal(18, 2)
+)
+
+CREATE TABLE dbo.pmvk (
+    pmvk_mandant tinyint,
+    pmvk_key_pmak int,
+    pmvk_key_pmap int,
+    pmvk_key_pmvk int,
+    pmvk_key_agru int,
+    pmvk_key_aaus tinyint,
+    pmvk_pos_ref tinyint,
+    pmvk_key_fili int,
+    pmvk_ab datetime,
+    pmvk_bis datetime,
+    pmvk_vk_akt decimal(18, 2),
+    pmvk_kalkulation decimal(18, 2),
+    pmvk_anlageeditor smallint,
+    pmvk_anlagedatum datetime,
+    pmvk_editor smallint,
+    pmvk_editdat datetime,
+    pmvk_taeglich bit
+)
+
 CREATE TABLE dbo.attr (
     attr_mandant tinyint,
     attr_key_agru int,
     attr_key_aaus tinyint,
-    attr_vedes_lieferantenanr varchar(30)
+    attr_vedes_lieferantenanr varchar(30),
+    attr_festpreis bit,
+    attr_vertriebsstatus varchar(10),
+    attr_werbeartikel bit,
+    attr_werbemittel varchar(30),
+    attr_key_stkz int,
+    attr_key_kond int
+)
+
+CREATE TABLE dbo.rvwp (
+    rvwp_mandant tinyint,
+    rvwp_key_agru int,
+    rvwp_key_aaus tinyint,
+    rvwp_versandkosten decimal(18, 2)
+)
+
+CREATE TABLE dbo.stkz (
+    stkz_mandant tinyint,
+    stkz_key_stkz int,
+    stkz_bez varchar(30)
+)
+
+CREATE TABLE dbo.kond (
+    kond_mandant tinyint,
+    kond_key_kond int,
+    kond_bez varchar(30)
+)
+
+CREATE TABLE dbo.weit (
+    weit_mandant tinyint,
+    weit_weite varchar(10),
+    weit_bez varchar(30)
+)
+
+CREATE TABLE dbo.wgru (
+    wgru_mandant tinyint,
+    wgru_warengrp varchar(10),
+    wgru_bez varchar(30)
+)
+
+CREATE TABLE dbo.erle (
+    erle_mandant tinyint,
+    erle_erlebnis varchar(10),
+    erle_bez varchar(30)
+)
+
+CREATE TABLE dbo.ivok (
+    ivok_mandant tinyint,
+    ivok_key_ivod int,
+    ivok_key_ivok smallint,
+    ivok_key_lief int,
+    ivok_gln_lieferant varchar(13),
+    ivok_erledigt bit,
+    ivok_status tinyint,
+    ivok_rechnungsnr_lief varchar(30),
+    ivok_rechnungsdatum datetime,
+    ivok_positionen int,
+    ivok_menge int,
+    ivok_ek_brutto decimal(18, 2),
+    ivok_ek_netto decimal(18, 2),
+    ivok_zuschlag decimal(18, 2),
+    ivok_abschlag decimal(18, 2),
+    ivok_betrag_mwst_halb decimal(18, 2),
+    ivok_betrag_mwst_voll decimal(18, 2),
+    ivok_betrag_brutto decimal(18, 2),
+    ivok_umsatz_netto_mwst_voll decimal(18, 2),
+    ivok_umsatz_netto_mwst_halb decimal(18, 2),
+    ivok_umsatz_netto_mwst_ohne decimal(18, 2),
+    ivok_editdat datetime
+)
+
+CREATE TABLE dbo.ivop (
+    ivop_mandant tinyint,
+    ivop_key_ivod int,
+    ivop_key_ivok smallint,
+    ivop_key_ivop smallint,
+    ivop_key_agru int,
+    ivop_key_aaus tinyint,
+    ivop_pos_ref tinyint,
+    ivop_ean varchar(13),
+    ivop_bezeichnung varchar(60),
+    ivop_artikelnr varchar(30),
+    ivop_lieferschein_nr varchar(30),
+    ivop_lieferscheindatum datetime,
+    ivop_menge int,
+    ivop_brutto decimal(18, 2),
+    ivop_netto decimal(18, 2),
+    ivop_kosten decimal(18, 2),
+    ivop_status tinyint
+)
+
+CREATE TABLE dbo.wezi (
+    wezi_mandant tinyint,
+    wezi_key_wezi int,
+    wezi_key_ivod int,
+    wezi_key_ivok smallint,
+    wezi_key_ivop smallint,
+    wezi_key_wkop int,
+    wezi_key_wpar smallint,
+    wezi_key_wpag int,
+    wezi_menge int,
+    wezi_ek_brutto decimal(18, 2),
+    wezi_ek_netto decimal(18, 2),
+    wezi_anreizpraemie_betrag decimal(18, 2),
+    wezi_kosten decimal(18, 2)
+)
+
+CREATE TABLE dbo.wkop (
+    wkop_mandant tinyint,
+    wkop_key_wkop int,
+    wkop_key_lief int,
+    wkop_lieferschein_lief varchar(30),
+    wkop_Eingangsdatum datetime,
+    wkop_beig varchar(30),
+    wkop_rechn_nr varchar(50),
+    wkop_Rechn_dat datetime
+)
+
+CREATE TABLE dbo.wpar (
+    wpar_mandant tinyint,
+    wpar_key_wkop int,
+    wpar_key_wpar smallint,
+    wpar_key_agru int,
+    wpar_key_aaus tinyint
+)
+
+CREATE TABLE dbo.wpag (
+    wpag_mandant tinyint,
+    wpag_key_wkop int,
+    wpag_key_wpar smallint,
+    wpag_key_wpag int,
+    wpag_key_fili int,
+    wpag_pos_ref tinyint,
+    wpag_menge decimal(18, 2),
+    wpag_ek_brutto_anlage decimal(18, 2),
+    wpag_ek_netto_anlage decimal(18, 2),
+    wpag_kosten decimal(18, 2),
+    wpag_key_akez int,
+    wpag_bestnr int,
+    wpag_lfd_nr smallint,
+    wpag_editor smallint,
+    wpag_editdat datetime,
+    wpag_kosten_anlage decimal(18, 2),
+    wpag_ek_netto decimal(18, 2),
+    wpag_ek_brutto decimal(18, 2),
+    wpag_key_vert int,
+    wpag_verteilt bit
 )
 
 CREATE TABLE dbo.bkop (
     bkop_mandant tinyint,
     bkop_bestnr int,
+    bkop_auftragsnr varchar(30),
+    bkop_Auftrag_Lief varchar(30),
     bkop_key_lief int,
-    bkop_auftragsnr varchar(20),
-    bkop_auftrag_lief varchar(80),
     bkop_memo varchar(max),
     bkop_beig varchar(3),
     bkop_key_saison smallint,
@@ -672,56 +1210,6 @@ CREATE TABLE dbo.bpla (
     bpla_key_fili int,
     bpla_pos_ref tinyint,
     bpla_auftragsnr_lieferant varchar(30)
-)
-
-CREATE TABLE dbo.wkop (
-    wkop_mandant tinyint,
-    wkop_key_wkop int,
-    wkop_key_lief int,
-    wkop_lieferschein_lief varchar(35),
-    wkop_Eingangsdatum datetime,
-    wkop_rechn_nr varchar(50),
-    wkop_Rechn_dat datetime,
-    wkop_beig varchar(3)
-)
-
-CREATE TABLE dbo.wpar (
-    wpar_mandant tinyint,
-    wpar_key_wkop int,
-    wpar_key_wpar smallint,
-    wpar_key_agru int,
-    wpar_key_aaus tinyint
-)
-
-CREATE TABLE dbo.wpag (
-    wpag_mandant tinyint,
-    wpag_key_wkop int,
-    wpag_key_wpar smallint,
-    wpag_key_wpag int,
-    wpag_key_fili int,
-    wpag_pos_ref tinyint,
-    wpag_menge int,
-    wpag_bestnr int,
-    wpag_lfd_nr smallint,
-    wpag_editor smallint,
-    wpag_editdat datetime,
-    wpag_kosten decimal(18, 2),
-    wpag_kosten_anlage decimal(18, 2),
-    wpag_ek_netto decimal(18, 2),
-    wpag_ek_netto_anlage decimal(18, 2),
-    wpag_ek_brutto decimal(18, 2),
-    wpag_ek_brutto_anlage decimal(18, 2),
-    wpag_key_vert int,
-    wpag_verteilt bit,
-    wpag_key_akez int
-)
-
-CREATE TABLE dbo.wezi (
-    wezi_mandant tinyint,
-    wezi_key_wkop int,
-    wezi_key_wpar smallint,
-    wezi_key_wpag int,
-    wezi_menge int
 )
 
 CREATE TABLE dbo.bebw (
@@ -779,12 +1267,6 @@ CREATE TABLE dbo.vert (
     vert_bez varchar(800)
 )
 
-CREATE TABLE dbo.weit (
-    weit_mandant tinyint,
-    weit_weite varchar(10),
-    weit_bez varchar(30)
-)
-
 CREATE TABLE dbo.diku (
     diku_mandant tinyint,
     diku_key_diku int,
@@ -797,24 +1279,6 @@ CREATE TABLE dbo.diku (
     diku_pos_ref tinyint,
     diku_key_fili int,
     diku_menge int
-)
-
-CREATE TABLE dbo.kund (
-    kund_mandant tinyint,
-    kund_key_kund int,
-    kund_kund decimal(18, 0)
-)
-
-CREATE TABLE dbo.adrek (
-    adre_mandant tinyint,
-    adre_key_adre int,
-    adre_typ tinyint,
-    adre_ansart smallint,
-    adre_kategorie tinyint,
-    adre_name1 varbinary(max),
-    adre_name2 varbinary(max),
-    adre_firma varbinary(max),
-    adre_firma2 varbinary(max)
 )
 
 CREATE TABLE dbo.bldi (
