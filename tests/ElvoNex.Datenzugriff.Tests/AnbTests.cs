@@ -42,6 +42,19 @@ namespace ElvoNex.Datenzugriff.Tests
         }
 
         [Fact]
+        public void AnbGeprueftStatusAktualisierer_setzt_Pruefdatum_blockweise()
+        {
+            _Bestellung();
+            var aktualisierer = new AnbGeprueftStatusAktualisierer { Block = 2 };
+            aktualisierer.Initialisiere(new AbfragenAusfuehrer(Db));
+            Func<int, byte, BpagParameter> bpag = (bestNr, fili) => new BpagParameter { BestNr = bestNr, LfdNr = 1, KeyAgru = 500, KeyAaus = 1, KeyFili = fili };
+
+            aktualisierer.AktualisiereBlockweise(Server, new List<BpagParameter> { bpag(100, 10), bpag(100, 11), bpag(101, 11) });
+
+            Assert.Equal(3L, Convert.ToInt64(Wert("SELECT COUNT(*) FROM dbo.bpag WHERE bpag_geprueft IS NOT NULL")));
+        }
+
+        [Fact]
         public void BafsMapper_liest_nach_Auftragsnummer_des_Lieferanten_und_ohne()
         {
             _Bestellung();
