@@ -57,6 +57,7 @@ namespace ElvoNex.SqlServerStandIn
             _ErsetzeDatenbankfunktionen(t);
             _EntferneTabellenhinweise(t);
             _ErsetzeForXmlPath(t);
+            _QualifiziereJoinSpalten(t);
             for (int i = 0; i < t.Count; i++)
             {
                 Token token = t[i];
@@ -263,6 +264,40 @@ namespace ElvoNex.SqlServerStandIn
                 t.RemoveRange(offen, ende - offen + 1);
                 t.InsertRange(offen, neu);
                 i = offen;
+            }
+        }
+
+        /// <summary>
+        /// The ON of a join sees in SQL Server only the tables joined so far, in SQLite all tables
+        /// of the statement. In a statement with a #temp table, which may repeat column names, the
+        /// unqualified columns of the joined table (named table_...) get its name or alias.
+        /// </summary>
+        private static void _QualifiziereJoinSpalten(List<Token> t)
+        {
+            if (!t.Any(x => x.Art == TokenArt.Temp)) return;
+            for (int i = 0; i + 3 < t.Count; i++)
+            {
+                if (!t[i].Ist("JOIN")) continue;
+                int k = i + 1;
+                if (t[k].Text.Trim('[', ']').Equals("dbo", StringComparison.OrdinalIgnoreCase) && t[k + 1].Ist(".")) k += 2;
+                if (k >= t.Count || t[k].Art != TokenArt.Wort && t[k].Art != TokenArt.Bezeichner) continue;
+                string tabelle = t[k].Text.Trim('[', ']'), name = tabelle;
+                int on = k + 1 < t.Count && t[k + 1].Ist("AS") ? k + 2 : k + 1;
+                if (on < t.Count && t[on].Art == TokenArt.Wort && !t[on].Ist("ON")) name = t[on++].Text;
+                if (on >= t.Count || !t[on].Ist("ON")) continue;
+                int tiefe = 0;
+                for (int j = on + 1; j < t.Count; j++)
+                {
+                    if (t[j].Ist("(") && j + 1 < t.Count && t[j + 1].Ist("SELECT")) { j = Schliessend(t, j); continue; }
+                    if (t[j].Ist("(")) tiefe++;
+                    else if (t[j].Ist(")") && --tiefe < 0) break;
+                    if (tiefe == 0 && new[] { "JOIN", "LEFT", "RIGHT", "INNER", "FULL", "CROSS", "WHERE", "GROUP", "ORDER", "UNION" }.Any(x => t[j].Ist(x))) break;
+                    if (t[j].Art != TokenArt.Wort || !t[j].Text.StartsWith(tabelle + "_", StringComparison.OrdinalIgnoreCase)
+                        || t[j - 1].Ist(".") || j + 1 < t.Count && (t[j + 1].Ist(".") || t[j + 1].Ist("("))) continue;
+                    t.InsertRange(j, new[] { new Token(TokenArt.Wort, name, t[j].LeerVorher), new Token(TokenArt.Symbol, ".", false) });
+                    t[j + 2].LeerVorher = false;
+                    j += 2;
+                }
             }
         }
 

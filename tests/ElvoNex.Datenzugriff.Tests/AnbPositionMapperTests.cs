@@ -73,6 +73,7 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal((3, "DL-1"), (positionen[3].DesAdvMenge, positionen[3].Lieferscheinnummer));
 
             Assert.Empty(_Mapper().HoleAlleAnbPositionenFuer(Server, new AnbAuftragsauswahlFilterParameter { KeyLief = 31 }));
+            Assert.Equal(3, _Mapper().HoleAlleAnbPositionenFuer(Server, new AnbAuftragsauswahlFilterParameter { NurOffeneDesAdvAnzeigen = true }).Single().DesAdvMenge);
         }
 
         [Fact]
