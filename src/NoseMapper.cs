@@ -1,6 +1,6 @@
 namespace ElvoNex.Datenzugriff {
     using ElvoNex.Tools;
-    using GlobaleDefinitionen;
+    using global::GlobaleDefinitionen;
     using System;
     using System.Collections.Concurrent;
     using System.Data;

@@ -60,6 +60,8 @@ namespace ElvoNex.SqlServerStandIn
             int laenge = typ.Contains("(") && int.TryParse(typ.Split('(', ',', ')')[1], out int l) ? l : -1;
             switch (basis)
             {
+                case "date" when wert is string datum && stil > 0 && !_IstDatum(datum):
+                    return AlsText(DateTime.ParseExact(datum.Trim(), _Format(stil), CultureInfo.InvariantCulture));
                 case "date":
                     return AlsText(AlsDatum(wert).Date);
                 case "datetime":

@@ -415,6 +415,7 @@ namespace ElvoNex.SqlServerStandIn
             int fromEnde = where < 0 ? t.Count : where;
             string ziel = Zerleger.Verbinde(t.Skip(1).Take(set - 1));
             List<Token> quelle = t.Skip(from + 1).Take(fromEnde - from - 1).ToList();
+            if (FindeOben(quelle, "LEFT", 0, quelle.Count) >= 0) return _PasseUpdateMitLeftJoinAn(t, set, from, quelle, ziel) ?? t;
 
             // The first table of FROM must be the target, joined to the rest by inner joins.
             int join = FindeOben(quelle, "JOIN", 0, quelle.Count);
@@ -465,6 +466,38 @@ namespace ElvoNex.SqlServerStandIn
                     if (bedingungen.Count > 0) neu.AddRange(_Zerlege(")"));
                 }
             }
+            return neu;
+        }
+
+        /// <summary>
+        /// UPDATE x SET ... FROM x LEFT JOIN ...: a SELECT over the whole FROM part computes the new
+        /// values, which are written back to the rows of x by rowid.
+        /// </summary>
+        private static List<Token> _PasseUpdateMitLeftJoinAn(List<Token> t, int set, int from, List<Token> quelle, string ziel)
+        {
+            List<Token> erste = quelle.TakeWhile(x => !x.Ist("LEFT") && !x.Ist("INNER") && !x.Ist("JOIN")).Where(x => !x.Ist("AS")).ToList();
+            string alias = erste.Last().Text;
+            string tabelle = Zerleger.Verbinde(erste.Take(erste.Count == 1 || erste.Count == 3 && erste[1].Ist(".") ? erste.Count : erste.Count - 1));
+            if (!string.Equals(alias, ziel, StringComparison.OrdinalIgnoreCase) && !string.Equals(tabelle, ziel, StringComparison.OrdinalIgnoreCase))
+                return null;
+            var neu = _Zerlege("UPDATE " + tabelle + " AS " + alias + " SET");
+            var werte = _Zerlege("(SELECT " + alias + ".rowid AS stand_in_zeile");
+            int nummer = 0;
+            foreach (List<Token> zuweisung in TeileAnKommas(t, set + 1, from))
+            {
+                int gleich = zuweisung.FindIndex(x => x.Ist("="));
+                int punkt = zuweisung.Count > 2 && zuweisung[1].Ist(".") ? 2 : 0;
+                if (nummer > 0) neu.Add(new Token(TokenArt.Symbol, ",", false));
+                neu.AddRange(zuweisung.Skip(punkt).Take(gleich - punkt));
+                neu.AddRange(_Zerlege("= stand_in_werte.w" + nummer));
+                werte.Add(new Token(TokenArt.Symbol, ",", false));
+                werte.AddRange(zuweisung.Skip(gleich + 1));
+                werte.AddRange(_Zerlege("AS w" + nummer++));
+            }
+            werte.AddRange(t.Skip(from));
+            neu.AddRange(_Zerlege("FROM"));
+            neu.AddRange(werte);
+            neu.AddRange(_Zerlege(") AS stand_in_werte WHERE " + alias + ".rowid = stand_in_werte.stand_in_zeile"));
             return neu;
         }
 

@@ -304,6 +304,40 @@ DROP TABLE #temp
             throw new NotSupportedException();
         }
 
+        public override NosmArtikel ErzeugeDatenObjektAus(IDataRecord datensatz)
+        {
+            return new NosmArtikel
+            {
+                Mandant = _ErmittleWert<byte>(datensatz, "abes_mandant"),
+                abes_key_agru = _ErmittleWert<int>(datensatz, "abes_key_agru"),
+                abes_key_aaus = _ErmittleWert<byte>(datensatz, "abes_key_aaus"),
+                abes_key_fili = _ErmittleWert<int>(datensatz, "abes_key_fili"),
+                abes_pos_ref = _ErmittleWert<byte>(datensatz, "abes_pos_ref"),
+                abes_min_best = _ErmittleWert<decimal?>(datensatz, "abes_min_best"),
+                abes_max_best = _ErmittleWert<decimal?>(datensatz, "abes_max_best"),
+                abes_m_bestand = _ErmittleWert<decimal>(datensatz, "abes_m_bestand"),
+                abes_m_dispo = _ErmittleWert<decimal>(datensatz, "abes_m_dispo"),
+                abes_m_eingang = _ErmittleWert<decimal>(datensatz, "abes_m_eingang"),
+                abes_m_bestellt = _ErmittleWert<decimal>(datensatz, "abes_m_bestellt"),
+                arek_netto = _ErmittleWert<decimal>(datensatz, "arek_netto"),
+                arek_brutto = _ErmittleWert<decimal>(datensatz, "arek_brutto"),
+                arvk_vk_akt = _ErmittleWert<decimal>(datensatz, "arvk_vk_akt"),
+                arvk_vk_soll = _ErmittleWert<decimal>(datensatz, "arvk_vk_soll"),
+                arek_ek_lief = _ErmittleWert<decimal>(datensatz, "arek_ek_lief"),
+                arek_kurs = _ErmittleWert<decimal>(datensatz, "arek_kurs"),
+                Dispos = _ErmittleWert<int>(datensatz, "Dispos"),
+                agru_anr = _ErmittleWert<string>(datensatz, "agru_anr"),
+                lief_kurz = _ErmittleWert<string>(datensatz, "lief_kurz"),
+                BevorzugterLieferant = _ErmittleWert<string>(datensatz, "BevorzugterLieferant"),
+                fili_kurz = _ErmittleWert<string>(datensatz, "fili_kurz"),
+                LetzterVerkauf = _ErmittleWert<DateTime?>(datensatz, "LetzterVerkauf"),
+                NaechsterLiefertermin = _ErmittleWert<DateTime?>(datensatz, "NaechsterLiefertermin"),
+                UmsatzAj = _ErmittleWert<int?>(datensatz, "UmsatzAj"),
+                UmsatzVj = _ErmittleWert<int?>(datensatz, "UmsatzVj"),
+                UmsatzVVj = _ErmittleWert<int?>(datensatz, "UmsatzVVj")
+            };
+        }
+
         protected override void _LiesDatenInListeAus(IDataReader reader, IList<NosmArtikel> ergebnisliste)
         {
             while (reader.Read())

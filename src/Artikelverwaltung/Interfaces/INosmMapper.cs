@@ -1,0 +1,8 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff.Artikelverwaltung.Interfaces
+{
+    public interface INosmMapper : IDatenMapper<Nosm>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace GlobaleDefinitionen
+{
+    public class NosmPruefung : Pruefung<Nosm>
+    {
+    }
+}
