@@ -80,10 +80,10 @@ namespace ElvoNex.Datenzugriff
 
             // Both dates come from the same column LetztesBuchungsdatum; the stock kind decides
             // whether it means last sale or last order.
-            if (_Wert == BkorWerte.Bestnu)
+            if (_Wert == BkorWerte.LetzterVerkauf)
                 werteBkor.LetztesVerkaufsdatum = _ErmittleWert<DateTime?>(datensatz, "LetztesBuchungsdatum");
 
-            if (_Wert == BkorWerte.Wealetzt)
+            if (_Wert == BkorWerte.InventurDifferenz)
                 werteBkor.LetztesBestelldatum = _ErmittleWert<DateTime?>(datensatz, "LetztesBuchungsdatum");
 
             return werteBkor;

@@ -57,9 +57,9 @@ namespace ElvoNex.Datenzugriff
         /// Initialisiert eine neue Instanz der <see cref="MasArtikelUebersichtMapper"/> Klasse.
         /// </summary>
         public MasArtikelUebersichtMapper()
+            : this(new MasUebersichtSqlErsteller(new MasListenDefinitionen(new List<Aein>()), new FilterJoinsMasArtikelUebersicht(false), false), new WinWaResourcenManager(), new KennzahlenBerechner())
         {
-            // Diese Leere Definition wird benötigt, da ansonsten bei der Verwendung der Factorymethode keine Instanz 
-            // des Mappers erzeugt wird, weil die normale Defnition angeblich nicht passt.
+            // Wird von der Factorymethode verwendet und erzeugt die Mitarbeiter, die der andere Konstruktor erhält.
         }
 
         /// <summary>
@@ -441,7 +441,7 @@ UPDATE #temp
 
                 #region Artikelvertriebsattribute
 
-                attr_vers_vers = _ErmittleWert<string>(datensatz, "attr_vers_vers"),
+                attr_vers_vers = _ErmittleWert<string>(datensatz, "vers_vers"),
                 vers_bez = _ErmittleWert<string>(datensatz, "vers_bez"),
                 ofar_ofar = _ErmittleWert<string>(datensatz, "ofar_ofar"),
                 ofar_bez = _ErmittleWert<string>(datensatz, "ofar_bez"),

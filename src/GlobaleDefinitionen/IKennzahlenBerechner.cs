@@ -1,0 +1,7 @@
+namespace GlobaleDefinitionen
+{
+    public interface IKennzahlenBerechner
+    {
+        decimal BerechneRetourenquote(int onlineVerkauf, int onlineRuecknahme);
+    }
+}
