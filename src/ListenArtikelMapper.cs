@@ -35,9 +35,9 @@ SELECT <<FeldListe>>
 
       protected override void _DefiniereGenerierteSqlStatements()
       {
-         // Unlike the template, this query has no client condition of its own. The WHERE
-         // placeholder must therefore supply the full WHERE clause, because the AND line after it
-         // depends on it.
+         // Unlike the template, this query has no client condition of its own. SucheArtikelFuer
+         // therefore puts the WHERE clause with the client in front of the placeholder, because the
+         // AND line after it depends on it.
          _SqlSelectModellUndBestellnummerSuche = /*lang=TSQL*/ @"
 SELECT agru_anr, agru_key_agru, lief_kurz, agru_libez, aaus_lianr, lief_key_lief, aaus_bild_name
   FROM dbo.agru
@@ -54,7 +54,7 @@ SELECT agru_anr, agru_key_agru, lief_kurz, agru_libez, aaus_lianr, lief_key_lief
 
       public IList<ListenArtikel> SucheArtikelFuer(ServerParameter serverParameter, List<Filterkriterium> filter)
       {
-         return _HoleAlleFuerFilter(serverParameter, filter, _SqlSelectModellUndBestellnummerSuche);
+         return _HoleAlleFuerFilter(serverParameter, filter, _SqlSelectModellUndBestellnummerSuche.Replace(PlatzhalterWhere, "WHERE agru_mandant = @Mandant " + PlatzhalterWhere));
       }
 
       /// <summary>

@@ -423,7 +423,7 @@ namespace ElvoNex.SqlServerStandIn
             string alias = erste.Last().Text;
             string tabelle = Zerleger.Verbinde(erste.Take(erste.Count == 1 || erste.Count == 3 && erste[1].Ist(".") ? erste.Count : erste.Count - 1));
             if (!string.Equals(alias, ziel, StringComparison.OrdinalIgnoreCase) && !string.Equals(tabelle, ziel, StringComparison.OrdinalIgnoreCase))
-                return t;
+                return _OhneZielVorSetSpalten(t, set, from);
 
             var bedingungen = new List<Token>();
             var weitere = new List<Token>();
@@ -467,6 +467,27 @@ namespace ElvoNex.SqlServerStandIn
                 }
             }
             return neu;
+        }
+
+        /// <summary>
+        /// UPDATE x SET x.col = ... FROM other: SQLite takes the SET columns without the table name.
+        /// </summary>
+        private static List<Token> _OhneZielVorSetSpalten(List<Token> t, int set, int from)
+        {
+            if (set != 2) return t;
+            int tiefe = 0;
+            for (int i = set + 1; i + 1 < from; i++)
+            {
+                bool anfang = t[i - 1].Ist("SET") || tiefe == 0 && t[i - 1].Ist(",");
+                if (anfang && string.Equals(t[i].Text, t[1].Text, StringComparison.OrdinalIgnoreCase) && t[i + 1].Ist("."))
+                {
+                    t.RemoveRange(i, 2);
+                    from -= 2;
+                }
+                if (t[i].Ist("(")) tiefe++;
+                else if (t[i].Ist(")")) tiefe--;
+            }
+            return t;
         }
 
         /// <summary>
