@@ -1,74 +1,802 @@
 -- Tables of the data-access layer, as the statements in src/ use them (SQL Server, T-SQL).
 
 CREATE TABLE dbo.afsg (
-    afsg_pos_ref tinyint NOT NULL,
-    afsg_Sortiment smallint NOT NULL,
-    afsg_key_aaus tinyint NOT NULL,
-    afsg_key_agru int NOT NULL,
-    afsg_mandant tinyint NOT NULL,
-    afsg_Menge int NOT NULL,
-    afsg_editor smallint NOT NULL,
-    afsg_Editdat datetime NOT NULL,
-    afsg_ek_brutto decimal(18, 2) NULL,
-    afsg_EK_Lief decimal(18, 2) NULL,
-    afsg_ek_waehr varchar(3) NULL
+    afsg_pos_ref tinyint,
+    afsg_Sortiment smallint,
+    afsg_key_aaus tinyint,
+    afsg_key_agru int,
+    afsg_mandant tinyint,
+    afsg_Menge int,
+    afsg_editor smallint,
+    afsg_Editdat datetime,
+    afsg_ek_brutto decimal(18, 2),
+    afsg_EK_Lief decimal(18, 2),
+    afsg_ek_waehr varchar(3)
 )
 
 CREATE TABLE dbo.afsk (
-    afsk_Sortiment smallint NOT NULL,
-    afsk_key_aaus tinyint NOT NULL,
-    afsk_key_agru int NOT NULL,
-    afsk_mandant tinyint NOT NULL,
-    afsk_Bez varchar(30) NULL,
-    afsk_Menge int NOT NULL,
-    afsk_editor smallint NOT NULL,
-    afsk_Editdat datetime NOT NULL,
-    afsk_EANNr varchar(13) NULL
+    afsk_Sortiment smallint,
+    afsk_key_aaus tinyint,
+    afsk_key_agru int,
+    afsk_mandant tinyint,
+    afsk_Bez varchar(30),
+    afsk_Menge int,
+    afsk_editor smallint,
+    afsk_Editdat datetime,
+    afsk_EANNr varchar(13)
+)
+
+CREATE TABLE dbo.fges (
+    fges_mandant tinyint,
+    fges_fedas varchar(20),
+    fges_bez varchar(60),
+    fges_geschlecht int,
+    fges_editor smallint,
+    fges_editdat datetime
+)
+
+CREATE TABLE dbo.fwgr (
+    fwgr_mandant tinyint,
+    fwgr_fedas varchar(20),
+    fwgr_warengrp varchar(20),
+    fwgr_editor smallint,
+    fwgr_editdat datetime
+)
+
+CREATE TABLE dbo.shag (
+    shag_key_aaus tinyint,
+    shag_key_agru int,
+    shag_mandant tinyint,
+    shag_Bild_count tinyint,
+    shag_shop_list varchar(255),
+    shag_Memo varchar(max),
+    shag_editor smallint,
+    shag_Editdat datetime
+)
+
+CREATE TABLE dbo.shbi (
+    shbi_Bildnr tinyint,
+    shbi_key_aaus tinyint,
+    shbi_key_agru int,
+    shbi_key_shop smallint,
+    shbi_mandant tinyint,
+    shbi_Rang tinyint,
+    shbi_Bildname varchar(255),
+    shbi_editor smallint,
+    shbi_Editdat datetime
+)
+
+CREATE TABLE dbo.dkar (
+    dkar_jobnr int,
+    dkar_key_aaus tinyint,
+    dkar_mandant tinyint,
+    dkar_key_agru int,
+    dkar_bild varbinary(max),
+    dkar_editor smallint,
+    dkar_editdat datetime
+)
+
+CREATE TABLE dbo.imda (
+    imda_Satznr int,
+    imda_ImportNr int,
+    imda_Importtyp tinyint,
+    imda_mandant tinyint,
+    imda_Daten varchar(max),
+    imda_Status tinyint,
+    imda_editor smallint,
+    imda_editdat datetime,
+    imda_bkor_nummer int
+)
+
+CREATE TABLE dbo.impr (
+    impr_fehler_nr int,
+    impr_ImpExp_Nr int,
+    impr_typ tinyint,
+    impr_kasse tinyint,
+    impr_mandant tinyint,
+    impr_key_fili int,
+    impr_status varchar(10),
+    impr_tabelle varchar(30),
+    impr_memo varchar(max),
+    impr_datum datetime,
+    impr_key_table varchar(50),
+    impr_Bearbeitet tinyint,
+    impr_XML varchar(max)
+)
+
+CREATE TABLE dbo.fsor (
+    fsor_mandant tinyint,
+    fsor_editor smallint,
+    fsor_position tinyint,
+    fsor_bez varchar(50),
+    fsor_mengen varchar(max),
+    fsor_favorit bit,
+    fsor_editdat datetime
+)
+
+CREATE TABLE dbo.brik (
+    brik_mandant tinyint,
+    brik_key_brik int IDENTITY(1,1),
+    brik_dateiname varchar(255),
+    brik_importstatus tinyint,
+    brik_anzahl_datensaetze int,
+    brik_anzahl_artikel int,
+    brik_anzahl_artikel_plus_groesse int,
+    brik_bestand_menge int,
+    brik_bestand_ek_brutto_wert decimal(18, 2),
+    brik_bestand_ek_netto_wert decimal(18, 2),
+    brik_bestand_vk_soll_wert decimal(18, 2),
+    brik_bestand_vk_redu_wert decimal(18, 2),
+    brik_anzahl_hersteller int,
+    brik_anzahl_bilder int,
+    brik_anzahl_fehlerhafte_positionen int,
+    brik_anzahl_ohne_ek_brutto int,
+    brik_anzahl_ohne_vk_soll int,
+    brik_anzahl_ohne_hersteller int,
+    brik_anzahl_ohne_groesse int,
+    brik_anzahl_ohne_wg int,
+    brik_anzahl_ohne_saison int,
+    brik_anzahl_fehlerhafte_gtins int,
+    brik_editor int,
+    brik_editdat datetime,
+    brik_anzahl_bereits_erstellte_artikel int
+)
+
+CREATE TABLE dbo.brie (
+    brie_mandant tinyint,
+    brie_key_brie int IDENTITY(1,1),
+    brie_hersteller_nr decimal(18, 2),
+    brie_hersteller_bez varchar(255),
+    brie_hersteller_GLN varchar(255),
+    brie_anr varchar(255),
+    brie_hersteller_anr varchar(255),
+    brie_vedes_anr varchar(255),
+    brie_modell varchar(255),
+    brie_gg varchar(255),
+    brie_ek_brutto decimal(18, 2),
+    brie_ek_netto decimal(18, 2),
+    brie_vk_soll decimal(18, 2),
+    brie_vk_redu decimal(18, 2),
+    brie_uvp decimal(18, 2),
+    brie_mwst_proz decimal(18, 2),
+    brie_warengrp varchar(255),
+    brie_bildname varchar(255),
+    brie_matchcode int,
+    brie_groesse varchar(255),
+    brie_grps_druck varchar(255),
+    brie_grps_int_pos int,
+    brie_hersteller_GTIN varchar(255),
+    brie_etikettenbarcode varchar(255),
+    brie_bestand decimal(18, 2),
+    brie_weit_weite varchar(255),
+    brie_weit_bez varchar(255),
+    brie_erle_erlebnis varchar(255),
+    brie_erle_bez varchar(255),
+    brie_absa_absa varchar(255),
+    brie_absa_bez varchar(255),
+    brie_form_form varchar(255),
+    brie_form_bez varchar(255),
+    brie_sohl_sohle varchar(255),
+    brie_sohl_bez varchar(255),
+    brie_futt_futter varchar(255),
+    brie_futt_bez varchar(255),
+    brie_matr_matr varchar(255),
+    brie_matr_bez varchar(255),
+    brie_farb_farbe varchar(255),
+    brie_farb_bez varchar(255),
+    brie_key_saison int,
+    brie_sais_sais decimal(18, 2),
+    brie_original_fabbez varchar(255),
+    brie_original_matrbez varchar(255),
+    brie_trmk_trademark varchar(255),
+    brie_trmk_bez varchar(255),
+    brie_key_stkz int,
+    brie_stkz_stkz varchar(255),
+    brie_stkz_bez varchar(255),
+    brie_key_kond int,
+    brie_kond_kond varchar(255),
+    brie_kond_bez varchar(255),
+    brie_festpreis bit,
+    brie_kein_etikett bit,
+    brie_sortiert bit,
+    brie_min_bestellwert decimal(18, 2),
+    brie_min_bestellmenge int,
+    brie_bemerkung varchar(max),
+    brie_ek_abwicklung varchar(255),
+    brie_shoptext varchar(max),
+    brie_onlineartikel bit,
+    brie_etiketten_typ varchar(255),
+    brie_werbemittel varchar(255),
+    brie_key_serv int,
+    brie_serv_bez varchar(255),
+    brie_fehlermeldung varchar(max),
+    brie_importstatus tinyint,
+    brie_key_agru int,
+    brie_key_aaus tinyint,
+    brie_key_lief int,
+    brie_pos_ref tinyint,
+    brie_editor int,
+    brie_editdat datetime,
+    brie_originalzeile varchar(max),
+    brie_key_brik int,
+    brie_filiale decimal(18, 2),
+    brie_FedasHerkunft tinyint,
+    brie_FedasRefGG varchar(255),
+    brie_serv_serv varchar(255),
+    brie_saisonname varchar(255)
 )
 
 CREATE TABLE dbo.agru (
-    agru_mandant tinyint NOT NULL,
-    agru_key_agru int NOT NULL,
-    agru_anr varchar(20) NULL,
-    agru_libez varchar(30) NULL,
-    agru_key_lief int NULL,
-    agru_key_lief_bevorzugt int NULL,
-    agru_key_saison smallint NULL,
-    agru_jzkz tinyint NULL,
-    agru_trademark varchar(10) NULL,
-    agru_warengrp varchar(10) NULL,
-    agru_fkat varchar(10) NULL,
-    agru_ferl varchar(10) NULL,
-    agru_fhpt varchar(10) NULL,
-    agru_funt varchar(10) NULL,
-    agru_branche varchar(10) NULL,
-    agru_risiko varchar(10) NULL,
-    agru_erlebnis varchar(10) NULL,
-    agru_ursprungsland varchar(2) NULL,
-    agru_valuta int NULL,
-    agru_matchcode int NULL,
-    agru_memo varchar(2000) NULL,
-    agru_schaufensterartikel bit NULL,
-    agru_deldat datetime NULL
+    agru_mandant tinyint,
+    agru_key_agru int,
+    agru_anr varchar(20),
+    agru_matchcode int,
+    agru_libez varchar(60),
+    agru_gg smallint,
+    agru_key_lief int,
+    agru_key_saison smallint,
+    agru_key_mwkz smallint,
+    agru_fedas varchar(20),
+    agru_trademark varchar(30),
+    agru_fkat varchar(10),
+    agru_ferl varchar(10),
+    agru_fhpt varchar(10),
+    agru_funt varchar(10),
+    agru_warengrp varchar(20),
+    agru_erlebnis varchar(10),
+    agru_branche varchar(10),
+    agru_memo varchar(max),
+    agru_edi_artikel bit,
+    agru_editdat datetime,
+    agru_deldat datetime,
+    agru_key_lief_bevorzugt int,
+    agru_key_lief_gh int,
+    agru_key_herst int,
+    agru_risiko varchar(10),
+    agru_jzkz tinyint,
+    agru_praemie varchar(10),
+    agru_ursprungsland varchar(2),
+    agru_schaufensterartikel bit,
+    agru_editor smallint,
+    agru_valuta int
 )
 
 CREATE TABLE dbo.aaus (
-    aaus_mandant tinyint NOT NULL,
-    aaus_key_agru int NOT NULL,
-    aaus_key_aaus tinyint NOT NULL,
-    aaus_lianr varchar(30) NULL,
-    aaus_bild_name varchar(100) NULL,
-    aaus_farbe varchar(10) NULL,
-    aaus_weite varchar(10) NULL,
-    aaus_matr varchar(10) NULL,
-    aaus_form varchar(10) NULL,
-    aaus_absa varchar(10) NULL,
-    aaus_sohle varchar(10) NULL,
-    aaus_futter varchar(10) NULL,
-    aaus_lagernum decimal(18, 0) NULL,
-    aaus_lagerplatz varchar(10) NULL,
-    aaus_abschlag decimal(18, 2) NULL,
-    aaus_onlineartikel bit NULL
+    aaus_mandant tinyint,
+    aaus_key_agru int,
+    aaus_key_aaus tinyint,
+    aaus_lianr varchar(30),
+    aaus_herst_anr varchar(30),
+    aaus_sohle varchar(10),
+    aaus_absa varchar(10),
+    aaus_futter varchar(10),
+    aaus_weite varchar(10),
+    aaus_form varchar(10),
+    aaus_farbe varchar(10),
+    aaus_matr varchar(10),
+    aaus_lagerplatz varchar(20),
+    aaus_bild_name varchar(255),
+    aaus_aktion varchar(10),
+    aaus_editor smallint,
+    aaus_editdat datetime,
+    aaus_lagernum decimal(18, 0),
+    aaus_abschlag decimal(18, 2),
+    aaus_onlineartikel bit
+)
+
+CREATE TABLE dbo.aean (
+    aean_mandant tinyint,
+    aean_key_agru int,
+    aean_key_aaus tinyint,
+    aean_key_lief int,
+    aean_pos_ref tinyint,
+    aean_ean13 varchar(14),
+    aean_ean13_bereinigt varchar(20),
+    aean_originalgroesse varchar(20)
+)
+
+CREATE TABLE dbo.grps (
+    grps_mandant tinyint,
+    grps_gg smallint,
+    grps_pos_ref tinyint,
+    grps_groesse varchar(10),
+    grps_druck varchar(10),
+    grps_int_pos smallint
+)
+
+CREATE TABLE dbo.abes (
+    abes_mandant tinyint,
+    abes_key_agru int,
+    abes_key_aaus tinyint,
+    abes_pos_ref tinyint,
+    aaus_bild_name varchar(100),
+    aaus_lagerplatz varchar(20),
+    aaus_farbe varchar(10),
+    abes_key_fili int,
+    abes_min_best int,
+    abes_max_best int,
+    abes_m_bestand int,
+    abes_m_dispo int,
+    abes_m_eingang int,
+    abes_m_bestellt int,
+    abes_m_transfer int,
+    abes_m_leihgabe int,
+    abes_m_verkauft int
+)
+
+CREATE TABLE dbo.lief (
+    lief_mandant tinyint,
+    lief_key_lief int,
+    lief_kurz varchar(30),
+    lief_lief decimal(18, 0),
+    lief_ilnummer varchar(13),
+    lief_mbw decimal(18, 2)
+)
+
+CREATE TABLE dbo.aetg (
+    aetg_mandant tinyint,
+    aetg_key_agru int,
+    aetg_key_aaus tinyint,
+    aetg_pos_ref tinyint,
+    aetg_groesse_us varchar(10),
+    aetg_groesse_uk varchar(10),
+    aetg_groesse_eu varchar(10)
+)
+
+CREATE TABLE dbo.sais (
+    sais_mandant tinyint,
+    sais_key_saison smallint,
+    sais_saison tinyint,
+    sais_jzkz tinyint,
+    sais_von datetime,
+    sais_bez varchar(30)
+)
+
+CREATE TABLE dbo.mans (
+    mans_mandant tinyint,
+    mans_vertriebskundennr varchar(20),
+    mans_hauswaer varchar(4),
+    mans_key_mans int,
+    mans_brief_firmenlogo varchar(255)
+)
+
+CREATE TABLE dbo.mwst (
+    mwst_mandant tinyint,
+    mwst_key_mwkz smallint,
+    mwst_ab datetime,
+    mwst_proz decimal(18, 4)
+)
+
+CREATE TABLE dbo.farb (
+    farb_mandant tinyint,
+    farb_farbe varchar(10),
+    farb_bez varchar(30)
+)
+
+CREATE TABLE dbo.matr (
+    matr_mandant tinyint,
+    matr_matr varchar(10),
+    matr_bez varchar(30)
+)
+
+CREATE TABLE dbo.grga (
+    grga_mandant tinyint,
+    grga_gg smallint,
+    grga_gg_herkunft varchar(10)
+)
+
+CREATE TABLE dbo.lage (
+    lage_mandant tinyint,
+    lage_lagerplatz varchar(20),
+    lage_bez varchar(30)
+)
+
+CREATE TABLE dbo.arek (
+    arek_mandant tinyint,
+    arek_key_agru int,
+    arek_key_aaus tinyint,
+    arek_pos_ref tinyint,
+    arek_ab datetime,
+    arek_brutto decimal(18, 2),
+    arek_netto decimal(18, 2),
+    arek_ek_lief decimal(18, 2),
+    arek_kurs decimal(18, 4)
+)
+
+CREATE TABLE dbo.arvk (
+    arvk_mandant tinyint,
+    arvk_key_agru int,
+    arvk_key_aaus tinyint,
+    arvk_key_fili int,
+    arvk_pos_ref tinyint,
+    arvk_ab datetime,
+    arvk_vk_soll decimal(18, 2),
+    arvk_vk_akt decimal(18, 2),
+    arvk_vk_redu decimal(18, 2),
+    arvk_mond decimal(18, 2)
+)
+
+CREATE TABLE dbo.trmk (
+    trmk_mandant tinyint,
+    trmk_Trademark varchar(10),
+    trmk_Bez varchar(30)
+)
+
+CREATE TABLE dbo.fili (
+    fili_mandant tinyint,
+    fili_key_fili int,
+    fili_fili decimal(18, 0),
+    fili_kurz varchar(30),
+    fili_deldat datetime,
+    fili_deleditor smallint,
+    fili_land varchar(3),
+    fili_onlinefiliale bit
+)
+
+CREATE TABLE dbo.epza (
+    epza_mandant tinyint,
+    epza_barcode_etikett varchar(30),
+    epza_key_agru int,
+    epza_key_aaus tinyint,
+    epza_pos_ref tinyint,
+    epza_key_fili int,
+    epza_barcode_artikel varchar(30),
+    epza_editor smallint,
+    epza_editdat datetime
+)
+
+CREATE TABLE dbo.epap (
+    epap_mandant tinyint,
+    epap_key_fili int,
+    epap_nummer tinyint,
+    epap_id varchar(50),
+    epap_adresse varchar(255),
+    epap_benutzer varchar(50),
+    epap_passwort varchar(50),
+    epap_editor smallint,
+    epap_editdat datetime
+)
+
+CREATE TABLE dbo.lsbp (
+    lsbp_mandant tinyint,
+    lsbp_key_lsbk int,
+    lsbp_key_lsbp smallint,
+    lsbp_key_fili_von int,
+    lsbp_key_fili_an int,
+    lsbp_key_agru int,
+    lsbp_key_aaus tinyint,
+    lsbp_ls_artikel varchar(20),
+    lsbp_pos_ref tinyint,
+    lsbp_menge int,
+    lsbp_menge_offen int,
+    lsbp_bkor_nummer int,
+    lsbp_editor smallint,
+    lsbp_editdat datetime,
+    lsbp_anlagedatum datetime,
+    lsbp_anlageeditor smallint
+)
+
+CREATE TABLE dbo.lsbk (
+    lsbk_mandant tinyint,
+    lsbk_djobnr int,
+    lsbk_key_lsbk int,
+    lsbk_ls_benutzer varchar(20),
+    lsbk_status tinyint,
+    lsbk_editor smallint,
+    lsbk_editdat datetime
+)
+
+CREATE TABLE dbo.lsbd (
+    lsbd_mandant tinyint,
+    lsbd_djobnr int,
+    lsbd_ls_artikel varchar(20),
+    lsbd_editor smallint,
+    lsbd_editdat datetime
+)
+
+CREATE TABLE dbo.bkor (
+    bkor_mandant tinyint,
+    bkor_nummer int,
+    bkor_bebw_nummer int,
+    bkor_buchart tinyint,
+    bkor_budat datetime,
+    bkor_key_agru int,
+    bkor_key_aaus tinyint,
+    bkor_key_fili int,
+    bkor_bestandsart varchar(1),
+    bkor_menge decimal(18, 2),
+    bkor_ek_brutto decimal(18, 2),
+    bkor_ek_netto decimal(18, 2),
+    bkor_vk_auswert_brutto decimal(18, 2),
+    bkor_vk_auswert_netto decimal(18, 2),
+    bkor_vk_soll_brutto decimal(18, 2),
+    bkor_vk_soll_netto decimal(18, 2),
+    bkor_vk_akt_brutto decimal(18, 2),
+    bkor_vk_akt_netto decimal(18, 2),
+    bkor_vk_ist_brutto decimal(18, 2),
+    bkor_vk_ist_netto decimal(18, 2)
+)
+
+CREATE TABLE dbo.benu (
+    benu_userid smallint,
+    benu_login varchar(30)
+)
+
+CREATE TABLE dbo.adre (
+    adre_mandant tinyint,
+    adre_key_adre int,
+    adre_typ tinyint,
+    adre_ansart smallint,
+    adre_kategorie tinyint,
+    adre_name1 varchar(40),
+    adre_name2 varchar(40),
+    adre_firma varchar(40),
+    adre_firma2 varchar(40),
+    adre_strasse varchar(40),
+    adre_plz varchar(10),
+    adre_ort varchar(40),
+    adre_land varchar(3),
+    adre_anre decimal(18, 0),
+    adre_telefon char(16),
+    adre_email char(80),
+    adre_titel varchar(20),
+    adre_pofa char(20),
+    adre_plzpofa char(8),
+    adre_pofa_ort varchar(30),
+    adre_hausnummer varchar(15),
+    adre_infix varchar(15),
+    adre_Initials varchar(15)
+)
+
+CREATE TABLE dbo.opti (
+    opti_mandant tinyint,
+    opti_option int,
+    opti_wert varchar(255)
+)
+
+CREATE TABLE dbo.bank (
+    bank_mandant tinyint,
+    bank_key_bank int,
+    bank_typ tinyint,
+    bank_name varchar(40),
+    bank_iban varchar(34),
+    bank_bic varchar(11),
+    bank_deldat datetime
+)
+
+CREATE TABLE dbo.bpar (
+    bpar_mandant tinyint,
+    bpar_bestnr int,
+    bpar_key_agru int,
+    bpar_key_aaus tinyint,
+    bpar_lfd_nr smallint,
+    bpar_waer varchar(3),
+    bpar_kurs decimal(18, 4),
+    bpar_statusWe tinyint,
+    bpar_liefzeit datetime,
+    bpar_valuta int,
+    bpar_fs_eannr varchar(13),
+    bpar_fs_name varchar(30),
+    bpar_fs_nr tinyint,
+    bpar_fs_anzahl int
+)
+
+CREATE TABLE dbo.bpag (
+    bpag_mandant tinyint,
+    bpag_bestnr int,
+    bpag_key_agru int,
+    bpag_key_aaus tinyint,
+    bpag_lfd_nr smallint,
+    bpag_pos_ref tinyint,
+    bpag_key_fili int,
+    bpag_menge decimal(18, 2),
+    bpag_eing_menge decimal(18, 2),
+    bpag_ek decimal(18, 2),
+    bpag_ek_brutto decimal(18, 2),
+    bpag_ek_kosten decimal(18, 2),
+    bpag_vk_soll_brutto decimal(18, 2),
+    bpag_liefzeit datetime,
+    bpag_statusWE tinyint
+)
+
+CREATE TABLE dbo.mand (
+    mand_mandant tinyint,
+    mand_name varchar(40)
+)
+
+CREATE TABLE dbo.awal (
+    awal_posnr int,
+    awal_bonpos int,
+    awal_bonnr int,
+    awal_key_kast int,
+    awal_kasse tinyint,
+    awal_mandant tinyint,
+    awal_key_fili int,
+    awal_posart int,
+    awal_key_pers int,
+    awal_key_kund int,
+    awal_key_agru int,
+    awal_key_aaus tinyint,
+    awal_pos_ref tinyint,
+    awal_Groesse varchar(10),
+    awal_anr varchar(30),
+    awal_Menge int,
+    awal_VK_Soll decimal(18, 2),
+    awal_VK_Akt decimal(18, 2),
+    awal_Rabatt varchar(10),
+    awal_Rabatt_bet decimal(18, 2),
+    awal_Redgru varchar(10),
+    awal_Ausgabe_datum datetime,
+    awal_Rueckgabe_datum datetime,
+    awal_Offen bit,
+    awal_Mahnungsnr varchar(10),
+    awal_Editor smallint,
+    awal_Editdat datetime,
+    awal_menge_offen int,
+    awal_BestNr int,
+    awal_Best_lfd_nr smallint,
+    awal_bebw_nummer int,
+    awal_key_blgk int,
+    awal_belegnummer varchar(20),
+    awal_key_kdap int
+)
+
+CREATE TABLE dbo.furn (
+    furn_mandant tinyint,
+    furn_furnitur int,
+    furn_bez varchar(60)
+)
+
+CREATE TABLE dbo.kund (
+    kund_mandant tinyint,
+    kund_key_kund int,
+    kund_kund decimal(18, 0),
+    kund_kurz varchar(12)
+)
+
+CREATE TABLE dbo.kudu (
+    kudu_mandant tinyint,
+    kudu_alter_key_kund int,
+    kudu_neuer_key_kund int
+)
+
+CREATE TABLE dbo.pers (
+    pers_mandant tinyint,
+    pers_key_pers int,
+    pers_pers decimal(18, 0),
+    pers_kurz varchar(30)
+)
+
+CREATE TABLE dbo.adrek (
+    adre_mandant tinyint,
+    adre_key_adre int,
+    adre_typ tinyint,
+    adre_ansart tinyint,
+    adre_anre decimal(18, 0),
+    adre_ort varbinary(max),
+    adre_telefon varbinary(max),
+    adre_email varbinary(max),
+    adre_firma varbinary(max),
+    adre_firma2 varbinary(max),
+    adre_titel varbinary(max),
+    adre_name1 varbinary(max),
+    adre_name2 varbinary(max),
+    adre_pofa varbinary(max),
+    adre_plzpofa varbinary(max),
+    adre_pofa_ort varbinary(max),
+    adre_strasse varbinary(max),
+    adre_Hausnummer varbinary(max),
+    adre_plz varbinary(max),
+    adre_land varchar(3),
+    adre_infix varbinary(max),
+    adre_Initials varbinary(max)
+)
+
+CREATE TABLE dbo.land (
+    land_mandant tinyint,
+    land_land varchar(3),
+    land_bez varchar(30)
+)
+
+CREATE TABLE dbo.kdap (
+    kdap_mandant tinyint,
+    kdap_key_kund int,
+    kdap_key_kdap int,
+    kdap_name nvarchar(120),
+    kdap_position nvarchar(50)
+)
+
+CREATE TABLE dbo.anre (
+    anre_mandant tinyint,
+    anre_anre decimal(18, 0),
+    anre_kurz varchar(30)
+)
+
+CREATE TABLE dbo.anrek (
+    anre_mandant tinyint,
+    anre_anre decimal(18, 0),
+    anre_kurz varbinary(max)
+)
+
+CREATE TABLE dbo.kare (
+    kare_bonpos int,
+    kare_bonnr int,
+    kare_key_kast int,
+    kare_kasse tinyint,
+    kare_mandant tinyint,
+    kare_key_fili int,
+    kare_redgru varchar(10),
+    kare_redgru_betrag decimal(18, 2),
+    kare_aktion varchar(10),
+    kare_aktion_betrag decimal(18, 2),
+    kare_editor smallint,
+    kare_editdat datetime
+)
+
+CREATE TABLE dbo.kabt (
+    kabt_mandant tinyint,
+    kabt_key_fili int,
+    kabt_kasse tinyint,
+    kabt_key_kast int,
+    kabt_lfdnr int,
+    kabt_bonnr varchar(30),
+    kabt_key_kund int,
+    kabt_artikel varchar(max),
+    kabt_personal varchar(max),
+    kabt_gutscheine varchar(max),
+    kabt_bontext varchar(max),
+    kabt_status tinyint,
+    kabt_editor smallint,
+    kabt_editdat datetime
+)
+
+CREATE TABLE dbo.kabk (
+    kabk_mandant tinyint,
+    kabk_key_fili int,
+    kabk_kasse tinyint,
+    kabk_key_kast int,
+    kabk_bonnr int,
+    kabk_datum datetime,
+    kabk_key_kund int
+)
+
+CREATE TABLE dbo.kabp (
+    kabp_mandant tinyint,
+    kabp_key_fili int,
+    kabp_kasse tinyint,
+    kabp_key_kast int,
+    kabp_bonnr int,
+    kabp_key_agru int,
+    kabp_key_aaus tinyint,
+    kabp_pos_ref tinyint
+)
+
+CREATE TABLE dbo.kabz (
+    kabz_mandant tinyint,
+    kabz_key_fili int,
+    kabz_kasse tinyint,
+    kabz_key_kast int,
+    kabz_bonnr int,
+    kabz_key_guts int
+)
+
+CREATE TABLE dbo.guts (
+    guts_mandant tinyint,
+    guts_key_guts int,
+    guts_nummer varchar(30)
+)
+
+CREATE TABLE dbo.kass (
+    kass_mandant tinyint,
+    kass_key_fili int,
+    kass_kasse tinyint,
+    kass_bez varchar(30)
+)
+
+CREATE TABLE dbo.mwkz (
+    mwkz_mandant tinyint,
+    mwkz_key_mwkz int,
+    mwkz_bez varchar(30)
 )
 
 CREATE TABLE dbo.attr (
@@ -122,111 +850,9 @@ CREATE TABLE dbo.attr (
     attr_masse varchar(30) NULL
 )
 
-CREATE TABLE dbo.lief (
-    lief_mandant tinyint NOT NULL,
-    lief_key_lief int NOT NULL,
-    lief_lief decimal(18, 0) NULL,
-    lief_kurz varchar(12) NULL,
-    lief_ilnummer varchar(13) NULL,
-    lief_mbw decimal(18, 2) NULL
-)
-
-CREATE TABLE dbo.fili (
-    fili_mandant tinyint NOT NULL,
-    fili_key_fili int NOT NULL,
-    fili_kurz varchar(20) NULL,
-    fili_onlinefiliale bit NULL,
-    fili_deldat datetime NULL
-)
-
-CREATE TABLE dbo.abes (
-    abes_mandant tinyint NOT NULL,
-    abes_key_agru int NOT NULL,
-    abes_key_aaus tinyint NOT NULL,
-    abes_key_fili int NOT NULL,
-    abes_pos_ref tinyint NOT NULL,
-    abes_min_best int NULL,
-    abes_max_best int NULL,
-    abes_m_bestand int NULL,
-    abes_m_dispo int NULL,
-    abes_m_eingang int NULL,
-    abes_m_bestellt int NULL,
-    abes_m_transfer int NULL,
-    abes_m_leihgabe int NULL,
-    abes_m_verkauft int NULL
-)
-
-CREATE TABLE dbo.arek (
-    arek_mandant tinyint NOT NULL,
-    arek_key_agru int NOT NULL,
-    arek_key_aaus tinyint NOT NULL,
-    arek_pos_ref tinyint NOT NULL,
-    arek_ab datetime NOT NULL,
-    arek_netto decimal(18, 2) NULL,
-    arek_brutto decimal(18, 2) NULL,
-    arek_ek_lief decimal(18, 2) NULL,
-    arek_kurs decimal(18, 4) NULL
-)
-
-CREATE TABLE dbo.arvk (
-    arvk_mandant tinyint NOT NULL,
-    arvk_key_agru int NOT NULL,
-    arvk_key_aaus tinyint NOT NULL,
-    arvk_key_fili int NOT NULL,
-    arvk_pos_ref tinyint NOT NULL,
-    arvk_ab datetime NOT NULL,
-    arvk_vk_akt decimal(18, 2) NULL,
-    arvk_vk_soll decimal(18, 2) NULL,
-    arvk_vk_redu decimal(18, 2) NULL,
-    arvk_mond decimal(18, 2) NULL
-)
-
-CREATE TABLE dbo.bpag (
-    bpag_mandant tinyint NOT NULL,
-    bpag_bestnr int NOT NULL,
-    bpag_lfd_nr smallint NOT NULL,
-    bpag_key_agru int NOT NULL,
-    bpag_key_aaus tinyint NOT NULL,
-    bpag_pos_ref tinyint NOT NULL,
-    bpag_key_fili int NOT NULL,
-    bpag_menge decimal(18, 2) NULL,
-    bpag_eing_menge decimal(18, 2) NULL,
-    bpag_liefzeit datetime NULL,
-    bpag_statusWE tinyint NULL
-)
-
-CREATE TABLE dbo.bpar (
-    bpar_mandant tinyint NOT NULL,
-    bpar_bestnr int NOT NULL,
-    bpar_lfd_nr smallint NOT NULL,
-    bpar_key_agru int NOT NULL,
-    bpar_key_aaus tinyint NOT NULL
-)
-
 CREATE TABLE dbo.bkop (
     bkop_mandant tinyint NOT NULL,
     bkop_bestnr int NOT NULL
-)
-
-CREATE TABLE dbo.bkor (
-    bkor_mandant tinyint NOT NULL,
-    bkor_key_agru int NOT NULL,
-    bkor_key_aaus tinyint NOT NULL,
-    bkor_key_fili int NOT NULL,
-    bkor_bestandsart varchar(1) NULL,
-    bkor_buchart tinyint NOT NULL,
-    bkor_budat datetime NOT NULL,
-    bkor_menge decimal(18, 2) NULL,
-    bkor_ek_brutto decimal(18, 2) NULL,
-    bkor_ek_netto decimal(18, 2) NULL,
-    bkor_vk_auswert_brutto decimal(18, 2) NULL,
-    bkor_vk_auswert_netto decimal(18, 2) NULL,
-    bkor_vk_soll_brutto decimal(18, 2) NULL,
-    bkor_vk_soll_netto decimal(18, 2) NULL,
-    bkor_vk_akt_brutto decimal(18, 2) NULL,
-    bkor_vk_akt_netto decimal(18, 2) NULL,
-    bkor_vk_ist_brutto decimal(18, 2) NULL,
-    bkor_vk_ist_netto decimal(18, 2) NULL
 )
 
 CREATE TABLE dbo.akti (
@@ -448,12 +1074,6 @@ CREATE TABLE dbo.erle (
     erle_bez varchar(30) NULL
 )
 
-CREATE TABLE dbo.farb (
-    farb_mandant tinyint NOT NULL,
-    farb_farbe varchar(10) NOT NULL,
-    farb_bez varchar(30) NULL
-)
-
 CREATE TABLE dbo.form (
     form_mandant tinyint NOT NULL,
     form_form varchar(10) NOT NULL,
@@ -466,18 +1086,6 @@ CREATE TABLE dbo.futt (
     futt_bez varchar(30) NULL
 )
 
-CREATE TABLE dbo.lage (
-    lage_mandant tinyint NOT NULL,
-    lage_lagerplatz varchar(10) NOT NULL,
-    lage_bez varchar(30) NULL
-)
-
-CREATE TABLE dbo.matr (
-    matr_mandant tinyint NOT NULL,
-    matr_matr varchar(10) NOT NULL,
-    matr_bez varchar(30) NULL
-)
-
 CREATE TABLE dbo.risi (
     risi_mandant tinyint NOT NULL,
     risi_risiko varchar(10) NOT NULL,
@@ -488,12 +1096,6 @@ CREATE TABLE dbo.sohl (
     sohl_mandant tinyint NOT NULL,
     sohl_sohle varchar(10) NOT NULL,
     sohl_bez varchar(30) NULL
-)
-
-CREATE TABLE dbo.trmk (
-    trmk_mandant tinyint NOT NULL,
-    trmk_trademark varchar(10) NOT NULL,
-    trmk_bez varchar(30) NULL
 )
 
 CREATE TABLE dbo.vers (
@@ -518,13 +1120,6 @@ CREATE TABLE dbo.ages (
     ages_mandant tinyint NOT NULL,
     ages_geschlecht int NOT NULL,
     ages_bez varchar(30) NULL
-)
-
-CREATE TABLE dbo.sais (
-    sais_mandant tinyint NOT NULL,
-    sais_key_saison smallint NOT NULL,
-    sais_saison tinyint NULL,
-    sais_bez varchar(30) NULL
 )
 
 CREATE TABLE dbo.fkat (
