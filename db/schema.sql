@@ -258,7 +258,8 @@ CREATE TABLE dbo.agru (
     agru_ursprungsland varchar(2),
     agru_schaufensterartikel bit,
     agru_editor smallint,
-    agru_deleditor smallint
+    agru_deleditor smallint,
+    agru_valuta int
 )
 
 CREATE TABLE dbo.aaus (
@@ -278,7 +279,10 @@ CREATE TABLE dbo.aaus (
     aaus_bild_name varchar(255),
     aaus_aktion varchar(10),
     aaus_editor smallint,
-    aaus_editdat datetime
+    aaus_editdat datetime,
+    aaus_lagernum decimal(18, 0),
+    aaus_abschlag decimal(18, 2),
+    aaus_onlineartikel bit
 )
 
 CREATE TABLE dbo.aean (
@@ -307,7 +311,15 @@ CREATE TABLE dbo.abes (
     abes_key_aaus tinyint,
     abes_pos_ref tinyint,
     abes_key_fili int,
-    abes_m_bestand decimal(18, 2)
+    abes_m_bestand decimal(18, 2),
+    abes_min_best int,
+    abes_max_best int,
+    abes_m_dispo int,
+    abes_m_eingang int,
+    abes_m_bestellt int,
+    abes_m_transfer int,
+    abes_m_leihgabe int,
+    abes_m_verkauft int
 )
 
 CREATE TABLE dbo.lief (
@@ -315,7 +327,9 @@ CREATE TABLE dbo.lief (
     lief_key_lief int,
     lief_kurz varchar(30),
     lief_lief decimal(18, 0),
-    lief_rechkontrol_aktiv bit
+    lief_rechkontrol_aktiv bit,
+    lief_ilnummer varchar(13),
+    lief_mbw decimal(18, 2)
 )
 
 CREATE TABLE dbo.aetg (
@@ -372,7 +386,8 @@ CREATE TABLE dbo.grga (
 
 CREATE TABLE dbo.lage (
     lage_mandant tinyint,
-    lage_lagerplatz varchar(20)
+    lage_lagerplatz varchar(20),
+    lage_bez varchar(30)
 )
 
 CREATE TABLE dbo.arek (
@@ -381,7 +396,10 @@ CREATE TABLE dbo.arek (
     arek_key_aaus tinyint,
     arek_pos_ref tinyint,
     arek_ab datetime,
-    arek_brutto decimal(18, 2)
+    arek_brutto decimal(18, 2),
+    arek_netto decimal(18, 2),
+    arek_ek_lief decimal(18, 2),
+    arek_kurs decimal(18, 4)
 )
 
 CREATE TABLE dbo.arvk (
@@ -410,7 +428,8 @@ CREATE TABLE dbo.fili (
     fili_kurz varchar(30),
     fili_deldat datetime,
     fili_deleditor smallint,
-    fili_land varchar(3)
+    fili_land varchar(3),
+    fili_onlinefiliale bit
 )
 
 CREATE TABLE dbo.epza (
@@ -479,7 +498,22 @@ CREATE TABLE dbo.bkor (
     bkor_nummer int,
     bkor_bebw_nummer int,
     bkor_buchart tinyint,
-    bkor_budat datetime
+    bkor_budat datetime,
+    bkor_key_agru int,
+    bkor_key_aaus tinyint,
+    bkor_key_fili int,
+    bkor_bestandsart varchar(1),
+    bkor_menge decimal(18, 2),
+    bkor_ek_brutto decimal(18, 2),
+    bkor_ek_netto decimal(18, 2),
+    bkor_vk_auswert_brutto decimal(18, 2),
+    bkor_vk_auswert_netto decimal(18, 2),
+    bkor_vk_soll_brutto decimal(18, 2),
+    bkor_vk_soll_netto decimal(18, 2),
+    bkor_vk_akt_brutto decimal(18, 2),
+    bkor_vk_akt_netto decimal(18, 2),
+    bkor_vk_ist_brutto decimal(18, 2),
+    bkor_vk_ist_netto decimal(18, 2)
 )
 
 CREATE TABLE dbo.benu (
@@ -560,7 +594,8 @@ CREATE TABLE dbo.bpag (
     bpag_ek_brutto decimal(18, 2),
     bpag_ek_kosten decimal(18, 2),
     bpag_vk_soll_brutto decimal(18, 2),
-    bpag_liefzeit datetime
+    bpag_liefzeit datetime,
+    bpag_statusWE tinyint
 )
 
 CREATE TABLE dbo.mand (
@@ -958,7 +993,45 @@ CREATE TABLE dbo.attr (
     attr_werbeartikel bit,
     attr_werbemittel varchar(30),
     attr_key_stkz int,
-    attr_key_kond int
+    attr_key_kond int,
+    attr_geschlecht int,
+    attr_key_anla int,
+    attr_key_brei int,
+    attr_key_einl int,
+    attr_key_hoch int,
+    attr_key_ofar int,
+    attr_key_okat int,
+    attr_key_omat int,
+    attr_key_tief int,
+    attr_key_wass int,
+    attr_key_naen int,
+    attr_key_nama int,
+    attr_key_napl int,
+    attr_key_napr int,
+    attr_key_nave int,
+    attr_key_serv int,
+    attr_key_vart int,
+    attr_vers_vers varchar(10),
+    attr_farb_bez varchar(30),
+    attr_matr_bez varchar(30),
+    attr_bild_id decimal(18, 0),
+    attr_vland varchar(3),
+    attr_noei_eigenschaft varchar(30),
+    attr_oss bit,
+    attr_zugabe bit,
+    attr_export_schuhe24 bit,
+    attr_export_shopfair24 bit,
+    attr_wasserdicht bit,
+    attr_wechselfussbett bit,
+    attr_ohne_bestand bit,
+    attr_kein_etikett bit,
+    attr_sortiert bit,
+    attr_grosshandel bit,
+    attr_kassen_service bit,
+    attr_lieferzeit smallint,
+    attr_bestand_demo smallint,
+    attr_ek_abwicklung varchar(10),
+    attr_masse varchar(30)
 )
 
 CREATE TABLE dbo.rvwp (
@@ -971,13 +1044,15 @@ CREATE TABLE dbo.rvwp (
 CREATE TABLE dbo.stkz (
     stkz_mandant tinyint,
     stkz_key_stkz int,
-    stkz_bez varchar(30)
+    stkz_bez varchar(30),
+    stkz_stkz varchar(10)
 )
 
 CREATE TABLE dbo.kond (
     kond_mandant tinyint,
     kond_key_kond int,
-    kond_bez varchar(30)
+    kond_bez varchar(30),
+    kond_kond varchar(10)
 )
 
 CREATE TABLE dbo.weit (
@@ -1097,4 +1172,270 @@ CREATE TABLE dbo.bkop (
     bkop_bestnr int,
     bkop_auftragsnr varchar(30),
     bkop_Auftrag_Lief varchar(30)
+)
+
+CREATE TABLE dbo.akti (
+    akti_mandant tinyint,
+    akti_aktion int,
+    akti_ab datetime,
+    akti_bis datetime
+)
+
+CREATE TABLE dbo.akpo (
+    akpo_mandant tinyint,
+    akpo_aktion int,
+    akpo_key_agru int
+)
+
+CREATE TABLE dbo.nose (
+    nose_mandant tinyint,
+    nose_key_lief int,
+    nose_aktiv bit,
+    nose_start_datum datetime,
+    nose_end_datum datetime,
+    nose_artikel_startvorgang tinyint,
+    nose_auswahl_ist_bestand bit,
+    nose_dispo_ist_bestand bit,
+    nose_bestand_tage_bis_lieferung smallint,
+    nose_bestand_tage_lieferverzug smallint,
+    nose_vpe_aufrunden bit,
+    nose_vpe_rundungspos tinyint,
+    nose_mindestauftragswert decimal(18, 2),
+    nose_maximalauftragswert decimal(18, 2),
+    nose_offene_auftraege_nutzen bit,
+    nose_beig varchar(50),
+    nose_liefertermin_heute_plus smallint,
+    nose_datum_letzte_ausfuehrung datetime,
+    nose_editor smallint,
+    nose_editdat datetime,
+    nose_anlagedatum datetime,
+    nose_auftrag_anlegen_wenn_mindestwert_unterschritten bit,
+    nose_auftrag_anlegen_wenn_maximalwert_ueberschritten bit,
+    nose_frequenz tinyint,
+    nose_montag bit,
+    nose_dienstag bit,
+    nose_mittwoch bit,
+    nose_donnerstag bit,
+    nose_freitag bit,
+    nose_samstag bit,
+    nose_sonntag bit,
+    nose_sortiment_aufrunden bit,
+    nose_key_fili_lieferort int
+)
+
+CREATE TABLE dbo.nosl (
+    nosl_mandant tinyint,
+    nosl_key_agru int,
+    nosl_key_aaus tinyint,
+    nosl_key_lief int,
+    nosl_editor smallint,
+    nosl_editdat datetime,
+    nosl_ohne_startvorgang bit
+)
+
+CREATE TABLE dbo.nosm (
+    nosm_mandant tinyint,
+    nosm_key_lief int,
+    nosm_aktiv bit,
+    nosm_auswahl_ist_bestand bit,
+    nosm_dispo_ist_bestand bit,
+    nosm_bestand_tage_bis_lieferung smallint,
+    nosm_bestand_tage_lieferverzug smallint,
+    nosm_vpe_aufrunden bit,
+    nosm_sortiment_aufrunden bit,
+    nosm_pro_filiale_ein_auftrag bit,
+    nosm_editor smallint,
+    nosm_editdat datetime,
+    nosm_anlagedatum datetime
+)
+
+CREATE TABLE dbo.anla (
+    anla_mandant tinyint,
+    anla_key_anla int,
+    anla_anla varchar(10),
+    anla_bez varchar(30)
+)
+
+CREATE TABLE dbo.brei (
+    brei_mandant tinyint,
+    brei_key_brei int,
+    brei_brei varchar(10),
+    brei_bez varchar(30)
+)
+
+CREATE TABLE dbo.einl (
+    einl_mandant tinyint,
+    einl_key_einl int,
+    einl_einl varchar(10),
+    einl_bez varchar(30)
+)
+
+CREATE TABLE dbo.hoch (
+    hoch_mandant tinyint,
+    hoch_key_hoch int,
+    hoch_hoch varchar(10),
+    hoch_bez varchar(30)
+)
+
+CREATE TABLE dbo.ofar (
+    ofar_mandant tinyint,
+    ofar_key_ofar int,
+    ofar_ofar varchar(10),
+    ofar_bez varchar(30)
+)
+
+CREATE TABLE dbo.okat (
+    okat_mandant tinyint,
+    okat_key_okat int,
+    okat_okat varchar(10),
+    okat_bez varchar(30)
+)
+
+CREATE TABLE dbo.omat (
+    omat_mandant tinyint,
+    omat_key_omat int,
+    omat_omat varchar(10),
+    omat_bez varchar(30)
+)
+
+CREATE TABLE dbo.tief (
+    tief_mandant tinyint,
+    tief_key_tief int,
+    tief_tief varchar(10),
+    tief_bez varchar(30)
+)
+
+CREATE TABLE dbo.wass (
+    wass_mandant tinyint,
+    wass_key_wass int,
+    wass_wass varchar(10),
+    wass_bez varchar(30)
+)
+
+CREATE TABLE dbo.naen (
+    naen_mandant tinyint,
+    naen_key_naen int,
+    naen_naen varchar(10),
+    naen_bez varchar(30)
+)
+
+CREATE TABLE dbo.nama (
+    nama_mandant tinyint,
+    nama_key_nama int,
+    nama_nama varchar(10),
+    nama_bez varchar(30)
+)
+
+CREATE TABLE dbo.napl (
+    napl_mandant tinyint,
+    napl_key_napl int,
+    napl_napl varchar(10),
+    napl_bez varchar(30)
+)
+
+CREATE TABLE dbo.napr (
+    napr_mandant tinyint,
+    napr_key_napr int,
+    napr_napr varchar(10),
+    napr_bez varchar(30)
+)
+
+CREATE TABLE dbo.nave (
+    nave_mandant tinyint,
+    nave_key_nave int,
+    nave_nave varchar(10),
+    nave_bez varchar(30)
+)
+
+CREATE TABLE dbo.serv (
+    serv_mandant tinyint,
+    serv_key_serv int,
+    serv_serv varchar(10),
+    serv_bez varchar(30)
+)
+
+CREATE TABLE dbo.vart (
+    vart_mandant tinyint,
+    vart_key_vart int,
+    vart_vart varchar(10),
+    vart_bez varchar(30)
+)
+
+CREATE TABLE dbo.absa (
+    absa_mandant tinyint,
+    absa_absa varchar(10),
+    absa_bez varchar(30)
+)
+
+CREATE TABLE dbo.bran (
+    bran_mandant tinyint,
+    bran_branche varchar(10),
+    bran_bez varchar(30)
+)
+
+CREATE TABLE dbo.form (
+    form_mandant tinyint,
+    form_form varchar(10),
+    form_bez varchar(30)
+)
+
+CREATE TABLE dbo.futt (
+    futt_mandant tinyint,
+    futt_futter varchar(10),
+    futt_bez varchar(30)
+)
+
+CREATE TABLE dbo.risi (
+    risi_mandant tinyint,
+    risi_risiko varchar(10),
+    risi_bez varchar(30)
+)
+
+CREATE TABLE dbo.sohl (
+    sohl_mandant tinyint,
+    sohl_sohle varchar(10),
+    sohl_bez varchar(30)
+)
+
+CREATE TABLE dbo.vers (
+    vers_mandant tinyint,
+    vers_vers varchar(10),
+    vers_bez varchar(30)
+)
+
+CREATE TABLE dbo.ages (
+    ages_mandant tinyint,
+    ages_geschlecht int,
+    ages_bez varchar(30)
+)
+
+CREATE TABLE dbo.fkat (
+    fkat_fkat varchar(10),
+    fkat_bez varchar(30)
+)
+
+CREATE TABLE dbo.ferl (
+    ferl_fkat varchar(10),
+    ferl_ferl varchar(10),
+    ferl_bez varchar(30)
+)
+
+CREATE TABLE dbo.fhpt (
+    fhpt_fkat varchar(10),
+    fhpt_ferl varchar(10),
+    fhpt_fhpt varchar(10),
+    fhpt_bez varchar(30)
+)
+
+CREATE TABLE dbo.funt (
+    funt_fkat varchar(10),
+    funt_ferl varchar(10),
+    funt_fhpt varchar(10),
+    funt_funt varchar(10),
+    funt_bez varchar(30)
+)
+
+CREATE TABLE dbo.liso (
+    liso_iso_code_2 varchar(2),
+    liso_land_bez varchar(30)
 )

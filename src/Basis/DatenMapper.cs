@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
+using System.Text.RegularExpressions;
 using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff
@@ -190,18 +191,19 @@ namespace ElvoNex.Datenzugriff
         }
 
         /// <summary>
-        /// Puts the condition of _FilterWandler, led by AND, in place of &lt;&lt;PlatzhalterWhere&gt;&gt;,
-        /// or appends it to a statement without that placeholder (led by WHERE if it has none).
+        /// Puts the condition of _FilterWandler in place of &lt;&lt;PlatzhalterWhere&gt;&gt;, or appends it to
+        /// a statement without that placeholder: led by AND after a WHERE, else by WHERE.
         /// </summary>
         protected string _ErgaenzeStatementUmFilter(string sql)
         {
-            string bedingung = _FilterWandler == null || string.IsNullOrEmpty(_FilterWandler.WhereStatement)
-                ? string.Empty
-                : " AND " + _FilterWandler.WhereStatement;
-            if (sql.Contains(PlatzhalterWhere)) return sql.Replace(PlatzhalterWhere, bedingung);
-            // A statement without a WHERE part gets the condition as its WHERE part.
-            bool hatWhere = System.Text.RegularExpressions.Regex.IsMatch(sql, @"\bWHERE\b", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-            return hatWhere || bedingung.Length == 0 ? sql + bedingung : sql + " WHERE " + _FilterWandler.WhereStatement;
+            int stelle = sql.IndexOf(PlatzhalterWhere, StringComparison.Ordinal);
+            string bedingung = string.Empty;
+            if (_FilterWandler != null && !string.IsNullOrEmpty(_FilterWandler.WhereStatement))
+            {
+                bool nachWhere = Regex.IsMatch(stelle < 0 ? sql : sql.Substring(0, stelle), @"\bWHERE\b", RegexOptions.IgnoreCase);
+                bedingung = (nachWhere ? " AND " : " WHERE ") + _FilterWandler.WhereStatement;
+            }
+            return stelle < 0 ? sql + bedingung : sql.Replace(PlatzhalterWhere, bedingung);
         }
 
         protected ObservableCollection<T> _HoleAlleFuerFilter(ServerParameter serverParameter, IList<Filterkriterium> filterkriterien, string sql)
