@@ -129,8 +129,8 @@ namespace ElvoNex.Datenzugriff {
                 lianr = _ErmittleWert<string>(datensatz, "aaus_lianr"),
                 herstellerartnr = _ErmittleWert<string>(datensatz, "aaus_herst_anr"),
                 kund_kund = _ErmittleWert<decimal>(datensatz, "kund_kund"),
-				adresse_lief_kurz = _ErmittleWert<string>(datensatz, "l.lief_kurz"),
-				adresse_lief_lief = _ErmittleWert<decimal>(datensatz, "l.lief_lief"),
+				adresse_lief_kurz = _ErmittleWert<string>(datensatz, "lief_kurz"),
+				adresse_lief_lief = _ErmittleWert<decimal>(datensatz, "lief_lief"),
                 adre_infix = _ErmittleWert<String>(datensatz, _AdreInfix),
                 adre_titel = _ErmittleWert<String>(datensatz, _AdreTitel),
                 adre_name1 = _ErmittleWert<String>(datensatz, _AdreName1),
@@ -192,8 +192,8 @@ namespace ElvoNex.Datenzugriff {
             // stock branch (b), staff, customer address, width, supplier, contact person, voucher
             // and editor. Three tbst aliases resolve reason, wish and location by category.
             // rvwp_key_kund is joined both to adre/kund and to lief as l, so the same key can
-            // resolve as a customer or a supplier. Reads must take the l.lief_kurz and l.lief_lief
-            // columns by those names.
+            // resolve as a customer or a supplier. The l.lief_kurz and l.lief_lief columns come back
+            // as lief_kurz and lief_lief.
             _SqlSelectAlle = @"SELECT rvwp.*,
        agru_anr, agru_libez, grps_groesse, aaus_bild_name,
 	   b.fili_fili as filifiliBestand, b.fili_kurz as filiKurzBestand,

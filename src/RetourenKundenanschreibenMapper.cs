@@ -8,7 +8,7 @@ using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff
 {
-    using GlobaleDefinitionen.Extensions;
+    using global::GlobaleDefinitionen.Extensions;
 
     /// <summary>
     /// Mapper für den Kundenanschreiben Report

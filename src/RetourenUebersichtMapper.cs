@@ -7,8 +7,9 @@ namespace ElvoNex.Datenzugriff
     using System.Linq;
 
     using ElvoNex.Resourcen;
+    using Konfigurations.Manager;
 
-    using GlobaleDefinitionen;
+    using global::GlobaleDefinitionen;
 
     using LogLevel = ElvoNex.LogLevel;
 
@@ -59,7 +60,7 @@ SELECT <<PlatzhalterFeldListe>>
         #endregion Variable
 
         #region Konstruktoren
-        public RetourenUebersichtMapper()
+        public RetourenUebersichtMapper() : this(new RvwUebersichtSqlErsteller(new RetListenDefinitionen(), new FilterJoinsRvwp(false), false), new WinWaResourcenManager())
         {
         }
 

@@ -229,10 +229,10 @@ SELECT kabk_datum AS Kaufdatum,
         {
             var result = new RvwKassenbonPosition();
 
-            // Column names must match the aliases in the select text; the aliases RabattProz,
-            // LieferantenRabatt, Firma, Hausnummer, Postfach, PlzPostfach, PostfachOrt and
-            // MobilTel are not all in that text, and the select spells the company alias Fima and
-            // the mobile alias MobilTelefon.
+            // Column names must match the aliases in the select text; RabattProz and
+            // LieferantenRabatt are not in that text, and the select spells the company alias Fima,
+            // the house number HausNr, the post-office box PoFa/PlzPofa/PofaOrt and the mobile
+            // alias MobilTelefon.
             result.Kaufdatum = _ErmittleWert<DateTime>(datensatz, "Kaufdatum");
             result.KeyAgru = _ErmittleWert<int>(datensatz, "KeyAgru");
             result.KeyAaus = _ErmittleWert<byte>(datensatz, "KeyAaus");
@@ -269,20 +269,20 @@ SELECT kabk_datum AS Kaufdatum,
             result.Kunde = _ErmittleWert<string>(datensatz, "Kunde");
             result.Name1 = _ErmittleWert<string>(datensatz, "Name1");
             result.Name2 = _ErmittleWert<string>(datensatz, "Name2");
-            result.Firma = _ErmittleWert<string>(datensatz, "Firma");
+            result.Firma = _ErmittleWert<string>(datensatz, "Fima");
             result.Anschriftsart = _ErmittleWert<short>(datensatz, "Anschriftsart");
             result.IstPostfachAdresse = _ErmittleWert<bool>(datensatz, "IstPostfachAdresse");
             result.Strasse = _ErmittleWert<string>(datensatz, "Strasse");
-            result.Hausnummer = _ErmittleWert<string>(datensatz, "Hausnummer");
+            result.Hausnummer = _ErmittleWert<string>(datensatz, "HausNr");
             result.Plz = _ErmittleWert<string>(datensatz, "Plz");
             result.Ort = _ErmittleWert<string>(datensatz, "Ort");
             result.Land = _ErmittleWert<string>(datensatz, "Land");
-            result.Postfach = _ErmittleWert<string>(datensatz, "Postfach");
-            result.PlzPostfach = _ErmittleWert<string>(datensatz, "PlzPostfach");
-            result.PostfachOrt = _ErmittleWert<string>(datensatz, "PostfachOrt");
+            result.Postfach = _ErmittleWert<string>(datensatz, "PoFa");
+            result.PlzPostfach = _ErmittleWert<string>(datensatz, "PlzPofa");
+            result.PostfachOrt = _ErmittleWert<string>(datensatz, "PofaOrt");
             result.Telefon = _ErmittleWert<string>(datensatz, "Telefon");
             result.Telefax = _ErmittleWert<string>(datensatz, "Telefax");
-            result.MobilTel = _ErmittleWert<string>(datensatz, "MobilTel");
+            result.MobilTel = _ErmittleWert<string>(datensatz, "MobilTelefon");
             result.Email = _ErmittleWert<string>(datensatz, "Email");
             result.KdapName = _ErmittleWert<string>(datensatz, "KdapName");
             result.KdapPosition = _ErmittleWert<string>(datensatz, "KdapPosition");

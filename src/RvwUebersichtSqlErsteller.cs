@@ -3,7 +3,7 @@ namespace ElvoNex.Datenzugriff
     using System.Collections.Generic;
     using System.Linq;
 
-    using GlobaleDefinitionen;
+    using global::GlobaleDefinitionen;
 
     /// <summary>
     /// Adapts the generic SQL builder to returns: it gives aliases to the display columns and adds

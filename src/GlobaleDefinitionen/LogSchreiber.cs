@@ -9,7 +9,7 @@ namespace GlobaleDefinitionen
     /// </summary>
     public static class LogSchreiber
     {
-        public static void SchreibeLogEintrag(LogLevel level, string text, string userId, string quelle, Exception exception)
+        public static void SchreibeLogEintrag(LogLevel level, string text, string userId, string quelle, Exception exception = null)
         {
             Trace.WriteLine(string.Format("{0:s} {1} [{2}] {3}: {4} {5}", DateTime.Now, level, userId, quelle, text, exception));
         }

@@ -1,0 +1,6 @@
+namespace GlobaleDefinitionen
+{
+    public class RvwbPruefung : Pruefung<Rvwb>
+    {
+    }
+}

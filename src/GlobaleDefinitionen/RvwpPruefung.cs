@@ -1,0 +1,6 @@
+namespace GlobaleDefinitionen
+{
+    public class RvwpPruefung : Pruefung<Rvwp>
+    {
+    }
+}
