@@ -26,93 +26,6 @@ CREATE TABLE dbo.afsk (
     afsk_EANNr varchar(13) NULL
 )
 
-CREATE TABLE dbo.rvwp (
-    rvwp_mandant tinyint NOT NULL,
-    rvwp_key_rvwp int NOT NULL,
-    rvwp_retourenart smallint,
-    rvwp_key_lief int,
-    rvwp_key_agru int,
-    rvwp_key_aaus tinyint,
-    rvwp_key_kund int,
-    rvwp_key_kdap int,
-    rvwp_key_fili int,
-    rvwp_key_pers int,
-    rvwp_pos_ref tinyint,
-    rvwp_menge int,
-    rvwp_bonnr varchar(20),
-    rvwp_bezeichnung varchar(60),
-    rvwp_kaufdatum datetime,
-    rvwp_we_datum datetime,
-    rvwp_lieferscheinnummer varchar(20),
-    rvwp_rechnungsnummer varchar(20),
-    rvwp_gesamtbestand_uebernehmen bit,
-    rvwp_weite varchar(3),
-    rvwp_erledigungsdatum datetime,
-    rvwp_kunde_hat_ersatz bit,
-    rvwp_bestand_reduzieren bit,
-    rvwp_ek_brutto decimal(18, 2),
-    rvwp_rabatt_proz decimal(18, 2),
-    rvwp_ek_netto decimal(18, 2),
-    rvwp_reparatur decimal(18, 2),
-    rvwp_sonstiges1 decimal(18, 2),
-    rvwp_sonstiges2 decimal(18, 2),
-    rvwp_vk_ist_brutto decimal(18, 2),
-    rvwp_status_kunde tinyint,
-    rvwp_status_lieferant tinyint,
-    rvwp_retourennummer varchar(20),
-    rvwp_ruecksendenummer varchar(20),
-    rvwp_anlagedatum datetime,
-    rvwp_bemerkung varchar(500),
-    rvwp_ersatztext varchar(60),
-    rvwp_reva varchar(3),
-    rvwp_versandkosten decimal(18, 2),
-    rvwp_versandkosten_mwst_proz decimal(18, 2),
-    rvwp_kosten_mwst_proz decimal(18, 2),
-    rvwp_kund_benachrichtigung smallint,
-    rvwp_kund_benachrichtigt_am datetime,
-    rvwp_vertrauenslimit bit,
-    rvwp_adre_ansart smallint,
-    rvwp_status tinyint,
-    rvwp_editor smallint,
-    rvwp_editdat datetime,
-    rvwp_retouren_posnr int,
-    rvwp_gutschriftswert decimal(18, 2),
-    rvwp_antwort_datum datetime,
-    rvwp_bestand_gebucht bit,
-    rvwp_key_fili_bestand int,
-    rvwp_kunde_informiert bit,
-    rvwp_key_grund int,
-    rvwp_key_wunsch int,
-    rvwp_key_wo int,
-    rvwp_retourennummer_kasse varchar(20),
-    rvwp_retourennummer_kasse_bereinigt varchar(20),
-    rvwp_bonnr_bereinigt varchar(20),
-    rvwp_antwortart tinyint,
-    rvwp_gutscheinwert decimal(18, 2),
-    rvwp_kopfzeile varchar(200),
-    rvwp_kunde_veroeffentlicht_am datetime,
-    rvwp_key_guts int,
-    rvwp_bemerkungKundenanschreiben varchar(500),
-    rvwp_retoure bit,
-    rvwp_reklamation bit,
-    rvwp_anlageeditor smallint,
-    rvwp_key_rvwp_ursprung int
-)
-
-CREATE TABLE dbo.rvwb (
-    rvwb_mandant tinyint NOT NULL,
-    rvwb_key_rvwb int NOT NULL,
-    rvwb_retourenart smallint,
-    rvwb_retourennummer varchar(20),
-    rvwb_druckdatum datetime,
-    rvwb_druckart tinyint,
-    rvwb_key_lief int,
-    rvwb_lief_ansart smallint,
-    rvwb_key_absender int,
-    rvwb_absender_ansart smallint,
-    rvwb_filialweise bit,
-    rvwb_editor int,
-    rvwb_editdat datetime
 CREATE TABLE dbo.fges (
     fges_mandant tinyint NOT NULL,
     fges_fedas varchar(20) NOT NULL,
@@ -316,13 +229,6 @@ CREATE TABLE dbo.brie (
 CREATE TABLE dbo.agru (
     agru_mandant tinyint NOT NULL,
     agru_key_agru int NOT NULL,
-    agru_anr varchar(20),
-    agru_libez varchar(60),
-    agru_gg int,
-    agru_key_lief int,
-    agru_key_herst int,
-    agru_key_mwkz int,
-    agru_key_saison int
     agru_anr varchar(20) NULL,
     agru_matchcode int NULL,
     agru_libez varchar(60) NULL,
@@ -342,24 +248,14 @@ CREATE TABLE dbo.agru (
     agru_memo varchar(max) NULL,
     agru_edi_artikel bit NULL,
     agru_editdat datetime NULL,
-    agru_deldat datetime NULL
+    agru_deldat datetime NULL,
+    agru_key_herst int
 )
 
 CREATE TABLE dbo.aaus (
     aaus_mandant tinyint NOT NULL,
     aaus_key_agru int NOT NULL,
     aaus_key_aaus tinyint NOT NULL,
-    aaus_bild_name varchar(100),
-    aaus_lianr varchar(30),
-    aaus_lief_ausf varchar(30),
-    aaus_anrverein varchar(30),
-    aaus_vere_ausf varchar(30),
-    aaus_herst_anr varchar(30),
-    aaus_herst_ausf varchar(30),
-    aaus_war_eing_dat datetime,
-    aaus_weite varchar(3),
-    aaus_farbe int,
-    aaus_OrderNr varchar(30)
     aaus_lianr varchar(30) NULL,
     aaus_herst_anr varchar(30) NULL,
     aaus_sohle varchar(10) NULL,
@@ -370,7 +266,13 @@ CREATE TABLE dbo.aaus (
     aaus_farbe varchar(10) NULL,
     aaus_matr varchar(10) NULL,
     aaus_lagerplatz varchar(20) NULL,
-    aaus_bild_name varchar(255) NULL
+    aaus_bild_name varchar(255) NULL,
+    aaus_lief_ausf varchar(30),
+    aaus_anrverein varchar(30),
+    aaus_vere_ausf varchar(30),
+    aaus_herst_ausf varchar(30),
+    aaus_war_eing_dat datetime,
+    aaus_OrderNr varchar(30)
 )
 
 CREATE TABLE dbo.aean (
@@ -397,30 +299,22 @@ CREATE TABLE dbo.abes (
     abes_key_agru int NOT NULL,
     abes_key_aaus tinyint NOT NULL,
     abes_pos_ref tinyint NOT NULL,
-    abes_key_fili int NOT NULL,
+    abes_key_fili int,
     abes_m_bestand int,
     abes_m_transfer int
-)
-
-CREATE TABLE dbo.grps (
-    grps_mandant tinyint NOT NULL,
-    grps_gg int NOT NULL,
-    grps_pos_ref tinyint NOT NULL,
-    grps_groesse varchar(10),
-    grps_druck varchar(10)
-)
-
-CREATE TABLE dbo.weit (
-    weit_mandant tinyint NOT NULL,
-    weit_weite varchar(3) NOT NULL,
-    weit_bez varchar(30)
-    abes_pos_ref tinyint NOT NULL
 )
 
 CREATE TABLE dbo.lief (
     lief_mandant tinyint NOT NULL,
     lief_key_lief int NOT NULL,
-    lief_kurz varchar(30) NULL
+    lief_kurz varchar(30) NULL,
+    lief_lief decimal(18, 2),
+    lief_verein varchar(12),
+    lief_retouren_konditionen varchar(200),
+    lief_retouren_mwst smallint,
+    lief_vertrauenslimit decimal(18, 2),
+    lief_mit_vertrauenslimit bit,
+    lief_ansart_retoure smallint
 )
 
 CREATE TABLE dbo.aetg (
@@ -435,31 +329,32 @@ CREATE TABLE dbo.aetg (
 
 CREATE TABLE dbo.sais (
     sais_mandant tinyint NOT NULL,
-    sais_key_saison int NOT NULL,
-    sais_bez varchar(30)
     sais_key_saison smallint NOT NULL,
     sais_saison tinyint NOT NULL,
     sais_jzkz tinyint NOT NULL,
-    sais_von datetime NULL
+    sais_von datetime NULL,
+    sais_bez varchar(30)
 )
 
 CREATE TABLE dbo.mans (
     mans_mandant tinyint NOT NULL,
     mans_vertriebskundennr varchar(20) NULL,
-    mans_hauswaer varchar(4) NULL
+    mans_hauswaer varchar(4) NULL,
+    mans_key_mans int,
+    mans_land varchar(3),
+    mans_brief_firmenlogo varchar(200)
 )
 
 CREATE TABLE dbo.mwst (
     mwst_mandant tinyint NOT NULL,
     mwst_key_mwkz smallint NOT NULL,
     mwst_ab datetime NOT NULL,
-    mwst_proz decimal(18, 4) NOT NULL
+    mwst_proz decimal(18, 4) NOT NULL,
+    mwst_land varchar(3)
 )
 
 CREATE TABLE dbo.farb (
     farb_mandant tinyint NOT NULL,
-    farb_farbe int NOT NULL,
-    farb_bez varchar(30)
     farb_farbe varchar(10) NOT NULL,
     farb_bez varchar(30) NULL
 )
@@ -482,30 +377,114 @@ CREATE TABLE dbo.arek (
     arek_key_aaus tinyint NOT NULL,
     arek_pos_ref tinyint NOT NULL,
     arek_ab datetime NOT NULL,
-    arek_brutto decimal(18, 2),
+    arek_brutto decimal(18, 2) NULL,
     arek_netto decimal(18, 2),
     arek_kosten decimal(18, 2)
 )
 
-CREATE TABLE dbo.mwst (
-    mwst_mandant tinyint NOT NULL,
-    mwst_key_mwkz int NOT NULL,
-    mwst_land varchar(3) NOT NULL,
-    mwst_ab datetime NOT NULL,
-    mwst_proz decimal(18, 2)
+CREATE TABLE dbo.arvk (
+    arvk_mandant tinyint NOT NULL,
+    arvk_key_agru int NOT NULL,
+    arvk_key_aaus tinyint NOT NULL,
+    arvk_key_fili int NOT NULL,
+    arvk_pos_ref tinyint NOT NULL,
+    arvk_ab datetime NOT NULL,
+    arvk_vk_soll decimal(18, 2) NULL
 )
 
-CREATE TABLE dbo.lief (
-    lief_mandant tinyint NOT NULL,
-    lief_key_lief int NOT NULL,
-    lief_lief decimal(18, 2),
-    lief_kurz varchar(12),
-    lief_verein varchar(12),
-    lief_retouren_konditionen varchar(200),
-    lief_retouren_mwst smallint,
-    lief_vertrauenslimit decimal(18, 2),
-    lief_mit_vertrauenslimit bit,
-    lief_ansart_retoure smallint
+CREATE TABLE dbo.rvwp (
+    rvwp_mandant tinyint NOT NULL,
+    rvwp_key_rvwp int NOT NULL,
+    rvwp_retourenart smallint,
+    rvwp_key_lief int,
+    rvwp_key_agru int,
+    rvwp_key_aaus tinyint,
+    rvwp_key_kund int,
+    rvwp_key_kdap int,
+    rvwp_key_fili int,
+    rvwp_key_pers int,
+    rvwp_pos_ref tinyint,
+    rvwp_menge int,
+    rvwp_bonnr varchar(20),
+    rvwp_bezeichnung varchar(60),
+    rvwp_kaufdatum datetime,
+    rvwp_we_datum datetime,
+    rvwp_lieferscheinnummer varchar(20),
+    rvwp_rechnungsnummer varchar(20),
+    rvwp_gesamtbestand_uebernehmen bit,
+    rvwp_weite varchar(10),
+    rvwp_erledigungsdatum datetime,
+    rvwp_kunde_hat_ersatz bit,
+    rvwp_bestand_reduzieren bit,
+    rvwp_ek_brutto decimal(18, 2),
+    rvwp_rabatt_proz decimal(18, 2),
+    rvwp_ek_netto decimal(18, 2),
+    rvwp_reparatur decimal(18, 2),
+    rvwp_sonstiges1 decimal(18, 2),
+    rvwp_sonstiges2 decimal(18, 2),
+    rvwp_vk_ist_brutto decimal(18, 2),
+    rvwp_status_kunde tinyint,
+    rvwp_status_lieferant tinyint,
+    rvwp_retourennummer varchar(20),
+    rvwp_ruecksendenummer varchar(20),
+    rvwp_anlagedatum datetime,
+    rvwp_bemerkung varchar(500),
+    rvwp_ersatztext varchar(60),
+    rvwp_reva varchar(3),
+    rvwp_versandkosten decimal(18, 2),
+    rvwp_versandkosten_mwst_proz decimal(18, 2),
+    rvwp_kosten_mwst_proz decimal(18, 2),
+    rvwp_kund_benachrichtigung smallint,
+    rvwp_kund_benachrichtigt_am datetime,
+    rvwp_vertrauenslimit bit,
+    rvwp_adre_ansart smallint,
+    rvwp_status tinyint,
+    rvwp_editor smallint,
+    rvwp_editdat datetime,
+    rvwp_retouren_posnr int,
+    rvwp_gutschriftswert decimal(18, 2),
+    rvwp_antwort_datum datetime,
+    rvwp_bestand_gebucht bit,
+    rvwp_key_fili_bestand int,
+    rvwp_kunde_informiert bit,
+    rvwp_key_grund int,
+    rvwp_key_wunsch int,
+    rvwp_key_wo int,
+    rvwp_retourennummer_kasse varchar(20),
+    rvwp_retourennummer_kasse_bereinigt varchar(20),
+    rvwp_bonnr_bereinigt varchar(20),
+    rvwp_antwortart tinyint,
+    rvwp_gutscheinwert decimal(18, 2),
+    rvwp_kopfzeile varchar(200),
+    rvwp_kunde_veroeffentlicht_am datetime,
+    rvwp_key_guts int,
+    rvwp_bemerkungKundenanschreiben varchar(500),
+    rvwp_retoure bit,
+    rvwp_reklamation bit,
+    rvwp_anlageeditor smallint,
+    rvwp_key_rvwp_ursprung int
+)
+
+CREATE TABLE dbo.rvwb (
+    rvwb_mandant tinyint NOT NULL,
+    rvwb_key_rvwb int NOT NULL,
+    rvwb_retourenart smallint,
+    rvwb_retourennummer varchar(20),
+    rvwb_druckdatum datetime,
+    rvwb_druckart tinyint,
+    rvwb_key_lief int,
+    rvwb_lief_ansart smallint,
+    rvwb_key_absender int,
+    rvwb_absender_ansart smallint,
+    rvwb_filialweise bit,
+    rvwb_editor int,
+    rvwb_editdat datetime
+)
+
+CREATE TABLE dbo.weit (
+    weit_mandant tinyint NOT NULL,
+    weit_weite varchar(10) NOT NULL,
+    weit_bez varchar(30)
 )
 
 CREATE TABLE dbo.vere (
@@ -641,13 +620,6 @@ CREATE TABLE dbo.reva (
     reva_bez varchar(30)
 )
 
-CREATE TABLE dbo.mans (
-    mans_mandant tinyint NOT NULL,
-    mans_key_mans int,
-    mans_land varchar(3),
-    mans_brief_firmenlogo varchar(200)
-)
-
 CREATE TABLE dbo.batb (
     batb_mandant tinyint NOT NULL,
     batb_key_blga int NOT NULL,
@@ -689,15 +661,4 @@ CREATE TABLE dbo.kabp (
     kabp_groesse varchar(10),
     kabp_vkist_hauswaer decimal(18, 2),
     kabp_menge int
-    arek_brutto decimal(18, 2) NULL
-)
-
-CREATE TABLE dbo.arvk (
-    arvk_mandant tinyint NOT NULL,
-    arvk_key_agru int NOT NULL,
-    arvk_key_aaus tinyint NOT NULL,
-    arvk_key_fili int NOT NULL,
-    arvk_pos_ref tinyint NOT NULL,
-    arvk_ab datetime NOT NULL,
-    arvk_vk_soll decimal(18, 2) NULL
 )
