@@ -176,5 +176,106 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal("Entschluesselt", brief.adre_name1);
             Assert.Equal("Herr", brief.anre_kurz);
         }
+    
+        private RetourenUebersichtMapper _Uebersicht()
+        {
+            var mapper = new RetourenUebersichtMapper();
+            mapper.InitialisiereMapper(Db);
+            mapper.AktualisiereSqlStatements();
+            return mapper;
+        }
+
+        private static List<Ferg> _Spalten(params short[] referenzen) => referenzen.Select(r => new Ferg { ferg_listenreferenz = r }).ToList();
+
+        private static List<Filterkriterium> _Filter(string feld, object wert) => Filterkriterium.FilterkriterienFuer(Filtertyp.Sonstige, Operator.Gleich, feld, wert);
+
+        [Fact]
+        public void RetourenUebersichtMapper_HoleRetourenFuer_liest_die_gewaehlten_Spalten_mit_ihren_Joins()
+        {
+            _Positionen();
+            _Adressen("adre", "Klar");
+            Sql("UPDATE dbo.rvwp SET rvwp_key_grund = 3, rvwp_status_lieferant = 3 WHERE rvwp_key_rvwp = 1");
+            Sql("INSERT dbo.tbst (tbst_mandant, tbst_key_tbst, tbst_kategorie, tbst_bezeichnung) VALUES (1, 3, 'retouregruende', 'Defekt')");
+            Sql("INSERT dbo.rvwb (rvwb_mandant, rvwb_key_rvwb, rvwb_retourennummer, rvwb_editor, rvwb_editdat) VALUES (1, 1, 'R-1', 3, @p0)", Datum);
+            Sql("INSERT dbo.benu (benu_userid, benu_login, benu_name) VALUES (3, 'mm', 'Müller')");
+
+            var retoure = _Uebersicht().HoleRetourenFuer(Server, _Filter("rvwp_key_rvwp", 1), _Spalten(12, 9, 10, 11, 40, 68, 69, 53), new ArtikellistenDefinitionen()).Single();
+
+            Assert.Equal(new[] { "A-100", "Lieferant", "Hersteller", "Defekt", "3 Müller", "Klar" },
+                new[] { retoure.agru_anr, retoure.LieferantKurz, retoure.HerstellerKurz, retoure.Grund, retoure.Veroeffentlicher, retoure.adre_name1 });
+            Assert.Equal(Datum, retoure.Veroeffentlichungsdatum);
+            Assert.Equal(100, retoure.agru_key_agru);
+            Assert.Equal("Kunde offen", retoure.StatusTextKunde);
+            Assert.Equal("Retoure vorbereitet", retoure.StatusTextLieferant);
+        }
+
+        [Fact]
+        public void RetourenUebersichtMapper_AktualisiereSqlStatements_setzt_die_Grenze_nach_MitBild_und_fuer_Csv_keine()
+        {
+            _Positionen();
+            Sql("UPDATE dbo.rvwp SET rvwp_key_rvwp = 3 WHERE rvwp_key_rvwp = 2");
+            Sql("INSERT dbo.rvwp (rvwp_mandant, rvwp_key_rvwp, rvwp_key_agru) VALUES (1, 2, 100), (2, 4, 100)");
+            var mapper = _Uebersicht();
+            Func<int> anzahl = () => mapper.HoleRetourenFuer(Server, null, _Spalten(7), null).Count;
+
+            Assert.Equal(1, anzahl());
+            mapper.MitBild = false;
+            mapper.AktualisiereSqlStatements();
+            Assert.Equal(2, anzahl());
+            mapper.AktualisiereSqlStatementsFuerCsv();
+            Assert.Equal(3, anzahl());
+            mapper.MitBild = true;
+            mapper.AktualisiereSqlStatements();
+            Assert.Equal(1, anzahl());
+        }
+
+        [Fact]
+        public void RetourenUebersichtMapper_HoleRetourenFuerFilter_liest_alle_Spalten_mit_Statustexten()
+        {
+            _Positionen();
+            var retoure = _Uebersicht().HoleRetourenFuerFilter(Server, _Filter("rvwp_status_kunde", 1)).Single();
+            Assert.Equal(2, retoure.rvwp_key_rvwp);
+            Assert.Equal("zwei", retoure.rvwp_bemerkung);
+            Assert.Equal("Kunde informiert", retoure.StatusTextKunde);
+        }
+
+        [Fact]
+        public void RetourenUebersichtMapper_HoleRvwpKeysMitStatusLieferantNichtErledigt_laesst_erledigte_weg()
+        {
+            _Positionen();
+            Sql("UPDATE dbo.rvwp SET rvwp_status_lieferant = 9 WHERE rvwp_key_rvwp = 2");
+            var mapper = _Uebersicht();
+            Assert.Equal(new[] { 1 }, mapper.HoleRvwpKeysMitStatusLieferantNichtErledigt(Server, new List<int> { 1, 2, 7 }));
+            Assert.Empty(mapper.HoleRvwpKeysMitStatusLieferantNichtErledigt(Server, new List<int>()));
+        }
+
+        [Fact]
+        public void RetourenUebersichtMapper_SetzeKundenStatus_vermerkt_Benachrichtigung_und_Erledigung()
+        {
+            _Positionen();
+            Sql("UPDATE dbo.rvwp SET rvwp_status_lieferant = 9 WHERE rvwp_key_rvwp = 2");
+            var mapper = _Uebersicht();
+
+            Assert.False(mapper.SetzeKundenStatus(Server, new List<int> { 1 }, 1).HatFehler());
+            Assert.False(mapper.SetzeKundenStatus(Server, new List<int> { 2 }, 9).HatFehler());
+
+            Assert.Equal(1, Wert("SELECT COUNT(*) FROM dbo.rvwp WHERE rvwp_key_rvwp = 1 AND rvwp_status_kunde = 1 AND rvwp_kunde_informiert = 1 AND rvwp_kund_benachrichtigt_am IS NOT NULL AND rvwp_erledigungsdatum IS NULL"));
+            Assert.Equal(1, Wert("SELECT COUNT(*) FROM dbo.rvwp WHERE rvwp_key_rvwp = 2 AND rvwp_status_kunde = 9 AND rvwp_kund_benachrichtigt_am IS NULL AND rvwp_erledigungsdatum IS NOT NULL"));
+            Assert.True(mapper.SetzeKundenStatus(Server, new List<int> { 99 }, 1).HatFehler());
+        }
+
+        [Fact]
+        public void RetourenUebersichtMapper_SetzeLieferantenantwort_erledigt_den_Lieferanten_und_hebt_den_Kundenstatus()
+        {
+            _Positionen();
+            var mapper = _Uebersicht();
+
+            Assert.False(mapper.SetzeLieferantenantwort(Server, new List<int> { 1, 2 }, 10m, Datum, 6, false).HatFehler());
+
+            Assert.Equal(2, Wert("SELECT COUNT(*) FROM dbo.rvwp WHERE rvwp_status_lieferant = 9 AND rvwp_key_wunsch = 6 AND rvwp_antwort_datum = @p0 AND rvwp_kunde_informiert = 0", Datum));
+            Assert.Equal((byte)0, Wert("SELECT rvwp_status_kunde FROM dbo.rvwp WHERE rvwp_key_rvwp = 1"));
+            Assert.Equal((byte)1, Wert("SELECT rvwp_status_kunde FROM dbo.rvwp WHERE rvwp_key_rvwp = 2"));
+            Assert.True(mapper.SetzeLieferantenantwort(Server, new List<int>(), null, null, 6, true).HatFehler());
+        }
     }
 }
