@@ -323,7 +323,7 @@ CREATE TABLE dbo.lief (
     lief_mandant tinyint,
     lief_key_lief int,
     lief_kurz varchar(30),
-    lief_lief decimal(18, 2),
+    lief_lief decimal(18, 0),
     lief_verein varchar(12),
     lief_retouren_konditionen varchar(200),
     lief_retouren_mwst smallint,
@@ -427,7 +427,8 @@ CREATE TABLE dbo.fili (
     fili_fili decimal(18, 0),
     fili_kurz varchar(30),
     fili_deldat datetime,
-    fili_deleditor smallint
+    fili_deleditor smallint,
+    fili_land varchar(3)
 )
 
 CREATE TABLE dbo.epza (
@@ -521,17 +522,18 @@ CREATE TABLE dbo.adre (
     adre_plz varchar(10),
     adre_ort varchar(40),
     adre_land varchar(3),
-    adre_anre smallint,
+    adre_anre decimal(18, 0),
+    adre_telefon char(16),
+    adre_email char(80),
     adre_titel varchar(20),
-    adre_infix varchar(15),
-    adre_Hausnummer varchar(15),
-    adre_pofa varchar(20),
-    adre_plzpofa varchar(8),
+    adre_pofa char(20),
+    adre_plzpofa char(8),
     adre_pofa_ort varchar(30),
-    adre_telefon varchar(16),
+    adre_hausnummer varchar(15),
+    adre_infix varchar(15),
+    adre_Initials varchar(15),
     adre_telefax varchar(16),
-    adre_Mobiltel varchar(16),
-    adre_email varchar(80)
+    adre_Mobiltel varchar(16)
 )
 
 CREATE TABLE dbo.opti (
@@ -587,6 +589,215 @@ CREATE TABLE dbo.bpag (
 CREATE TABLE dbo.mand (
     mand_mandant tinyint,
     mand_name varchar(40)
+)
+
+CREATE TABLE dbo.awal (
+    awal_posnr int,
+    awal_bonpos int,
+    awal_bonnr int,
+    awal_key_kast int,
+    awal_kasse tinyint,
+    awal_mandant tinyint,
+    awal_key_fili int,
+    awal_posart int,
+    awal_key_pers int,
+    awal_key_kund int,
+    awal_key_agru int,
+    awal_key_aaus tinyint,
+    awal_pos_ref tinyint,
+    awal_Groesse varchar(10),
+    awal_anr varchar(30),
+    awal_Menge int,
+    awal_VK_Soll decimal(18, 2),
+    awal_VK_Akt decimal(18, 2),
+    awal_Rabatt varchar(10),
+    awal_Rabatt_bet decimal(18, 2),
+    awal_Redgru varchar(10),
+    awal_Ausgabe_datum datetime,
+    awal_Rueckgabe_datum datetime,
+    awal_Offen bit,
+    awal_Mahnungsnr varchar(10),
+    awal_Editor smallint,
+    awal_Editdat datetime,
+    awal_menge_offen int,
+    awal_BestNr int,
+    awal_Best_lfd_nr smallint,
+    awal_bebw_nummer int,
+    awal_key_blgk int,
+    awal_belegnummer varchar(20),
+    awal_key_kdap int
+)
+
+CREATE TABLE dbo.furn (
+    furn_mandant tinyint,
+    furn_furnitur int,
+    furn_bez varchar(60)
+)
+
+CREATE TABLE dbo.kund (
+    kund_mandant tinyint,
+    kund_key_kund int,
+    kund_kund decimal(18, 0),
+    kund_kurz varchar(12)
+)
+
+CREATE TABLE dbo.kudu (
+    kudu_mandant tinyint,
+    kudu_alter_key_kund int,
+    kudu_neuer_key_kund int
+)
+
+CREATE TABLE dbo.pers (
+    pers_mandant tinyint,
+    pers_key_pers int,
+    pers_pers decimal(18, 0),
+    pers_kurz varchar(30)
+)
+
+CREATE TABLE dbo.adrek (
+    adre_mandant tinyint,
+    adre_key_adre int,
+    adre_typ tinyint,
+    adre_ansart tinyint,
+    adre_anre decimal(18, 0),
+    adre_ort varbinary(max),
+    adre_telefon varbinary(max),
+    adre_email varbinary(max),
+    adre_firma varbinary(max),
+    adre_firma2 varbinary(max),
+    adre_titel varbinary(max),
+    adre_name1 varbinary(max),
+    adre_name2 varbinary(max),
+    adre_pofa varbinary(max),
+    adre_plzpofa varbinary(max),
+    adre_pofa_ort varbinary(max),
+    adre_strasse varbinary(max),
+    adre_Hausnummer varbinary(max),
+    adre_plz varbinary(max),
+    adre_land varchar(3),
+    adre_infix varbinary(max),
+    adre_Initials varbinary(max),
+    adre_kategorie tinyint,
+    adre_telefax varbinary(max),
+    adre_Mobiltel varbinary(max)
+)
+
+CREATE TABLE dbo.land (
+    land_mandant tinyint,
+    land_land varchar(3),
+    land_bez varchar(30)
+)
+
+CREATE TABLE dbo.kdap (
+    kdap_mandant tinyint,
+    kdap_key_kund int,
+    kdap_key_kdap int,
+    kdap_name nvarchar(120),
+    kdap_position nvarchar(50),
+    kdap_deldat datetime
+)
+
+CREATE TABLE dbo.anre (
+    anre_mandant tinyint,
+    anre_anre decimal(18, 0),
+    anre_kurz varchar(30)
+)
+
+CREATE TABLE dbo.anrek (
+    anre_mandant tinyint,
+    anre_anre decimal(18, 0),
+    anre_kurz varbinary(max)
+)
+
+CREATE TABLE dbo.kare (
+    kare_bonpos int,
+    kare_bonnr int,
+    kare_key_kast int,
+    kare_kasse tinyint,
+    kare_mandant tinyint,
+    kare_key_fili int,
+    kare_redgru varchar(10),
+    kare_redgru_betrag decimal(18, 2),
+    kare_aktion varchar(10),
+    kare_aktion_betrag decimal(18, 2),
+    kare_editor smallint,
+    kare_editdat datetime
+)
+
+CREATE TABLE dbo.kabt (
+    kabt_mandant tinyint,
+    kabt_key_fili int,
+    kabt_kasse tinyint,
+    kabt_key_kast int,
+    kabt_lfdnr int,
+    kabt_bonnr varchar(30),
+    kabt_key_kund int,
+    kabt_artikel varchar(max),
+    kabt_personal varchar(max),
+    kabt_gutscheine varchar(max),
+    kabt_bontext varchar(max),
+    kabt_status tinyint,
+    kabt_editor smallint,
+    kabt_editdat datetime
+)
+
+CREATE TABLE dbo.kabk (
+    kabk_mandant tinyint,
+    kabk_key_fili int,
+    kabk_kasse tinyint,
+    kabk_key_kast int,
+    kabk_bonnr int,
+    kabk_datum datetime,
+    kabk_key_kund int,
+    kabk_ansart smallint
+)
+
+CREATE TABLE dbo.kabp (
+    kabp_mandant tinyint,
+    kabp_key_fili int,
+    kabp_kasse tinyint,
+    kabp_key_kast int,
+    kabp_bonnr int,
+    kabp_key_agru int,
+    kabp_key_aaus tinyint,
+    kabp_pos_ref tinyint,
+    kabp_bonpos smallint,
+    kabp_groesse varchar(10),
+    kabp_vkist_hauswaer decimal(18, 2),
+    kabp_menge int
+)
+
+CREATE TABLE dbo.kabz (
+    kabz_mandant tinyint,
+    kabz_key_fili int,
+    kabz_kasse tinyint,
+    kabz_key_kast int,
+    kabz_bonnr int,
+    kabz_key_guts int
+)
+
+CREATE TABLE dbo.guts (
+    guts_mandant tinyint,
+    guts_key_guts int,
+    guts_nummer varchar(30),
+    guts_Betrag_erstellt decimal(18, 2),
+    guts_Betrag_eingeloest decimal(18, 2),
+    guts_Bemerkung varchar(200),
+    guts_erzeugt datetime,
+    guts_eingeloest datetime
+)
+
+CREATE TABLE dbo.kass (
+    kass_mandant tinyint,
+    kass_key_fili int,
+    kass_kasse tinyint,
+    kass_bez varchar(30)
+)
+
+CREATE TABLE dbo.mwkz (
+    mwkz_mandant tinyint,
+    mwkz_key_mwkz int,
+    mwkz_bez varchar(30)
 )
 
 CREATE TABLE dbo.rvwp (
@@ -690,77 +901,6 @@ CREATE TABLE dbo.vere (
     vere_verein varchar(12)
 )
 
-CREATE TABLE dbo.pers (
-    pers_mandant tinyint NOT NULL,
-    pers_key_pers int NOT NULL,
-    pers_pers decimal(18, 2),
-    pers_kurz varchar(12)
-)
-
-CREATE TABLE dbo.kund (
-    kund_mandant tinyint NOT NULL,
-    kund_key_kund int NOT NULL,
-    kund_kund decimal(18, 2),
-    kund_kurz varchar(12)
-)
-
-CREATE TABLE dbo.kdap (
-    kdap_mandant tinyint NOT NULL,
-    kdap_key_kund int NOT NULL,
-    kdap_key_kdap int NOT NULL,
-    kdap_name varchar(120),
-    kdap_position varchar(50),
-    kdap_deldat datetime
-)
-
-CREATE TABLE dbo.adrek (
-    adre_mandant tinyint,
-    adre_key_adre int,
-    adre_typ tinyint,
-    adre_ansart smallint,
-    adre_kategorie tinyint,
-    adre_name1 varchar(40),
-    adre_name2 varchar(40),
-    adre_firma varchar(40),
-    adre_firma2 varchar(40),
-    adre_strasse varchar(40),
-    adre_plz varchar(10),
-    adre_ort varchar(40),
-    adre_land varchar(3),
-    adre_anre smallint,
-    adre_titel varchar(20),
-    adre_infix varchar(15),
-    adre_Hausnummer varchar(15),
-    adre_pofa varchar(20),
-    adre_plzpofa varchar(8),
-    adre_pofa_ort varchar(30),
-    adre_telefon varchar(16),
-    adre_telefax varchar(16),
-    adre_Mobiltel varchar(16),
-    adre_email varchar(80)
-)
-
-CREATE TABLE dbo.anre (
-    anre_Anre smallint NOT NULL,
-    anre_Kurz varchar(12)
-)
-
-CREATE TABLE dbo.anrek (
-    anre_Anre smallint NOT NULL,
-    anre_Kurz varchar(12)
-)
-
-CREATE TABLE dbo.guts (
-    guts_mandant tinyint NOT NULL,
-    guts_key_guts int NOT NULL,
-    guts_nummer varchar(20),
-    guts_Betrag_erstellt decimal(18, 2),
-    guts_Betrag_eingeloest decimal(18, 2),
-    guts_Bemerkung varchar(200),
-    guts_erzeugt datetime,
-    guts_eingeloest datetime
-)
-
 CREATE TABLE dbo.tbst (
     tbst_mandant tinyint NOT NULL,
     tbst_key_tbst int NOT NULL,
@@ -792,30 +932,4 @@ CREATE TABLE dbo.dean (
     dean_anschrift varchar(500),
     dean_fusszeile varchar(500),
     dean_logo_ausrichtung smallint
-)
-
-CREATE TABLE dbo.kabk (
-    kabk_mandant tinyint NOT NULL,
-    kabk_key_fili int NOT NULL,
-    kabk_kasse smallint NOT NULL,
-    kabk_key_kast int NOT NULL,
-    kabk_bonnr int NOT NULL,
-    kabk_datum datetime,
-    kabk_key_kund int,
-    kabk_ansart smallint
-)
-
-CREATE TABLE dbo.kabp (
-    kabp_mandant tinyint NOT NULL,
-    kabp_key_fili int NOT NULL,
-    kabp_kasse smallint NOT NULL,
-    kabp_key_kast int NOT NULL,
-    kabp_bonnr int NOT NULL,
-    kabp_bonpos smallint NOT NULL,
-    kabp_key_agru int,
-    kabp_key_aaus tinyint,
-    kabp_pos_ref tinyint,
-    kabp_groesse varchar(10),
-    kabp_vkist_hauswaer decimal(18, 2),
-    kabp_menge int
 )
