@@ -257,7 +257,8 @@ CREATE TABLE dbo.agru (
     agru_praemie varchar(10),
     agru_ursprungsland varchar(2),
     agru_schaufensterartikel bit,
-    agru_editor smallint
+    agru_editor smallint,
+    agru_deleditor smallint NULL
 )
 
 CREATE TABLE dbo.aaus (
@@ -311,11 +312,8 @@ CREATE TABLE dbo.abes (
     abes_key_agru int,
     abes_key_aaus tinyint,
     abes_pos_ref tinyint,
-    aaus_bild_name varchar(100),
-    aaus_lagerplatz varchar(20),
-    aaus_farbe varchar(10),
-    abes_key_fili int,
-    abes_m_bestand int,
+    abes_key_fili int NULL,
+    abes_m_bestand decimal(18, 2) NULL,
     abes_m_transfer int
 )
 
@@ -324,6 +322,7 @@ CREATE TABLE dbo.lief (
     lief_key_lief int,
     lief_kurz varchar(30),
     lief_lief decimal(18, 0),
+    lief_rechkontrol_aktiv bit NULL,
     lief_verein varchar(12),
     lief_retouren_konditionen varchar(200),
     lief_retouren_mwst smallint,
@@ -348,7 +347,7 @@ CREATE TABLE dbo.sais (
     sais_saison tinyint,
     sais_jzkz tinyint,
     sais_von datetime,
-    sais_bez varchar(30)
+    sais_bez varchar(30) NULL
 )
 
 CREATE TABLE dbo.mans (
@@ -800,13 +799,212 @@ CREATE TABLE dbo.mwkz (
     mwkz_bez varchar(30)
 )
 
+CREATE TABLE dbo.mpak (
+    mpak_mandant tinyint NOT NULL,
+    mpak_key_mpak int NOT NULL,
+    mpak_nummer int NOT NULL,
+    mpak_status tinyint NOT NULL,
+    mpak_bez varchar(50) NULL,
+    mpak_von datetime NOT NULL,
+    mpak_bis datetime NULL,
+    mpak_memo varchar(max) NULL,
+    mpak_filter varchar(max) NULL,
+    mpak_vk_aenderung tinyint NOT NULL,
+    mpak_ohne_bestand_laden bit NOT NULL,
+    mpak_anlagedatum datetime NULL,
+    mpak_uebernahmedatum datetime NULL,
+    mpak_alle_umsaetze_anzeigen bit NOT NULL,
+    mpak_alle_marktplaetze_anzeigen bit NOT NULL,
+    mpak_aq_von decimal(18, 2) NULL,
+    mpak_aq_bis decimal(18, 2) NULL,
+    mpak_profitability_von decimal(18, 2) NULL,
+    mpak_profitability_bis decimal(18, 2) NULL,
+    mpak_retourenquote_von decimal(18, 2) NULL,
+    mpak_retourenquote_bis decimal(18, 2) NULL,
+    mpak_nos tinyint NULL,
+    mpak_aktive_artikel_in_mapl bit NOT NULL,
+    mpak_vk_akt_von decimal(18, 2) NULL,
+    mpak_vk_akt_bis decimal(18, 2) NULL,
+    mpak_maxbestand int NOT NULL,
+    mpak_editor smallint NOT NULL,
+    mpak_editdat datetime NOT NULL,
+    mpak_deldat datetime NULL,
+    mpak_deleditor smallint NULL,
+    mpak_sortierung varchar(200) NULL,
+    mpak_ek_netto_aenderung_groesser decimal(18, 2) NULL,
+    mpak_vk_soll_aenderung_groesser decimal(18, 2) NULL,
+    mpak_ek_netto_aenderung_seit datetime NULL,
+    mpak_vk_soll_aenderung_seit datetime NULL,
+    mpak_zeitraum_von datetime NULL,
+    mpak_zeitraum_bis datetime NULL,
+    mpak_uebernahme_von datetime NULL,
+    mpak_uebernahme_bis datetime NULL
+)
+
+CREATE TABLE dbo.mpap (
+    mpap_mandant tinyint NOT NULL,
+    mpap_key_mpak int NOT NULL,
+    mpap_key_mpap int NOT NULL,
+    mpap_key_agru int NOT NULL,
+    mpap_key_aaus tinyint NOT NULL,
+    mpap_pos_ref tinyint NOT NULL,
+    mpap_key_mapl int NOT NULL,
+    mpap_bestand decimal(18, 2) NULL,
+    mpap_dispo decimal(18, 2) NULL,
+    mpap_umsatz decimal(18, 2) NULL,
+    mpap_umsatz_positiv decimal(18, 2) NULL,
+    mpap_umsatz_onlinefilialen decimal(18, 2) NULL,
+    mpap_preissprung bit NULL,
+    mpap_filialpreis bit NULL,
+    mpap_ek_brutto decimal(18, 2) NULL,
+    mpap_ek_netto decimal(18, 2) NULL,
+    mpap_rabatt decimal(18, 2) NULL,
+    mpap_kalkulation decimal(18, 2) NULL,
+    mpap_vk_soll decimal(18, 2) NULL,
+    mpap_vk_redu decimal(18, 2) NULL,
+    mpap_vk_mond decimal(18, 2) NULL,
+    mpap_vk_next decimal(18, 2) NULL,
+    mpap_vk_next_datum datetime NULL,
+    mpap_vk_neu decimal(18, 2) NULL,
+    mpap_neu_kalkulation decimal(18, 2) NULL,
+    mpap_vk_mp decimal(18, 2) NULL,
+    mpap_vk_soll_diff_prozent decimal(18, 2) NULL,
+    mpap_vk_soll_diff decimal(18, 2) NULL,
+    mpap_ab_datum datetime NULL,
+    mpap_vkkond_preis decimal(18, 2) NULL,
+    mpap_bester_preis decimal(18, 2) NULL,
+    mpap_durchschnittspreis decimal(18, 2) NULL,
+    mpap_anzahl int NULL,
+    mpap_orq_prozent decimal(18, 2) NULL,
+    mpap_aq_prozent decimal(18, 2) NULL,
+    mpap_prof_prozent decimal(18, 2) NULL,
+    mpap_weggefallen_am datetime NULL,
+    mpap_editor smallint NOT NULL,
+    mpap_editdat datetime NOT NULL
+)
+
+CREATE TABLE dbo.mppr (
+    mppr_mandant tinyint NOT NULL,
+    mppr_key_mppr int IDENTITY(1,1) NOT NULL,
+    mppr_key_agru int NOT NULL,
+    mppr_key_aaus tinyint NOT NULL,
+    mppr_key_mapl int NOT NULL,
+    mppr_ab datetime NOT NULL,
+    mppr_bis datetime NULL,
+    mppr_key_mpak int NOT NULL,
+    mppr_vk_preis decimal(18, 2) NOT NULL,
+    mppr_editor smallint NOT NULL,
+    mppr_editdat datetime NOT NULL,
+    mppr_anlageeditor smallint NULL,
+    mppr_anlagedatum datetime NULL,
+    mppr_deldat datetime NULL,
+    mppr_deleditor smallint NULL
+)
+
+CREATE TABLE dbo.mapl (
+    mapl_mandant tinyint NOT NULL,
+    mapl_key_mapl int NOT NULL,
+    mapl_bezeichnung varchar(50) NULL
+)
+
+CREATE TABLE dbo.pmak (
+    pmak_mandant tinyint NOT NULL,
+    pmak_key_pmak int NOT NULL,
+    pmak_status tinyint NOT NULL,
+    pmak_nummer int NOT NULL,
+    pmak_bez varchar(50) NULL,
+    pmak_von datetime NOT NULL,
+    pmak_bis datetime NULL,
+    pmak_filialen varchar(max) NULL,
+    pmak_aktionscode int NULL,
+    pmak_memo varchar(max) NULL,
+    pmak_filter varchar(max) NULL,
+    pmak_vk_aenderung tinyint NOT NULL,
+    pmak_deaktivierte_laden bit NOT NULL,
+    pmak_ohne_bestand_laden bit NOT NULL,
+    pmak_anlagedatum datetime NULL,
+    pmak_editor smallint NOT NULL,
+    pmak_editdat datetime NOT NULL,
+    pmak_deldat datetime NULL,
+    pmak_deleditor smallint NULL,
+    pmak_filipreise_anlegen bit NOT NULL,
+    pmak_alle_umsaetze_anzeigen bit NOT NULL,
+    pmak_artikelanzeige_gruppierung tinyint NOT NULL,
+    pmak_taeglich bit NOT NULL,
+    pmak_aq_zeitraum_von datetime NULL,
+    pmak_aq_zeitraum_bis datetime NULL,
+    pmak_aq_von decimal(18, 2) NULL,
+    pmak_aq_bis decimal(18, 2) NULL,
+    pmak_profitability_von decimal(18, 2) NULL,
+    pmak_profitability_bis decimal(18, 2) NULL,
+    pmak_abgeschlossen_am datetime NULL
+)
+
+CREATE TABLE dbo.acod (
+    acod_mandant tinyint NOT NULL,
+    acod_aktionscode int NOT NULL,
+    acod_bez varchar(50) NULL
+)
+
+CREATE TABLE dbo.pmap (
+    pmap_mandant tinyint NOT NULL,
+    pmap_key_pmak int NOT NULL,
+    pmap_key_pmap int NOT NULL,
+    pmap_key_agru int NOT NULL,
+    pmap_key_aaus tinyint NOT NULL,
+    pmap_pos_ref tinyint NOT NULL,
+    pmap_editor smallint NOT NULL,
+    pmap_editdat datetime NOT NULL,
+    pmap_vk_neu decimal(18, 2) NOT NULL,
+    pmap_kalkulation_neu decimal(18, 2) NOT NULL,
+    pmap_deldat datetime NULL,
+    pmap_deleditor smallint NULL,
+    pmap_key_fili int NULL,
+    pmap_reduziert bit NOT NULL,
+    pmap_vk_soll_start decimal(18, 2) NOT NULL
+)
+
+CREATE TABLE dbo.pmvk (
+    pmvk_mandant tinyint NOT NULL,
+    pmvk_key_pmak int NOT NULL,
+    pmvk_key_pmap int NOT NULL,
+    pmvk_key_pmvk int NOT NULL,
+    pmvk_key_agru int NOT NULL,
+    pmvk_key_aaus tinyint NOT NULL,
+    pmvk_pos_ref tinyint NOT NULL,
+    pmvk_key_fili int NOT NULL,
+    pmvk_ab datetime NULL,
+    pmvk_bis datetime NULL,
+    pmvk_vk_akt decimal(18, 2) NOT NULL,
+    pmvk_kalkulation decimal(18, 2) NOT NULL,
+    pmvk_anlageeditor smallint NOT NULL,
+    pmvk_anlagedatum datetime NOT NULL,
+    pmvk_editor smallint NOT NULL,
+    pmvk_editdat datetime NOT NULL,
+    pmvk_taeglich bit NOT NULL
+)
+
+CREATE TABLE dbo.attr (
+    attr_mandant tinyint NOT NULL,
+    attr_key_agru int NOT NULL,
+    attr_key_aaus tinyint NOT NULL,
+    attr_vedes_lieferantenanr varchar(30) NULL,
+    attr_festpreis bit NULL,
+    attr_vertriebsstatus varchar(10) NULL,
+    attr_werbeartikel bit NULL,
+    attr_werbemittel varchar(30) NULL,
+    attr_key_stkz int NULL,
+    attr_key_kond int NULL
+)
+
 CREATE TABLE dbo.rvwp (
     rvwp_mandant tinyint NOT NULL,
+    rvwp_key_agru int NOT NULL,
+    rvwp_key_aaus tinyint NOT NULL,
+    rvwp_versandkosten decimal(18, 2) NULL,
     rvwp_key_rvwp int NOT NULL,
     rvwp_retourenart smallint,
     rvwp_key_lief int,
-    rvwp_key_agru int,
-    rvwp_key_aaus tinyint,
     rvwp_key_kund int,
     rvwp_key_kdap int,
     rvwp_key_fili int,
@@ -839,7 +1037,6 @@ CREATE TABLE dbo.rvwp (
     rvwp_bemerkung varchar(500),
     rvwp_ersatztext varchar(60),
     rvwp_reva varchar(3),
-    rvwp_versandkosten decimal(18, 2),
     rvwp_versandkosten_mwst_proz decimal(18, 2),
     rvwp_kosten_mwst_proz decimal(18, 2),
     rvwp_kund_benachrichtigung smallint,
@@ -873,6 +1070,137 @@ CREATE TABLE dbo.rvwp (
     rvwp_key_rvwp_ursprung int
 )
 
+CREATE TABLE dbo.stkz (
+    stkz_mandant tinyint NOT NULL,
+    stkz_key_stkz int NOT NULL,
+    stkz_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.kond (
+    kond_mandant tinyint NOT NULL,
+    kond_key_kond int NOT NULL,
+    kond_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.weit (
+    weit_mandant tinyint NOT NULL,
+    weit_weite varchar(10) NOT NULL,
+    weit_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.wgru (
+    wgru_mandant tinyint NOT NULL,
+    wgru_warengrp varchar(10) NOT NULL,
+    wgru_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.erle (
+    erle_mandant tinyint NOT NULL,
+    erle_erlebnis varchar(10) NOT NULL,
+    erle_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.ivok (
+    ivok_mandant tinyint NOT NULL,
+    ivok_key_ivod int NOT NULL,
+    ivok_key_ivok smallint NOT NULL,
+    ivok_key_lief int NOT NULL,
+    ivok_gln_lieferant varchar(13) NULL,
+    ivok_erledigt bit NOT NULL,
+    ivok_status tinyint NOT NULL,
+    ivok_rechnungsnr_lief varchar(30) NULL,
+    ivok_rechnungsdatum datetime NULL,
+    ivok_positionen int NULL,
+    ivok_menge int NULL,
+    ivok_ek_brutto decimal(18, 2) NULL,
+    ivok_ek_netto decimal(18, 2) NULL,
+    ivok_zuschlag decimal(18, 2) NULL,
+    ivok_abschlag decimal(18, 2) NULL,
+    ivok_betrag_mwst_halb decimal(18, 2) NULL,
+    ivok_betrag_mwst_voll decimal(18, 2) NULL,
+    ivok_betrag_brutto decimal(18, 2) NULL,
+    ivok_umsatz_netto_mwst_voll decimal(18, 2) NULL,
+    ivok_umsatz_netto_mwst_halb decimal(18, 2) NULL,
+    ivok_umsatz_netto_mwst_ohne decimal(18, 2) NULL,
+    ivok_editdat datetime NULL
+)
+
+CREATE TABLE dbo.ivop (
+    ivop_mandant tinyint NOT NULL,
+    ivop_key_ivod int NOT NULL,
+    ivop_key_ivok smallint NOT NULL,
+    ivop_key_ivop smallint NOT NULL,
+    ivop_key_agru int NULL,
+    ivop_key_aaus tinyint NULL,
+    ivop_pos_ref tinyint NULL,
+    ivop_ean varchar(13) NULL,
+    ivop_bezeichnung varchar(60) NULL,
+    ivop_artikelnr varchar(30) NULL,
+    ivop_lieferschein_nr varchar(30) NULL,
+    ivop_lieferscheindatum datetime NULL,
+    ivop_menge int NULL,
+    ivop_brutto decimal(18, 2) NULL,
+    ivop_netto decimal(18, 2) NULL,
+    ivop_kosten decimal(18, 2) NULL,
+    ivop_status tinyint NOT NULL
+)
+
+CREATE TABLE dbo.wezi (
+    wezi_mandant tinyint NOT NULL,
+    wezi_key_wezi int NOT NULL,
+    wezi_key_ivod int NOT NULL,
+    wezi_key_ivok smallint NOT NULL,
+    wezi_key_ivop smallint NOT NULL,
+    wezi_key_wkop int NOT NULL,
+    wezi_key_wpar smallint NOT NULL,
+    wezi_key_wpag int NOT NULL,
+    wezi_menge int NOT NULL,
+    wezi_ek_brutto decimal(18, 2) NULL,
+    wezi_ek_netto decimal(18, 2) NULL,
+    wezi_anreizpraemie_betrag decimal(18, 2) NULL,
+    wezi_kosten decimal(18, 2) NULL
+)
+
+CREATE TABLE dbo.wkop (
+    wkop_mandant tinyint NOT NULL,
+    wkop_key_wkop int NOT NULL,
+    wkop_key_lief int NULL,
+    wkop_lieferschein_lief varchar(30) NULL,
+    wkop_Eingangsdatum datetime NULL,
+    wkop_beig varchar(30) NULL
+)
+
+CREATE TABLE dbo.wpar (
+    wpar_mandant tinyint NOT NULL,
+    wpar_key_wkop int NOT NULL,
+    wpar_key_wpar smallint NOT NULL,
+    wpar_key_agru int NOT NULL,
+    wpar_key_aaus tinyint NOT NULL
+)
+
+CREATE TABLE dbo.wpag (
+    wpag_mandant tinyint NOT NULL,
+    wpag_key_wkop int NOT NULL,
+    wpag_key_wpar smallint NOT NULL,
+    wpag_key_wpag int NOT NULL,
+    wpag_key_fili int NOT NULL,
+    wpag_pos_ref tinyint NOT NULL,
+    wpag_menge decimal(18, 2) NULL,
+    wpag_ek_brutto_anlage decimal(18, 2) NULL,
+    wpag_ek_netto_anlage decimal(18, 2) NULL,
+    wpag_kosten decimal(18, 2) NULL,
+    wpag_key_akez int NULL,
+    wpag_bestnr int NULL,
+    wpag_lfd_nr smallint NULL
+)
+
+CREATE TABLE dbo.bkop (
+    bkop_mandant tinyint NOT NULL,
+    bkop_bestnr int NOT NULL,
+    bkop_auftragsnr varchar(30) NULL,
+    bkop_Auftrag_Lief varchar(30) NULL
+)
+
 CREATE TABLE dbo.rvwb (
     rvwb_mandant tinyint NOT NULL,
     rvwb_key_rvwb int NOT NULL,
@@ -887,12 +1215,6 @@ CREATE TABLE dbo.rvwb (
     rvwb_filialweise bit,
     rvwb_editor int,
     rvwb_editdat datetime
-)
-
-CREATE TABLE dbo.weit (
-    weit_mandant tinyint NOT NULL,
-    weit_weite varchar(10) NOT NULL,
-    weit_bez varchar(30)
 )
 
 CREATE TABLE dbo.vere (

@@ -214,7 +214,7 @@ namespace ElvoNex.Datenzugriff.Tests
         {
             _Positionen();
             Sql("UPDATE dbo.rvwp SET rvwp_key_rvwp = 3 WHERE rvwp_key_rvwp = 2");
-            Sql("INSERT dbo.rvwp (rvwp_mandant, rvwp_key_rvwp, rvwp_key_agru) VALUES (1, 2, 100), (2, 4, 100)");
+            Sql("INSERT dbo.rvwp (rvwp_mandant, rvwp_key_rvwp, rvwp_key_agru, rvwp_key_aaus) VALUES (1, 2, 100, 1), (2, 4, 100, 1)");
             var mapper = _Uebersicht();
             Func<int> anzahl = () => mapper.HoleRetourenFuer(Server, null, _Spalten(7), null).Count;
 
