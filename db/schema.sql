@@ -282,7 +282,13 @@ CREATE TABLE dbo.aaus (
     aaus_editdat datetime,
     aaus_lagernum decimal(18, 0),
     aaus_abschlag decimal(18, 2),
-    aaus_onlineartikel bit
+    aaus_onlineartikel bit,
+    aaus_lief_ausf varchar(30),
+    aaus_anrverein varchar(30),
+    aaus_vere_ausf varchar(30),
+    aaus_herst_ausf varchar(30),
+    aaus_war_eing_dat datetime,
+    aaus_OrderNr varchar(30)
 )
 
 CREATE TABLE dbo.aean (
@@ -329,7 +335,13 @@ CREATE TABLE dbo.lief (
     lief_lief decimal(18, 0),
     lief_rechkontrol_aktiv bit,
     lief_ilnummer varchar(13),
-    lief_mbw decimal(18, 2)
+    lief_mbw decimal(18, 2),
+    lief_verein varchar(12),
+    lief_retouren_konditionen varchar(200),
+    lief_retouren_mwst smallint,
+    lief_vertrauenslimit decimal(18, 2),
+    lief_mit_vertrauenslimit bit,
+    lief_ansart_retoure smallint
 )
 
 CREATE TABLE dbo.aetg (
@@ -356,14 +368,16 @@ CREATE TABLE dbo.mans (
     mans_vertriebskundennr varchar(20),
     mans_hauswaer varchar(4),
     mans_key_mans int,
-    mans_brief_firmenlogo varchar(255)
+    mans_brief_firmenlogo varchar(255),
+    mans_land varchar(3)
 )
 
 CREATE TABLE dbo.mwst (
     mwst_mandant tinyint,
     mwst_key_mwkz smallint,
     mwst_ab datetime,
-    mwst_proz decimal(18, 4)
+    mwst_proz decimal(18, 4),
+    mwst_land varchar(3)
 )
 
 CREATE TABLE dbo.farb (
@@ -399,7 +413,8 @@ CREATE TABLE dbo.arek (
     arek_brutto decimal(18, 2),
     arek_netto decimal(18, 2),
     arek_ek_lief decimal(18, 2),
-    arek_kurs decimal(18, 4)
+    arek_kurs decimal(18, 4),
+    arek_kosten decimal(18, 2)
 )
 
 CREATE TABLE dbo.arvk (
@@ -518,7 +533,10 @@ CREATE TABLE dbo.bkor (
 
 CREATE TABLE dbo.benu (
     benu_userid smallint,
-    benu_login varchar(30)
+    benu_login varchar(30),
+    benu_name varchar(60),
+    benu_telefon varchar(30),
+    benu_email varchar(80)
 )
 
 CREATE TABLE dbo.adre (
@@ -544,7 +562,9 @@ CREATE TABLE dbo.adre (
     adre_pofa_ort varchar(30),
     adre_hausnummer varchar(15),
     adre_infix varchar(15),
-    adre_Initials varchar(15)
+    adre_Initials varchar(15),
+    adre_telefax varchar(16),
+    adre_Mobiltel varchar(16)
 )
 
 CREATE TABLE dbo.opti (
@@ -688,7 +708,10 @@ CREATE TABLE dbo.adrek (
     adre_plz varbinary(max),
     adre_land varchar(3),
     adre_infix varbinary(max),
-    adre_Initials varbinary(max)
+    adre_Initials varbinary(max),
+    adre_kategorie tinyint,
+    adre_telefax varbinary(max),
+    adre_Mobiltel varbinary(max)
 )
 
 CREATE TABLE dbo.land (
@@ -702,7 +725,8 @@ CREATE TABLE dbo.kdap (
     kdap_key_kund int,
     kdap_key_kdap int,
     kdap_name nvarchar(120),
-    kdap_position nvarchar(50)
+    kdap_position nvarchar(50),
+    kdap_deldat datetime
 )
 
 CREATE TABLE dbo.anre (
@@ -756,7 +780,8 @@ CREATE TABLE dbo.kabk (
     kabk_key_kast int,
     kabk_bonnr int,
     kabk_datum datetime,
-    kabk_key_kund int
+    kabk_key_kund int,
+    kabk_ansart smallint
 )
 
 CREATE TABLE dbo.kabp (
@@ -767,7 +792,11 @@ CREATE TABLE dbo.kabp (
     kabp_bonnr int,
     kabp_key_agru int,
     kabp_key_aaus tinyint,
-    kabp_pos_ref tinyint
+    kabp_pos_ref tinyint,
+    kabp_bonpos smallint,
+    kabp_groesse varchar(10),
+    kabp_vkist_hauswaer decimal(18, 2),
+    kabp_menge int
 )
 
 CREATE TABLE dbo.kabz (
@@ -782,7 +811,12 @@ CREATE TABLE dbo.kabz (
 CREATE TABLE dbo.guts (
     guts_mandant tinyint,
     guts_key_guts int,
-    guts_nummer varchar(30)
+    guts_nummer varchar(30),
+    guts_Betrag_erstellt decimal(18, 2),
+    guts_Betrag_eingeloest decimal(18, 2),
+    guts_Bemerkung varchar(200),
+    guts_erzeugt datetime,
+    guts_eingeloest datetime
 )
 
 CREATE TABLE dbo.kass (
@@ -1038,7 +1072,73 @@ CREATE TABLE dbo.rvwp (
     rvwp_mandant tinyint,
     rvwp_key_agru int,
     rvwp_key_aaus tinyint,
-    rvwp_versandkosten decimal(18, 2)
+    rvwp_versandkosten decimal(18, 2),
+    rvwp_key_rvwp int,
+    rvwp_retourenart smallint,
+    rvwp_key_lief int,
+    rvwp_key_kund int,
+    rvwp_key_kdap int,
+    rvwp_key_fili int,
+    rvwp_key_pers int,
+    rvwp_pos_ref tinyint,
+    rvwp_menge int,
+    rvwp_bonnr varchar(20),
+    rvwp_bezeichnung varchar(60),
+    rvwp_kaufdatum datetime,
+    rvwp_we_datum datetime,
+    rvwp_lieferscheinnummer varchar(20),
+    rvwp_rechnungsnummer varchar(20),
+    rvwp_gesamtbestand_uebernehmen bit,
+    rvwp_weite varchar(10),
+    rvwp_erledigungsdatum datetime,
+    rvwp_kunde_hat_ersatz bit,
+    rvwp_bestand_reduzieren bit,
+    rvwp_ek_brutto decimal(18, 2),
+    rvwp_rabatt_proz decimal(18, 2),
+    rvwp_ek_netto decimal(18, 2),
+    rvwp_reparatur decimal(18, 2),
+    rvwp_sonstiges1 decimal(18, 2),
+    rvwp_sonstiges2 decimal(18, 2),
+    rvwp_vk_ist_brutto decimal(18, 2),
+    rvwp_status_kunde tinyint,
+    rvwp_status_lieferant tinyint,
+    rvwp_retourennummer varchar(20),
+    rvwp_ruecksendenummer varchar(20),
+    rvwp_anlagedatum datetime,
+    rvwp_bemerkung varchar(500),
+    rvwp_ersatztext varchar(60),
+    rvwp_reva varchar(3),
+    rvwp_versandkosten_mwst_proz decimal(18, 2),
+    rvwp_kosten_mwst_proz decimal(18, 2),
+    rvwp_kund_benachrichtigung smallint,
+    rvwp_kund_benachrichtigt_am datetime,
+    rvwp_vertrauenslimit bit,
+    rvwp_adre_ansart smallint,
+    rvwp_status tinyint,
+    rvwp_editor smallint,
+    rvwp_editdat datetime,
+    rvwp_retouren_posnr int,
+    rvwp_gutschriftswert decimal(18, 2),
+    rvwp_antwort_datum datetime,
+    rvwp_bestand_gebucht bit,
+    rvwp_key_fili_bestand int,
+    rvwp_kunde_informiert bit,
+    rvwp_key_grund int,
+    rvwp_key_wunsch int,
+    rvwp_key_wo int,
+    rvwp_retourennummer_kasse varchar(20),
+    rvwp_retourennummer_kasse_bereinigt varchar(20),
+    rvwp_bonnr_bereinigt varchar(20),
+    rvwp_antwortart tinyint,
+    rvwp_gutscheinwert decimal(18, 2),
+    rvwp_kopfzeile varchar(200),
+    rvwp_kunde_veroeffentlicht_am datetime,
+    rvwp_key_guts int,
+    rvwp_bemerkungKundenanschreiben varchar(500),
+    rvwp_retoure bit,
+    rvwp_reklamation bit,
+    rvwp_anlageeditor smallint,
+    rvwp_key_rvwp_ursprung int
 )
 
 CREATE TABLE dbo.stkz (
@@ -1438,4 +1538,59 @@ CREATE TABLE dbo.funt (
 CREATE TABLE dbo.liso (
     liso_iso_code_2 varchar(2),
     liso_land_bez varchar(30)
+)
+
+CREATE TABLE dbo.rvwb (
+    rvwb_mandant tinyint,
+    rvwb_key_rvwb int,
+    rvwb_retourenart smallint,
+    rvwb_retourennummer varchar(20),
+    rvwb_druckdatum datetime,
+    rvwb_druckart tinyint,
+    rvwb_key_lief int,
+    rvwb_lief_ansart smallint,
+    rvwb_key_absender int,
+    rvwb_absender_ansart smallint,
+    rvwb_filialweise bit,
+    rvwb_editor int,
+    rvwb_editdat datetime
+)
+
+CREATE TABLE dbo.vere (
+    vere_mandant tinyint,
+    vere_key_lief int,
+    vere_verein varchar(12)
+)
+
+CREATE TABLE dbo.tbst (
+    tbst_mandant tinyint,
+    tbst_key_tbst int,
+    tbst_kategorie varchar(30),
+    tbst_schluessel varchar(10),
+    tbst_kuerzel varchar(10),
+    tbst_bezeichnung varchar(60),
+    tbst_text varchar(200)
+)
+
+CREATE TABLE dbo.reva (
+    reva_mandant tinyint,
+    reva_reva varchar(3),
+    reva_bez varchar(30)
+)
+
+CREATE TABLE dbo.batb (
+    batb_mandant tinyint,
+    batb_key_blga int,
+    batb_betreff varchar(200),
+    batb_belegangaben varchar(500),
+    batb_fusszeile varchar(500)
+)
+
+CREATE TABLE dbo.dean (
+    dean_adre_typ tinyint,
+    dean_key_dean int,
+    dean_absenderzeile varchar(200),
+    dean_anschrift varchar(500),
+    dean_fusszeile varchar(500),
+    dean_logo_ausrichtung smallint
 )
