@@ -1,5 +1,7 @@
-// A namespace MpaPreismodulArtikelMapper imports and uses no type of; declared so that its using
-// directive resolves.
-namespace ElvoNex.GlobaleDefinitionen.Artikelverwaltung.Backend
-{
-}
+// Namespaces that files of src/ import without using a type of them in this library; declared so
+// that their using directives resolve.
+namespace ElvoNex.GlobaleDefinitionen.Artikelverwaltung.Backend { }
+namespace ElvoNex.Tools.Extensions { }
+namespace ElvoNex.Tools.Helfer { }
+namespace GlobaleDefinitionen.Enumerationen.Backend { }
+namespace ProWinTools { }
