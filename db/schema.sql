@@ -230,21 +230,6 @@ CREATE TABLE dbo.agru (
     agru_mandant tinyint NOT NULL,
     agru_key_agru int NOT NULL,
     agru_anr varchar(20) NULL,
-    agru_libez varchar(30) NULL,
-    agru_matchcode int NULL,
-    agru_key_saison smallint NULL,
-    agru_key_lief int NULL,
-    agru_key_lief_bevorzugt int NULL,
-    agru_key_lief_gh int NULL,
-    agru_key_herst int NULL,
-    agru_gg smallint NULL,
-    agru_warengrp varchar(10) NULL,
-    agru_risiko varchar(10) NULL,
-    agru_erlebnis varchar(10) NULL,
-    agru_jzkz tinyint NULL,
-    agru_branche varchar(10) NULL,
-    agru_praemie varchar(10) NULL,
-    agru_trademark varchar(10) NULL,
     agru_matchcode int NULL,
     agru_libez varchar(60) NULL,
     agru_gg varchar(10) NULL,
@@ -257,16 +242,22 @@ CREATE TABLE dbo.agru (
     agru_ferl varchar(10) NULL,
     agru_fhpt varchar(10) NULL,
     agru_funt varchar(10) NULL,
-    agru_ursprungsland varchar(2) NULL,
-    agru_schaufensterartikel bit NULL,
-    agru_editor smallint NULL,
     agru_warengrp varchar(20) NULL,
     agru_erlebnis varchar(10) NULL,
     agru_branche varchar(10) NULL,
     agru_memo varchar(max) NULL,
     agru_edi_artikel bit NULL,
     agru_editdat datetime NULL,
-    agru_deldat datetime NULL
+    agru_deldat datetime NULL,
+    agru_key_lief_bevorzugt int NULL,
+    agru_key_lief_gh int NULL,
+    agru_key_herst int NULL,
+    agru_risiko varchar(10) NULL,
+    agru_jzkz tinyint NULL,
+    agru_praemie varchar(10) NULL,
+    agru_ursprungsland varchar(2) NULL,
+    agru_schaufensterartikel bit NULL,
+    agru_editor smallint NULL
 )
 
 CREATE TABLE dbo.aaus (
@@ -274,18 +265,121 @@ CREATE TABLE dbo.aaus (
     aaus_key_agru int NOT NULL,
     aaus_key_aaus tinyint NOT NULL,
     aaus_lianr varchar(30) NULL,
-    aaus_farbe varchar(10) NULL,
-    aaus_matr varchar(10) NULL,
-    aaus_form varchar(10) NULL,
-    aaus_absa varchar(10) NULL,
+    aaus_herst_anr varchar(30) NULL,
     aaus_sohle varchar(10) NULL,
+    aaus_absa varchar(10) NULL,
     aaus_futter varchar(10) NULL,
     aaus_weite varchar(10) NULL,
-    aaus_lagerplatz varchar(10) NULL,
+    aaus_form varchar(10) NULL,
+    aaus_farbe varchar(10) NULL,
+    aaus_matr varchar(10) NULL,
+    aaus_lagerplatz varchar(20) NULL,
+    aaus_bild_name varchar(255) NULL,
     aaus_aktion varchar(10) NULL,
-    aaus_bild_name varchar(100) NULL,
     aaus_editor smallint NULL,
     aaus_editdat datetime NULL
+)
+
+CREATE TABLE dbo.aean (
+    aean_mandant tinyint NOT NULL,
+    aean_key_agru int NOT NULL,
+    aean_key_aaus tinyint NOT NULL,
+    aean_key_lief int NOT NULL,
+    aean_pos_ref tinyint NOT NULL,
+    aean_ean13 varchar(14) NULL,
+    aean_ean13_bereinigt varchar(14) NULL,
+    aean_originalgroesse varchar(20) NULL
+)
+
+CREATE TABLE dbo.grps (
+    grps_mandant tinyint NOT NULL,
+    grps_gg varchar(10) NOT NULL,
+    grps_pos_ref tinyint NOT NULL,
+    grps_groesse varchar(10) NULL,
+    grps_druck varchar(10) NULL
+)
+
+CREATE TABLE dbo.abes (
+    abes_mandant tinyint NOT NULL,
+    abes_key_agru int NOT NULL,
+    abes_key_aaus tinyint NOT NULL,
+    abes_pos_ref tinyint NOT NULL
+)
+
+CREATE TABLE dbo.lief (
+    lief_mandant tinyint NOT NULL,
+    lief_key_lief int NOT NULL,
+    lief_kurz varchar(30) NULL
+)
+
+CREATE TABLE dbo.aetg (
+    aetg_mandant tinyint NOT NULL,
+    aetg_key_agru int NOT NULL,
+    aetg_key_aaus tinyint NOT NULL,
+    aetg_pos_ref tinyint NOT NULL,
+    aetg_groesse_us varchar(10) NULL,
+    aetg_groesse_uk varchar(10) NULL,
+    aetg_groesse_eu varchar(10) NULL
+)
+
+CREATE TABLE dbo.sais (
+    sais_mandant tinyint NOT NULL,
+    sais_key_saison smallint NOT NULL,
+    sais_saison tinyint NOT NULL,
+    sais_jzkz tinyint NOT NULL,
+    sais_von datetime NULL
+)
+
+CREATE TABLE dbo.mans (
+    mans_mandant tinyint NOT NULL,
+    mans_vertriebskundennr varchar(20) NULL,
+    mans_hauswaer varchar(4) NULL,
+    mans_key_mans int NULL,
+    mans_brief_firmenlogo varchar(255) NULL
+)
+
+CREATE TABLE dbo.mwst (
+    mwst_mandant tinyint NOT NULL,
+    mwst_key_mwkz smallint NOT NULL,
+    mwst_ab datetime NOT NULL,
+    mwst_proz decimal(18, 4) NOT NULL
+)
+
+CREATE TABLE dbo.farb (
+    farb_mandant tinyint NOT NULL,
+    farb_farbe varchar(10) NOT NULL,
+    farb_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.matr (
+    matr_mandant tinyint NOT NULL,
+    matr_matr varchar(10) NOT NULL,
+    matr_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.grga (
+    grga_mandant tinyint NOT NULL,
+    grga_gg varchar(10) NOT NULL,
+    grga_gg_herkunft varchar(10) NULL
+)
+
+CREATE TABLE dbo.arek (
+    arek_mandant tinyint NOT NULL,
+    arek_key_agru int NOT NULL,
+    arek_key_aaus tinyint NOT NULL,
+    arek_pos_ref tinyint NOT NULL,
+    arek_ab datetime NOT NULL,
+    arek_brutto decimal(18, 2) NULL
+)
+
+CREATE TABLE dbo.arvk (
+    arvk_mandant tinyint NOT NULL,
+    arvk_key_agru int NOT NULL,
+    arvk_key_aaus tinyint NOT NULL,
+    arvk_key_fili int NOT NULL,
+    arvk_pos_ref tinyint NOT NULL,
+    arvk_ab datetime NOT NULL,
+    arvk_vk_soll decimal(18, 2) NULL
 )
 
 CREATE TABLE dbo.fili (
@@ -359,120 +453,9 @@ CREATE TABLE dbo.bpag (
     bpag_ek_kosten decimal(18, 2) NULL,
     bpag_vk_soll_brutto decimal(18, 2) NULL,
     bpag_liefzeit datetime NULL
-    aaus_herst_anr varchar(30) NULL,
-    aaus_sohle varchar(10) NULL,
-    aaus_absa varchar(10) NULL,
-    aaus_futter varchar(10) NULL,
-    aaus_weite varchar(10) NULL,
-    aaus_form varchar(10) NULL,
-    aaus_farbe varchar(10) NULL,
-    aaus_matr varchar(10) NULL,
-    aaus_lagerplatz varchar(20) NULL,
-    aaus_bild_name varchar(255) NULL
-)
-
-CREATE TABLE dbo.aean (
-    aean_mandant tinyint NOT NULL,
-    aean_key_agru int NOT NULL,
-    aean_key_aaus tinyint NOT NULL,
-    aean_key_lief int NOT NULL,
-    aean_pos_ref tinyint NOT NULL,
-    aean_ean13 varchar(14) NULL,
-    aean_ean13_bereinigt varchar(14) NULL,
-    aean_originalgroesse varchar(20) NULL
-)
-
-CREATE TABLE dbo.grps (
-    grps_mandant tinyint NOT NULL,
-    grps_gg smallint NOT NULL,
-    grps_gg varchar(10) NOT NULL,
-    grps_pos_ref tinyint NOT NULL,
-    grps_groesse varchar(10) NULL,
-    grps_druck varchar(10) NULL
 )
 
 CREATE TABLE dbo.mand (
     mand_mandant tinyint NOT NULL,
     mand_name varchar(40) NULL
-CREATE TABLE dbo.abes (
-    abes_mandant tinyint NOT NULL,
-    abes_key_agru int NOT NULL,
-    abes_key_aaus tinyint NOT NULL,
-    abes_pos_ref tinyint NOT NULL
-)
-
-CREATE TABLE dbo.lief (
-    lief_mandant tinyint NOT NULL,
-    lief_key_lief int NOT NULL,
-    lief_kurz varchar(30) NULL
-)
-
-CREATE TABLE dbo.aetg (
-    aetg_mandant tinyint NOT NULL,
-    aetg_key_agru int NOT NULL,
-    aetg_key_aaus tinyint NOT NULL,
-    aetg_pos_ref tinyint NOT NULL,
-    aetg_groesse_us varchar(10) NULL,
-    aetg_groesse_uk varchar(10) NULL,
-    aetg_groesse_eu varchar(10) NULL
-)
-
-CREATE TABLE dbo.sais (
-    sais_mandant tinyint NOT NULL,
-    sais_key_saison smallint NOT NULL,
-    sais_saison tinyint NOT NULL,
-    sais_jzkz tinyint NOT NULL,
-    sais_von datetime NULL
-)
-
-CREATE TABLE dbo.mans (
-    mans_mandant tinyint NOT NULL,
-    mans_key_mans int NOT NULL,
-    mans_brief_firmenlogo varchar(255) NULL
-    mans_vertriebskundennr varchar(20) NULL,
-    mans_hauswaer varchar(4) NULL
-)
-
-CREATE TABLE dbo.mwst (
-    mwst_mandant tinyint NOT NULL,
-    mwst_key_mwkz smallint NOT NULL,
-    mwst_ab datetime NOT NULL,
-    mwst_proz decimal(18, 4) NOT NULL
-)
-
-CREATE TABLE dbo.farb (
-    farb_mandant tinyint NOT NULL,
-    farb_farbe varchar(10) NOT NULL,
-    farb_bez varchar(30) NULL
-)
-
-CREATE TABLE dbo.matr (
-    matr_mandant tinyint NOT NULL,
-    matr_matr varchar(10) NOT NULL,
-    matr_bez varchar(30) NULL
-)
-
-CREATE TABLE dbo.grga (
-    grga_mandant tinyint NOT NULL,
-    grga_gg varchar(10) NOT NULL,
-    grga_gg_herkunft varchar(10) NULL
-)
-
-CREATE TABLE dbo.arek (
-    arek_mandant tinyint NOT NULL,
-    arek_key_agru int NOT NULL,
-    arek_key_aaus tinyint NOT NULL,
-    arek_pos_ref tinyint NOT NULL,
-    arek_ab datetime NOT NULL,
-    arek_brutto decimal(18, 2) NULL
-)
-
-CREATE TABLE dbo.arvk (
-    arvk_mandant tinyint NOT NULL,
-    arvk_key_agru int NOT NULL,
-    arvk_key_aaus tinyint NOT NULL,
-    arvk_key_fili int NOT NULL,
-    arvk_pos_ref tinyint NOT NULL,
-    arvk_ab datetime NOT NULL,
-    arvk_vk_soll decimal(18, 2) NULL
 )

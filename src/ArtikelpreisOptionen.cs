@@ -28,13 +28,13 @@ namespace ElvoNex.Datenzugriff
             _OptiMapper.InitialisiereMapper(dbZugriff);
         }
 
-        public bool KoennenReduziertePreiseWeiterReduziertWerden(GlobaleDefinitionen.ServerParameter serverParameter)
+        public bool KoennenReduziertePreiseWeiterReduziertWerden(global::GlobaleDefinitionen.ServerParameter serverParameter)
         {
             _PruefeServerParameter(serverParameter);
 
-            List<GlobaleDefinitionen.Filterkriterium> filterkriterien = _ErstelleFilterFuerOption(serverParameter);
+            List<global::GlobaleDefinitionen.Filterkriterium> filterkriterien = _ErstelleFilterFuerOption(serverParameter);
             // If several rows match, only the first one returned is used.
-            GlobaleDefinitionen.Opti opti = _OptiMapper.HoleAlleFuerFilter(serverParameter, filterkriterien).FirstOrDefault();
+            global::GlobaleDefinitionen.Opti opti = _OptiMapper.HoleAlleFuerFilter(serverParameter, filterkriterien).FirstOrDefault();
 
             // A missing option row or an empty value counts as permitted, so the default is true.
             if (!_DieOptionHatEinenGueltigenWert(opti))
@@ -47,14 +47,14 @@ namespace ElvoNex.Datenzugriff
             return Convert.ToInt16(opti.opti_wert) == 1;
         }
 
-        private bool _DieOptionHatEinenGueltigenWert(GlobaleDefinitionen.Opti opti)
+        private bool _DieOptionHatEinenGueltigenWert(global::GlobaleDefinitionen.Opti opti)
         {
 			return opti != null && !string.IsNullOrEmpty(opti.opti_wert);
         }
 
-        private List<GlobaleDefinitionen.Filterkriterium> _ErstelleFilterFuerOption(GlobaleDefinitionen.ServerParameter serverParameter)
+        private List<global::GlobaleDefinitionen.Filterkriterium> _ErstelleFilterFuerOption(global::GlobaleDefinitionen.ServerParameter serverParameter)
         {
-            List<GlobaleDefinitionen.Filterkriterium> filterliste = new List<GlobaleDefinitionen.Filterkriterium>();
+            List<global::GlobaleDefinitionen.Filterkriterium> filterliste = new List<global::GlobaleDefinitionen.Filterkriterium>();
             filterliste.Add(_ErstelleFilterFuer("opti_mandant", serverParameter.Mandant));
             // The option is picked by its fixed id 56 together with the client; without the client
             // filter, the option row of another client could be returned.
@@ -62,18 +62,18 @@ namespace ElvoNex.Datenzugriff
             return filterliste;
         }
 
-        private GlobaleDefinitionen.Filterkriterium _ErstelleFilterFuer(string feldname, object wert)
+        private global::GlobaleDefinitionen.Filterkriterium _ErstelleFilterFuer(string feldname, object wert)
         {
-            return new GlobaleDefinitionen.Filterkriterium
+            return new global::GlobaleDefinitionen.Filterkriterium
             {
-                Filtertyp = GlobaleDefinitionen.Filtertyp.ANZEIGEN,
-                Operator = GlobaleDefinitionen.Operator.Gleich,
+                Filtertyp = global::GlobaleDefinitionen.Filtertyp.ANZEIGEN,
+                Operator = global::GlobaleDefinitionen.Operator.Gleich,
                 Tabellenfeld = feldname,
                 Wert = wert
             };
         }
 
-        private void _PruefeServerParameter(GlobaleDefinitionen.ServerParameter serverParameter)
+        private void _PruefeServerParameter(global::GlobaleDefinitionen.ServerParameter serverParameter)
         {
             if (serverParameter == null)
             {

@@ -18,7 +18,7 @@ namespace ElvoNex.Datenzugriff
             return new Grps
             {
                 grps_mandant = _ErmittleWert<byte>(datensatz, "grps_mandant"),
-                grps_gg = _ErmittleWert<short>(datensatz, "grps_gg"),
+                grps_gg = _ErmittleWert<string>(datensatz, "grps_gg"),
                 grps_pos_ref = _ErmittleWert<byte>(datensatz, "grps_pos_ref"),
                 grps_groesse = _ErmittleWert<string>(datensatz, "grps_groesse"),
                 grps_druck = _ErmittleWert<string>(datensatz, "grps_druck"),

@@ -43,6 +43,11 @@ namespace GlobaleDefinitionen
             if (fehler != null) Fehlermeldungen.AddRange(fehler.Fehlermeldungen);
         }
 
+        public void AddRange(IEnumerable<Fehlermeldung> fehlermeldungen)
+        {
+            if (fehlermeldungen != null) Fehlermeldungen.AddRange(fehlermeldungen);
+        }
+
         public override string ToString()
         {
             return string.Join("\n", Fehlermeldungen);

@@ -7,7 +7,7 @@ namespace GlobaleDefinitionen
     {
         public ElementStatus Status { get; set; }
         public byte grps_mandant { get; set; }
-        public short grps_gg { get; set; }
+        public string grps_gg { get; set; }
         public byte grps_pos_ref { get; set; }
         public string grps_groesse { get; set; }
         public string grps_druck { get; set; }

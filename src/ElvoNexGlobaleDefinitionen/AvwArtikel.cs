@@ -1,0 +1,7 @@
+namespace ElvoNex.GlobaleDefinitionen
+{
+    public class AvwArtikel : global::GlobaleDefinitionen.IAbbildung
+    {
+        public global::GlobaleDefinitionen.ElementStatus Status { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace GlobaleDefinitionen
+{
+    public class ArtikelPruefung : Pruefung<Artikel>, IArtikelPruefung
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GlobaleDefinitionen
+{
+    /// <summary>
+    /// The key figures of an article.
+    /// </summary>
+    public class ArtikeldatenKennzahlen
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace GlobaleDefinitionen
+{
+    public interface IArtikelPruefung
+    {
+        FehlerObjekt Pruefe(Artikel artikel);
+    }
+}

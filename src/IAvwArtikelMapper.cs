@@ -1,0 +1,6 @@
+namespace ElvoNex.Datenzugriff
+{
+    public interface IAvwArtikelMapper : IDatenMapper<GlobaleDefinitionen.AvwArtikel>
+    {
+    }
+}
