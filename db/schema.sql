@@ -303,13 +303,20 @@ CREATE TABLE dbo.abes (
     abes_mandant tinyint NOT NULL,
     abes_key_agru int NOT NULL,
     abes_key_aaus tinyint NOT NULL,
-    abes_pos_ref tinyint NOT NULL
+    abes_pos_ref tinyint NOT NULL,
+    abes_m_bestand decimal(18, 2) NULL,
+    abes_m_verkauft decimal(18, 2) NULL,
+    abes_m_dispo decimal(18, 2) NULL
 )
 
 CREATE TABLE dbo.lief (
     lief_mandant tinyint NOT NULL,
     lief_key_lief int NOT NULL,
-    lief_kurz varchar(30) NULL
+    lief_kurz varchar(30) NULL,
+    lief_lief decimal(18, 0) NULL,
+    lief_ilnummer varchar(13) NULL,
+    lief_waer varchar(3) NULL,
+    lief_mbw decimal(18, 2) NULL
 )
 
 CREATE TABLE dbo.aetg (
@@ -327,7 +334,8 @@ CREATE TABLE dbo.sais (
     sais_key_saison smallint NOT NULL,
     sais_saison tinyint NOT NULL,
     sais_jzkz tinyint NOT NULL,
-    sais_von datetime NULL
+    sais_von datetime NULL,
+    sais_bez varchar(30) NULL
 )
 
 CREATE TABLE dbo.mans (
@@ -360,7 +368,8 @@ CREATE TABLE dbo.matr (
 CREATE TABLE dbo.grga (
     grga_mandant tinyint NOT NULL,
     grga_gg varchar(10) NOT NULL,
-    grga_gg_herkunft varchar(10) NULL
+    grga_gg_herkunft varchar(10) NULL,
+    grga_bez varchar(30) NULL
 )
 
 CREATE TABLE dbo.arek (
@@ -369,7 +378,8 @@ CREATE TABLE dbo.arek (
     arek_key_aaus tinyint NOT NULL,
     arek_pos_ref tinyint NOT NULL,
     arek_ab datetime NOT NULL,
-    arek_brutto decimal(18, 2) NULL
+    arek_brutto decimal(18, 2) NULL,
+    arek_netto decimal(18, 2) NULL
 )
 
 CREATE TABLE dbo.arvk (
@@ -379,7 +389,11 @@ CREATE TABLE dbo.arvk (
     arvk_key_fili int NOT NULL,
     arvk_pos_ref tinyint NOT NULL,
     arvk_ab datetime NOT NULL,
-    arvk_vk_soll decimal(18, 2) NULL
+    arvk_vk_soll decimal(18, 2) NULL,
+    arvk_vk_akt decimal(18, 2) NULL,
+    arvk_vk_redu decimal(18, 2) NULL,
+    arvk_mond decimal(18, 2) NULL,
+    arvk_aufs decimal(18, 2) NULL
 )
 
 CREATE TABLE dbo.fili (
@@ -458,4 +472,327 @@ CREATE TABLE dbo.bpag (
 CREATE TABLE dbo.mand (
     mand_mandant tinyint NOT NULL,
     mand_name varchar(40) NULL
+)
+
+CREATE TABLE dbo.form (
+    form_mandant tinyint NOT NULL,
+    form_form varchar(10) NOT NULL,
+    form_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.absa (
+    absa_mandant tinyint NOT NULL,
+    absa_absa varchar(10) NOT NULL,
+    absa_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.sohl (
+    sohl_mandant tinyint NOT NULL,
+    sohl_sohle varchar(10) NOT NULL,
+    sohl_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.futt (
+    futt_mandant tinyint NOT NULL,
+    futt_futter varchar(10) NOT NULL,
+    futt_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.wgru (
+    wgru_mandant tinyint NOT NULL,
+    wgru_warengrp varchar(10) NOT NULL,
+    wgru_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.weit (
+    weit_mandant tinyint NOT NULL,
+    weit_weite varchar(10) NOT NULL,
+    weit_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.risi (
+    risi_mandant tinyint NOT NULL,
+    risi_risiko varchar(10) NOT NULL,
+    risi_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.erle (
+    erle_mandant tinyint NOT NULL,
+    erle_erlebnis varchar(10) NOT NULL,
+    erle_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.lage (
+    lage_mandant tinyint NOT NULL,
+    lage_lagerplatz varchar(10) NOT NULL,
+    lage_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.bran (
+    bran_mandant tinyint NOT NULL,
+    bran_branche varchar(10) NOT NULL,
+    bran_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.trmk (
+    trmk_mandant tinyint NOT NULL,
+    trmk_trademark varchar(10) NOT NULL,
+    trmk_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.vers (
+    vers_mandant tinyint NOT NULL,
+    vers_vers varchar(10) NOT NULL,
+    vers_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.noei (
+    noei_mandant tinyint NOT NULL,
+    noei_eigenschaft varchar(10) NOT NULL,
+    noei_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.jzkz (
+    jzkz_mandant tinyint NOT NULL,
+    jzkz_jzkz tinyint NOT NULL,
+    jzkz_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.ages (
+    ages_mandant tinyint NOT NULL,
+    ages_geschlecht int NOT NULL,
+    ages_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.prae (
+    prae_mandant tinyint NOT NULL,
+    prae_praemie varchar(10) NOT NULL
+)
+
+CREATE TABLE dbo.fkat (
+    fkat_fkat varchar(10) NOT NULL,
+    fkat_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.ferl (
+    ferl_fkat varchar(10) NOT NULL,
+    ferl_ferl varchar(10) NOT NULL,
+    ferl_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.fhpt (
+    fhpt_fkat varchar(10) NOT NULL,
+    fhpt_ferl varchar(10) NOT NULL,
+    fhpt_fhpt varchar(10) NOT NULL,
+    fhpt_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.funt (
+    funt_fkat varchar(10) NOT NULL,
+    funt_ferl varchar(10) NOT NULL,
+    funt_fhpt varchar(10) NOT NULL,
+    funt_funt varchar(10) NOT NULL,
+    funt_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.ftext (
+    ftext_mandant tinyint NOT NULL,
+    ftext_fkat varchar(10) NOT NULL,
+    ftext_ferl varchar(10) NOT NULL,
+    ftext_fhpt varchar(10) NOT NULL,
+    ftext_funt varchar(10) NOT NULL,
+    ftext_bez varchar(60) NULL
+)
+
+CREATE TABLE dbo.anla (
+    anla_mandant tinyint NOT NULL,
+    anla_key_anla int NOT NULL,
+    anla_anla varchar(10) NULL,
+    anla_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.brei (
+    brei_mandant tinyint NOT NULL,
+    brei_key_brei int NOT NULL,
+    brei_brei varchar(10) NULL,
+    brei_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.einl (
+    einl_mandant tinyint NOT NULL,
+    einl_key_einl int NOT NULL,
+    einl_einl varchar(10) NULL,
+    einl_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.hoch (
+    hoch_mandant tinyint NOT NULL,
+    hoch_key_hoch int NOT NULL,
+    hoch_hoch varchar(10) NULL,
+    hoch_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.ofar (
+    ofar_mandant tinyint NOT NULL,
+    ofar_key_ofar int NOT NULL,
+    ofar_ofar varchar(10) NULL,
+    ofar_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.okat (
+    okat_mandant tinyint NOT NULL,
+    okat_key_okat int NOT NULL,
+    okat_okat varchar(10) NULL,
+    okat_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.omat (
+    omat_mandant tinyint NOT NULL,
+    omat_key_omat int NOT NULL,
+    omat_omat varchar(10) NULL,
+    omat_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.tief (
+    tief_mandant tinyint NOT NULL,
+    tief_key_tief int NOT NULL,
+    tief_tief varchar(10) NULL,
+    tief_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.wass (
+    wass_mandant tinyint NOT NULL,
+    wass_key_wass int NOT NULL,
+    wass_wass varchar(10) NULL,
+    wass_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.naen (
+    naen_mandant tinyint NOT NULL,
+    naen_key_naen int NOT NULL,
+    naen_naen varchar(10) NULL,
+    naen_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.nama (
+    nama_mandant tinyint NOT NULL,
+    nama_key_nama int NOT NULL,
+    nama_nama varchar(10) NULL,
+    nama_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.napl (
+    napl_mandant tinyint NOT NULL,
+    napl_key_napl int NOT NULL,
+    napl_napl varchar(10) NULL,
+    napl_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.napr (
+    napr_mandant tinyint NOT NULL,
+    napr_key_napr int NOT NULL,
+    napr_napr varchar(10) NULL,
+    napr_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.nave (
+    nave_mandant tinyint NOT NULL,
+    nave_key_nave int NOT NULL,
+    nave_nave varchar(10) NULL,
+    nave_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.stkz (
+    stkz_mandant tinyint NOT NULL,
+    stkz_key_stkz int NOT NULL,
+    stkz_stkz varchar(10) NULL,
+    stkz_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.kond (
+    kond_mandant tinyint NOT NULL,
+    kond_key_kond int NOT NULL,
+    kond_kond varchar(10) NULL,
+    kond_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.serv (
+    serv_mandant tinyint NOT NULL,
+    serv_key_serv int NOT NULL,
+    serv_serv varchar(10) NULL,
+    serv_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.vart (
+    vart_mandant tinyint NOT NULL,
+    vart_key_vart int NOT NULL,
+    vart_vart varchar(10) NULL,
+    vart_bez varchar(30) NULL
+)
+
+CREATE TABLE dbo.attr (
+    attr_mandant tinyint NOT NULL,
+    attr_key_agru int NOT NULL,
+    attr_key_aaus tinyint NOT NULL,
+    attr_noei_eigenschaft varchar(10) NULL,
+    attr_geschlecht int NULL,
+    attr_vers_vers varchar(10) NULL,
+    attr_key_anla int NULL,
+    attr_key_brei int NULL,
+    attr_key_einl int NULL,
+    attr_key_hoch int NULL,
+    attr_key_ofar int NULL,
+    attr_key_okat int NULL,
+    attr_key_omat int NULL,
+    attr_key_tief int NULL,
+    attr_key_wass int NULL,
+    attr_key_naen int NULL,
+    attr_key_nama int NULL,
+    attr_key_napl int NULL,
+    attr_key_napr int NULL,
+    attr_key_nave int NULL,
+    attr_key_stkz int NULL,
+    attr_key_kond int NULL,
+    attr_key_serv int NULL,
+    attr_key_vart int NULL,
+    attr_bild_id int NULL,
+    attr_farb_bez varchar(30) NULL,
+    attr_matr_bez varchar(30) NULL,
+    attr_vedes_lieferantenanr varchar(30) NULL
+)
+
+CREATE TABLE dbo.liso (
+    liso_iso_code_2 varchar(2) NOT NULL,
+    liso_land_bez varchar(40) NULL
+)
+
+CREATE TABLE dbo.akti (
+    akti_mandant tinyint NOT NULL,
+    akti_aktion varchar(10) NOT NULL,
+    akti_ab datetime NULL,
+    akti_bis datetime NULL
+)
+
+CREATE TABLE dbo.pmak (
+    pmak_mandant tinyint NOT NULL,
+    pmak_key_pmak int NOT NULL,
+    pmak_nummer int NULL,
+    pmak_von datetime NULL,
+    pmak_bis datetime NULL,
+    pmak_deldat datetime NULL
+)
+
+CREATE TABLE dbo.pmap (
+    pmap_mandant tinyint NOT NULL,
+    pmap_key_pmak int NOT NULL,
+    pmap_key_agru int NOT NULL,
+    pmap_key_aaus tinyint NOT NULL,
+    pmap_deldat datetime NULL
+)
+
+CREATE TABLE dbo.bebw (
+    bebw_mandant tinyint NOT NULL,
+    bebw_key_agru int NOT NULL,
+    bebw_key_aaus tinyint NOT NULL,
+    bebw_key_fili int NULL
 )

@@ -125,9 +125,11 @@ namespace ElvoNex.SqlServerStandIn
         private static DataTable _Lies(SqliteDataReader reader)
         {
             var tabelle = new DataTable();
+            var typen = new string[reader.FieldCount];
             for (int i = 0; i < reader.FieldCount; i++)
             {
                 string name = reader.GetName(i);
+                if (name.StartsWith("sql_typ:")) { typen[i] = name.Substring(8); name = ""; }
                 string eindeutig = name;
                 for (int n = 1; tabelle.Columns.Contains(eindeutig); n++) eindeutig = name + "\u0001" + n;
                 tabelle.Columns.Add(eindeutig, typeof(object));
@@ -136,7 +138,7 @@ namespace ElvoNex.SqlServerStandIn
             {
                 var zeile = new object[reader.FieldCount];
                 for (int i = 0; i < reader.FieldCount; i++)
-                    zeile[i] = reader.IsDBNull(i) ? DBNull.Value : AlsSqlServerWert(reader.GetValue(i), reader.GetDataTypeName(i));
+                    zeile[i] = reader.IsDBNull(i) ? DBNull.Value : AlsSqlServerWert(reader.GetValue(i), typen[i] ?? reader.GetDataTypeName(i));
                 tabelle.Rows.Add(zeile);
             }
             return tabelle;

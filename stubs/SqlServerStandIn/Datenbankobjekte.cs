@@ -17,6 +17,11 @@ namespace ElvoNex.SqlServerStandIn
     {
         public List<string> Parameter { get; set; }
         public List<Token> Rumpf { get; set; }
+
+        /// <summary>
+        /// The RETURNS type of a scalar function.
+        /// </summary>
+        public string Typ { get; set; }
     }
 
     public class Datenbankobjekte
@@ -71,7 +76,8 @@ namespace ElvoNex.SqlServerStandIn
             rumpf = rumpf.Skip(zurueck + 1).ToList();
             if (t.Take(als).Any(x => x.Ist("TABLE")) == false && rumpf.Count > 0 && rumpf[rumpf.Count - 1].Ist("END"))
                 rumpf.RemoveAt(rumpf.Count - 1);
-            _Funktionen[name] = new Datenbankfunktion { Parameter = parameter, Rumpf = rumpf };
+            int typ = t.FindIndex(x => x.Ist("RETURNS"));
+            _Funktionen[name] = new Datenbankfunktion { Parameter = parameter, Rumpf = rumpf, Typ = typ > 0 ? t[typ + 1].Text : null };
         }
     }
 }

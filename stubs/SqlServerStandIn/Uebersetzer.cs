@@ -78,6 +78,7 @@ namespace ElvoNex.SqlServerStandIn
                 else if (aufruf && token.Ist("OBJECT_ID")) _ErsetzeObjectId(t, i);
             }
             _ErsetzeVerkettung(t);
+            _ErsetzeSpaltenzuweisungen(t);
             _ErsetzeTop(t);
             _ErsetzeOffsetFetch(t);
             return _PasseAnweisungAn(t);
@@ -211,10 +212,22 @@ namespace ElvoNex.SqlServerStandIn
                     ersatz.Add(new Token(TokenArt.Symbol, ")", false));
                     t.RemoveRange(i, zu - i + 1);
                     t.InsertRange(i, ersatz);
+                    _BenenneMitTyp(t, i, i + ersatz.Count, funktion.Typ);
                     ersetzt = true;
                 }
                 if (!ersetzt) return;
             }
+        }
+
+        /// <summary>
+        /// A bit function as the first column of a SELECT, without a name, gets the column name
+        /// "sql_typ:bit", by which the Ausfuehrer gives its value as bool, as SQL Server does.
+        /// </summary>
+        private static void _BenenneMitTyp(List<Token> t, int von, int bis, string typ)
+        {
+            if (!string.Equals(typ, "bit", StringComparison.OrdinalIgnoreCase) || von == 0 || !t[von - 1].Ist("SELECT")) return;
+            if (bis < t.Count && !t[bis].Ist(",") && !t[bis].Ist("FROM") && !t[bis].Ist(")")) return;
+            t.InsertRange(bis, new[] { new Token(TokenArt.Wort, "AS", true), new Token(TokenArt.Bezeichner, "[sql_typ:bit]", true) });
         }
 
         private static void _EntferneTabellenhinweise(List<Token> t)
@@ -316,6 +329,46 @@ namespace ElvoNex.SqlServerStandIn
         private static bool _IstErsatzfunktion(Token token)
         {
             return token.Ist("IFNULL") || token.Ist("COALESCE");
+        }
+
+        private static readonly HashSet<string> _EndeDerSpaltenliste = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "FROM", "INTO", "WHERE", "GROUP", "ORDER", "HAVING", "UNION", "EXCEPT", "INTERSECT", "FOR", ";"
+        };
+
+        /// <summary>
+        /// A column of a SELECT list written as name = expression becomes expression AS name.
+        /// </summary>
+        private static void _ErsetzeSpaltenzuweisungen(List<Token> t)
+        {
+            for (int i = t.Count - 1; i >= 0; i--)
+            {
+                if (!t[i].Ist("SELECT")) continue;
+                int ende = i + 1, tiefe = 0;
+                for (; ende < t.Count; ende++)
+                {
+                    if (t[ende].Ist("(")) tiefe++;
+                    else if (t[ende].Ist(")") && --tiefe < 0) break;
+                    else if (tiefe == 0 && _EndeDerSpaltenliste.Contains(t[ende].Text) && t[ende].Art == TokenArt.Wort) break;
+                }
+                var neu = new List<Token>();
+                foreach (List<Token> spalte in TeileAnKommas(t, i + 1, ende))
+                {
+                    if (neu.Count > 0) neu.Add(new Token(TokenArt.Symbol, ",", false));
+                    int name = spalte.Count > 0 && (spalte[0].Ist("DISTINCT") || spalte[0].Ist("ALL")) ? 1 : 0;
+                    if (spalte.Count > name + 2 && (spalte[name].Art == TokenArt.Wort || spalte[name].Art == TokenArt.Bezeichner) && spalte[name + 1].Ist("=")
+                        && !_Schluesselwoerter.Contains(spalte[name].Text))
+                    {
+                        neu.AddRange(spalte.Take(name));
+                        neu.AddRange(spalte.Skip(name + 2));
+                        neu.Add(new Token(TokenArt.Wort, "AS", true));
+                        neu.Add(new Token(spalte[name].Art, spalte[name].Text, true));
+                    }
+                    else neu.AddRange(spalte);
+                }
+                t.RemoveRange(i + 1, ende - i - 1);
+                t.InsertRange(i + 1, neu);
+            }
         }
 
         /// <summary>
