@@ -121,6 +121,17 @@ namespace ElvoNex.Datenzugriff.Tests
         }
 
         [Fact]
+        public void AvwArtikelMapper_liest_die_Artikelvarianten()
+        {
+            _Artikel();
+            Sql("INSERT dbo.agru (agru_mandant, agru_key_agru, agru_key_lief, agru_deldat) VALUES (1, 501, 9, @p0)", Jan);
+            Sql("INSERT dbo.aaus (aaus_mandant, aaus_key_agru, aaus_key_aaus) VALUES (1, 501, 1), (2, 500, 1)");
+            var mapper = new AvwArtikelMapper();
+            mapper.InitialisiereMapper(Db);
+            Assert.Equal(2, mapper.HoleAlle(Server).Count);
+        }
+
+        [Fact]
         public void ArtikelpreisOptionen_liest_Option_56_des_Mandanten()
         {
             var optionen = new ArtikelpreisOptionen();
