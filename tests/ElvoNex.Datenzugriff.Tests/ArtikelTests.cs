@@ -94,6 +94,12 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal("Y", Wert("SELECT aaus_lianr FROM dbo.aaus WHERE aaus_key_agru = 600"));
             mapper.Speichere(Server, null);
             Assert.True(mapper.AktuelleFehlermeldungen.HatFehler());
+
+            var datenMapper = new ArtikeldatenMapper();
+            datenMapper.InitialisiereMapper(Db);
+            artikel.Ausfuehrung.aaus_lianr = "Z";
+            datenMapper.Speichere(Server, new Artikeldaten { Grunddaten = artikel.Grunddaten, Ausfuehrung = artikel.Ausfuehrung });
+            Assert.Equal("Z", Wert("SELECT aaus_lianr FROM dbo.aaus WHERE aaus_key_agru = 600"));
         }
 
         [Fact]
