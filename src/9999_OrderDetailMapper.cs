@@ -1,5 +1,5 @@
 using GlobaleDefinitionen;
-using GlobaleDefinitionen.Extensions.ListExtensions;
+using GlobaleDefinitionen.Extensions;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;

@@ -134,7 +134,7 @@ namespace ElvoNex.Datenzugriff
             return new Order
                        {
                            bkop_bestnr = _ErmittleWert <int>( datensatz, "bkop_bestnr" ),
-                           bkop_auftragsnr = _ErmittleWert <string>( datensatz, "bkop_auftragsnr " ),
+                           bkop_auftragsnr = _ErmittleWert <string>( datensatz, "bkop_auftragsnr" ),
                            bkop_key_lief = _ErmittleWert <int>( datensatz, "bkop_key_lief" ),
                            bkop_bestellt = _ErmittleWert <DateTime>( datensatz, "bkop_bestellt" ),
                            bkop_gedruckt = _ErmittleWert <DateTime?>( datensatz, "bkop_gedruckt" ),

@@ -1,0 +1,6 @@
+namespace GlobaleDefinitionen
+{
+    public class DliePruefung : Pruefung<Dlie>
+    {
+    }
+}
