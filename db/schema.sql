@@ -305,9 +305,6 @@ CREATE TABLE dbo.abes (
     abes_key_agru int,
     abes_key_aaus tinyint,
     abes_pos_ref tinyint,
-    aaus_bild_name varchar(100),
-    aaus_lagerplatz varchar(20),
-    aaus_farbe varchar(10),
     abes_m_bestand decimal(18, 2) NULL,
     abes_m_verkauft decimal(18, 2) NULL,
     abes_m_dispo decimal(18, 2) NULL
