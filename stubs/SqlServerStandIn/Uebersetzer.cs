@@ -77,8 +77,8 @@ namespace ElvoNex.SqlServerStandIn
                 else if (aufruf && token.Ist("CAST")) _ErsetzeCast(t, i);
                 else if (aufruf && token.Ist("OBJECT_ID")) _ErsetzeObjectId(t, i);
             }
+            _ErsetzeAliasZuweisungen(t);
             _ErsetzeVerkettung(t);
-            _ErsetzeSpaltenzuweisungen(t);
             _ErsetzeTop(t);
             _ErsetzeOffsetFetch(t);
             return _PasseAnweisungAn(t);
@@ -331,43 +331,40 @@ namespace ElvoNex.SqlServerStandIn
             return token.Ist("IFNULL") || token.Ist("COALESCE");
         }
 
-        private static readonly HashSet<string> _EndeDerSpaltenliste = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
-        {
-            "FROM", "INTO", "WHERE", "GROUP", "ORDER", "HAVING", "UNION", "EXCEPT", "INTERSECT", "FOR", ";"
-        };
-
         /// <summary>
-        /// A column of a SELECT list written as name = expression becomes expression AS name.
+        /// An item "alias = expression" of a select list becomes "expression AS alias".
         /// </summary>
-        private static void _ErsetzeSpaltenzuweisungen(List<Token> t)
+        private static void _ErsetzeAliasZuweisungen(List<Token> t)
         {
-            for (int i = t.Count - 1; i >= 0; i--)
+            for (int i = 0; i < t.Count; i++)
             {
                 if (!t[i].Ist("SELECT")) continue;
-                int ende = i + 1, tiefe = 0;
+                int start = i + 1;
+                if (start < t.Count && (t[start].Ist("DISTINCT") || t[start].Ist("ALL"))) start++;
+                if (start + 1 < t.Count && t[start].Ist("TOP")) start = t[start + 1].Ist("(") ? Schliessend(t, start + 1) + 1 : start + 2;
+                int ende = start, tiefe = 0;
                 for (; ende < t.Count; ende++)
                 {
                     if (t[ende].Ist("(")) tiefe++;
                     else if (t[ende].Ist(")") && --tiefe < 0) break;
-                    else if (tiefe == 0 && _EndeDerSpaltenliste.Contains(t[ende].Text) && t[ende].Art == TokenArt.Wort) break;
+                    else if (tiefe == 0 && new[] { "FROM", "INTO", "WHERE", "GROUP", "HAVING", "ORDER", "UNION", "EXCEPT", "INTERSECT", ";" }.Any(x => t[ende].Ist(x))) break;
                 }
+                List<List<Token>> teile = TeileAnKommas(t, start, ende);
+                if (!teile.Any(x => x.Count > 2 && (x[0].Art == TokenArt.Wort || x[0].Art == TokenArt.Bezeichner) && x[1].Ist("="))) continue;
                 var neu = new List<Token>();
-                foreach (List<Token> spalte in TeileAnKommas(t, i + 1, ende))
+                foreach (List<Token> teil in teile)
                 {
                     if (neu.Count > 0) neu.Add(new Token(TokenArt.Symbol, ",", false));
-                    int name = spalte.Count > 0 && (spalte[0].Ist("DISTINCT") || spalte[0].Ist("ALL")) ? 1 : 0;
-                    if (spalte.Count > name + 2 && (spalte[name].Art == TokenArt.Wort || spalte[name].Art == TokenArt.Bezeichner) && spalte[name + 1].Ist("=")
-                        && !_Schluesselwoerter.Contains(spalte[name].Text))
+                    if (teil.Count > 2 && (teil[0].Art == TokenArt.Wort || teil[0].Art == TokenArt.Bezeichner) && teil[1].Ist("="))
                     {
-                        neu.AddRange(spalte.Take(name));
-                        neu.AddRange(spalte.Skip(name + 2));
+                        neu.AddRange(teil.Skip(2));
                         neu.Add(new Token(TokenArt.Wort, "AS", true));
-                        neu.Add(new Token(spalte[name].Art, spalte[name].Text, true));
+                        neu.Add(new Token(teil[0].Art, teil[0].Text, true));
                     }
-                    else neu.AddRange(spalte);
+                    else neu.AddRange(teil);
                 }
-                t.RemoveRange(i + 1, ende - i - 1);
-                t.InsertRange(i + 1, neu);
+                t.RemoveRange(start, ende - start);
+                t.InsertRange(start, neu);
             }
         }
 
