@@ -320,7 +320,13 @@ CREATE TABLE dbo.lief (
     lief_rechkontrol_aktiv bit,
     lief_ilnummer varchar(13) NULL,
     lief_waer varchar(3) NULL,
-    lief_mbw decimal(18, 2) NULL
+    lief_mbw decimal(18, 2) NULL,
+    lief_edem_empf decimal(18, 0),
+    lief_edem_abse decimal(18, 0),
+    lief_edi_abrufart bit,
+    lief_key_mkto_abruf int,
+    lief_key_mkto_versand int,
+    lief_ek_abwicklung varchar(10)
 )
 
 CREATE TABLE dbo.aetg (
@@ -662,7 +668,8 @@ CREATE TABLE dbo.adrek (
     adre_plz varbinary(max),
     adre_land varchar(3),
     adre_infix varbinary(max),
-    adre_Initials varbinary(max)
+    adre_Initials varbinary(max),
+    adre_kategorie tinyint
 )
 
 CREATE TABLE dbo.land (
@@ -1129,7 +1136,17 @@ CREATE TABLE dbo.bkop (
     bkop_mandant tinyint,
     bkop_bestnr int,
     bkop_auftragsnr varchar(30),
-    bkop_Auftrag_Lief varchar(30)
+    bkop_Auftrag_Lief varchar(30),
+    bkop_key_lief int,
+    bkop_bestellt datetime,
+    bkop_gedruckt datetime,
+    bkop_statusbest tinyint,
+    bkop_statusWE tinyint,
+    bkop_editdat datetime,
+    bkop_beig varchar(10),
+    bkop_art_edi tinyint,
+    bkop_memo varchar(max),
+    bkop_key_saison smallint
 )
 
 CREATE TABLE dbo.form (
@@ -1361,4 +1378,82 @@ CREATE TABLE dbo.bebw (
     bebw_key_agru int NOT NULL,
     bebw_key_aaus tinyint NOT NULL,
     bebw_key_fili int NULL
+)
+
+CREATE TABLE dbo.edex (
+    edex_mandant tinyint,
+    edex_bestnr int,
+    edex_gesendet datetime
+)
+
+CREATE TABLE dbo.beig (
+    beig_mandant tinyint,
+    beig_eigenschaft varchar(10),
+    beig_bez varchar(30)
+)
+
+CREATE TABLE dbo.nose (
+    nose_mandant tinyint,
+    nose_key_lief int,
+    nose_mindestauftragswert decimal(18, 2),
+    nose_maximalauftragswert decimal(18, 2)
+)
+
+CREATE TABLE dbo.ambm (
+    ambm_mandant tinyint,
+    ambm_key_lief int,
+    ambm_key_agru int,
+    ambm_key_aaus tinyint,
+    ambm_mindest_menge int
+)
+
+CREATE TABLE dbo.diku (
+    diku_mandant tinyint,
+    diku_key_diku int,
+    diku_bestnr int,
+    diku_key_agru int,
+    diku_key_aaus tinyint,
+    diku_lfdnr smallint,
+    diku_key_fili int,
+    diku_key_kund int,
+    diku_ansart smallint
+)
+
+CREATE TABLE dbo.bldi (
+    bldi_key_diku int,
+    bldi_key_blgk int
+)
+
+CREATE TABLE dbo.blgk (
+    blgk_key_blgk int,
+    blgk_belegnummer varchar(20)
+)
+
+CREATE TABLE dbo.kubk (
+    kubk_mandant tinyint,
+    kubk_key_fili int,
+    kubk_kasse tinyint,
+    kubk_key_kast int,
+    kubk_bonnr int,
+    kubk_key_kund int
+)
+
+CREATE TABLE dbo.kubp (
+    kubp_mandant tinyint,
+    kubp_key_fili int,
+    kubp_kasse tinyint,
+    kubp_key_kast int,
+    kubp_bonnr int,
+    kubp_pos_ref tinyint,
+    kubp_key_agru int,
+    kubp_key_aaus tinyint,
+    kubp_best_status tinyint
+)
+
+CREATE TABLE dbo.dlie (
+    dlie_mandant tinyint,
+    dlie_jobnr int,
+    dlie_bkor_nummer int,
+    dlie_editor smallint,
+    dlie_editdat datetime
 )

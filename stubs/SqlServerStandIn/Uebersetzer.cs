@@ -56,6 +56,7 @@ namespace ElvoNex.SqlServerStandIn
             var t = new List<Token>(anweisung.Select(x => new Token(x.Art, x.Text, x.LeerVorher)));
             _ErsetzeDatenbankfunktionen(t);
             _EntferneTabellenhinweise(t);
+            _ErsetzeForXmlPath(t);
             for (int i = 0; i < t.Count; i++)
             {
                 Token token = t[i];
@@ -228,6 +229,38 @@ namespace ElvoNex.SqlServerStandIn
             if (!string.Equals(typ, "bit", StringComparison.OrdinalIgnoreCase) || von == 0 || !t[von - 1].Ist("SELECT")) return;
             if (bis < t.Count && !t[bis].Ist(",") && !t[bis].Ist("FROM") && !t[bis].Ist(")")) return;
             t.InsertRange(bis, new[] { new Token(TokenArt.Wort, "AS", true), new Token(TokenArt.Bezeichner, "[sql_typ:bit]", true) });
+        }
+
+        /// <summary>
+        /// (SELECT expr [AS [text()]] FROM ... FOR XML PATH('')[, TYPE][, ROOT])[.value(...)], the
+        /// T-SQL way to join the texts of several rows, becomes
+        /// (SELECT group_concat(v, '') FROM (SELECT expr AS v FROM ...)).
+        /// </summary>
+        private static void _ErsetzeForXmlPath(List<Token> t)
+        {
+            for (int i = t.Count - 3; i > 0; i--)
+            {
+                if (!t[i].Ist("FOR") || !t[i + 1].Ist("XML") || !t[i + 2].Ist("PATH")) continue;
+                int offen = i, tiefe = 0;
+                while (--offen >= 0 && !(t[offen].Ist("(") && tiefe-- == 0))
+                    if (t[offen].Ist(")")) tiefe++;
+                if (offen < 0 || !t[offen + 1].Ist("SELECT")) continue;
+                int zu = Schliessend(t, offen);
+                int from = FindeOben(t, "FROM", offen + 2, i);
+                int listeEnde = from < 0 ? i : from;
+                if (listeEnde - 2 > offen && t[listeEnde - 2].Ist("AS") && t[listeEnde - 1].Text.Equals("[text()]", StringComparison.OrdinalIgnoreCase))
+                    listeEnde -= 2;
+                var neu = _Zerlege("(SELECT group_concat(v, '') FROM (");
+                neu.AddRange(t.Skip(offen + 1).Take(listeEnde - offen - 1));
+                neu.AddRange(_Zerlege("AS v"));
+                if (from >= 0) neu.AddRange(t.Skip(from).Take(i - from));
+                neu.AddRange(_Zerlege("))"));
+                int ende = zu + 1;
+                if (ende + 2 < t.Count && t[ende].Ist(".") && t[ende + 1].Ist("value") && t[ende + 2].Ist("(")) ende = Schliessend(t, ende + 2) + 1;
+                t.RemoveRange(offen, ende - offen);
+                t.InsertRange(offen, neu);
+                i = offen + neu.Count;
+            }
         }
 
         private static void _EntferneTabellenhinweise(List<Token> t)
