@@ -149,5 +149,91 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(50m, detail.EkNetto);
             Assert.Equal("Hallo", detail.Bemerkung.Trim());
         }
+    
+
+        [Fact]
+        public void BestellArtikelMapper_liest_die_Artikel_des_Bestellbriefs()
+        {
+            _Bestellungen();
+            Sql("INSERT dbo.farb (farb_mandant, farb_farbe, farb_bez) VALUES (1, 'R', 'rot')");
+            var mapper = new BestellArtikelMapper();
+            mapper.InitialisiereMapper(Db);
+
+            var alle = mapper.HoleAlleFuerParameter(Server, new BestellParameter { BestellNr = new List<int> { 77, 78 }, Sortierung = "bpar_bestnr DESC" }, 0);
+            Assert.Equal(new[] { 78, 77 }, alle.Select(a => a.Bpar.bpar_bestnr));
+            Assert.Equal("rot", alle[0].LiefFarbe);
+            Assert.Equal("Sommer", alle[0].Saison);
+            Assert.Equal("4711", alle[0].Agru.agru_anr);
+            Assert.Equal("L-1", alle[0].Aaus.aaus_lianr);
+            Assert.Equal("EUR", alle[0].Art.Werte["bpar_waer"]);
+
+            var filiale = mapper.HoleAlleFuerParameter(Server, new BestellParameter { BestellNr = new List<int> { 77, 78 }, Gruppierung = BestellBriefGruppierung.Filiale }, 4).Single();
+            Assert.Equal(78, filiale.Bpar.bpar_bestnr);
+            Assert.Equal(4, filiale.KeyFili);
+            Assert.Throws<ArgumentException>(() => mapper.HoleAlleFuerParameter(Server, new BestellParameter { BestellNr = new List<int>() }, 0));
+        }
+
+        [Fact]
+        public void BestellSortimenteMapper_liest_Groessen_mit_Preisen()
+        {
+            _Bestellungen();
+            Sql("UPDATE dbo.bpar SET bpar_kurs = 1.5 WHERE bpar_bestnr = 78");
+            Sql("INSERT dbo.aean (aean_mandant, aean_key_agru, aean_key_aaus, aean_pos_ref, aean_key_lief, aean_ean13) VALUES (1, 500, 1, 2, 9, '4006381333931')");
+            var mapper = new BestellSortimenteMapper();
+            mapper.InitialisiereMapper(Db);
+
+            var sortimente = mapper.HoleAlleFuerParameter(Server, new BestellParameter { BestellNr = new List<int> { 77, 78 }, Gruppierung = BestellBriefGruppierung.JeBestellungUndFiliale }, 3);
+            Assert.Equal(new[] { "38", "39" }, sortimente.Select(s => s.Grps.grps_groesse));
+            Assert.Equal(new[] { 20m, 30m }, sortimente.Select(s => s.EkNetto));
+            Assert.Equal("4006381333931", sortimente[1].Ean);
+            Assert.Equal("Nord", sortimente[0].Fili.fili_kurz);
+
+            var umgerechnet = mapper.HoleAlleFuerParameter(Server, new BestellParameter { BestellNr = new List<int> { 78 }, Gruppierung = BestellBriefGruppierung.JeBestellung }, 0).Single();
+            Assert.Equal(15m, umgerechnet.EkNetto);
+            Assert.Equal(30m, umgerechnet.EkBrutto);
+        }
+
+        [Fact]
+        public void BestellFilialeMapper_und_BestellMandantMapper_lesen_Briefkopf_und_Filialen()
+        {
+            Sql("INSERT dbo.fili (fili_mandant, fili_key_fili, fili_fili, fili_kurz) VALUES (1, 3, 3, 'Nord'), (1, 4, 4, 'Sued')");
+            Sql("INSERT dbo.adre (adre_mandant, adre_key_adre, adre_typ, adre_ansart, adre_name1, adre_ort) VALUES (1, 3, 3, 1, 'Filiale Nord', 'Kiel'), (1, 3, 3, 2, 'Lieferadresse Nord', 'Kiel'), " +
+                "(1, 4, 3, 1, 'Filiale Sued', 'Ulm'), (1, 1, 5, 1, 'Schuh GmbH', 'Bonn')");
+            Sql("INSERT dbo.bank (bank_mandant, bank_key_bank, bank_typ, bank_name, bank_deldat) VALUES (1, 3, 3, 'Sparkasse', NULL), (1, 4, 3, 'Alt', @p0)", Jan);
+            Sql("INSERT dbo.mans (mans_mandant, mans_key_mans, mans_brief_firmenlogo) VALUES (1, 1, 'logo.png')");
+            Sql("INSERT dbo.mand (mand_mandant, mand_name) VALUES (1, 'Hauptmandant')");
+            var filialMapper = new BestellFilialeMapper();
+            filialMapper.InitialisiereMapper(Db);
+
+            var filialen = filialMapper.HoleAlle(Server).OrderBy(f => f.Fili.fili_key_fili).ToList();
+            Assert.Equal(new[] { "Lieferadresse Nord", "Filiale Sued" }, filialen.Select(f => f.Adre.adre_name1));
+            Assert.Equal("Sparkasse", filialen[0].Bank.bank_name);
+            Assert.Null(filialen[1].Bank.bank_name);
+
+            var mandantMapper = new BestellMandantMapper();
+            mandantMapper.InitialisiereMapper(Db);
+            var mandant = mandantMapper.HoleAlle(Server).Single();
+            Assert.Equal("Schuh GmbH", mandant.Adre.adre_name1);
+            Assert.Equal("logo.png", mandant.Mans.mans_brief_firmenlogo);
+            Assert.Equal("Hauptmandant", mandant.Mand.mand_name);
+        }
+
+        [Fact]
+        public void DlieMapper_speichert_aendert_liest_und_loescht()
+        {
+            var mapper = new DlieMapper();
+            mapper.InitialisiereMapper(Db);
+            var dlie = new Dlie { dlie_mandant = 1, dlie_jobnr = 5, dlie_bkor_nummer = 9, dlie_editor = 7, dlie_editdat = Jan };
+            mapper.Speichere(Server, dlie);
+            mapper.Speichere(Server, new Dlie { dlie_mandant = 1, dlie_jobnr = 6, dlie_bkor_nummer = 9, dlie_editdat = Jan });
+            dlie.dlie_editor = 8;
+            mapper.Speichere(Server, dlie);
+
+            Assert.Equal(8, mapper.HoleAlle(Server).Single(d => d.dlie_jobnr == 5).dlie_editor);
+            Assert.Equal(2, mapper.HoleEinfacheListeFuerFilter(Server, null).Count);
+            mapper.Loesche(Server, dlie);
+            Assert.Equal(6, mapper.HoleAlle(Server).Single().dlie_jobnr);
+            Assert.Throws<ArgumentException>(() => mapper.Speichere(Server, new Dlie()));
+        }
     }
 }
