@@ -341,7 +341,14 @@ CREATE TABLE dbo.lief (
     lief_retouren_mwst smallint,
     lief_vertrauenslimit decimal(18, 2),
     lief_mit_vertrauenslimit bit,
-    lief_ansart_retoure smallint
+    lief_ansart_retoure smallint,
+    lief_waer varchar(3),
+    lief_edem_empf decimal(18, 0),
+    lief_edem_abse decimal(18, 0),
+    lief_edi_abrufart bit,
+    lief_key_mkto_abruf int,
+    lief_key_mkto_versand int,
+    lief_ek_abwicklung varchar(10)
 )
 
 CREATE TABLE dbo.aetg (
@@ -395,7 +402,8 @@ CREATE TABLE dbo.matr (
 CREATE TABLE dbo.grga (
     grga_mandant tinyint,
     grga_gg smallint,
-    grga_gg_herkunft varchar(10)
+    grga_gg_herkunft varchar(10),
+    grga_bez varchar(30)
 )
 
 CREATE TABLE dbo.lage (
@@ -427,7 +435,8 @@ CREATE TABLE dbo.arvk (
     arvk_vk_soll decimal(18, 2),
     arvk_vk_akt decimal(18, 2),
     arvk_vk_redu decimal(18, 2),
-    arvk_mond decimal(18, 2)
+    arvk_mond decimal(18, 2),
+    arvk_aufs decimal(18, 2)
 )
 
 CREATE TABLE dbo.trmk (
@@ -1271,7 +1280,17 @@ CREATE TABLE dbo.bkop (
     bkop_mandant tinyint,
     bkop_bestnr int,
     bkop_auftragsnr varchar(30),
-    bkop_Auftrag_Lief varchar(30)
+    bkop_Auftrag_Lief varchar(30),
+    bkop_key_lief int,
+    bkop_bestellt datetime,
+    bkop_gedruckt datetime,
+    bkop_statusbest tinyint,
+    bkop_statusWE tinyint,
+    bkop_editdat datetime,
+    bkop_beig varchar(10),
+    bkop_art_edi tinyint,
+    bkop_memo varchar(max),
+    bkop_key_saison smallint
 )
 
 CREATE TABLE dbo.akti (
@@ -1593,4 +1612,108 @@ CREATE TABLE dbo.dean (
     dean_anschrift varchar(500),
     dean_fusszeile varchar(500),
     dean_logo_ausrichtung smallint
+)
+
+CREATE TABLE dbo.noei (
+    noei_mandant tinyint,
+    noei_eigenschaft varchar(10),
+    noei_bez varchar(30)
+)
+
+CREATE TABLE dbo.jzkz (
+    jzkz_mandant tinyint,
+    jzkz_jzkz tinyint,
+    jzkz_bez varchar(30)
+)
+
+CREATE TABLE dbo.prae (
+    prae_mandant tinyint,
+    prae_praemie varchar(10)
+)
+
+CREATE TABLE dbo.ftext (
+    ftext_mandant tinyint,
+    ftext_fkat varchar(10),
+    ftext_ferl varchar(10),
+    ftext_fhpt varchar(10),
+    ftext_funt varchar(10),
+    ftext_bez varchar(60)
+)
+
+CREATE TABLE dbo.bebw (
+    bebw_mandant tinyint,
+    bebw_key_agru int,
+    bebw_key_aaus tinyint,
+    bebw_key_fili int
+)
+
+CREATE TABLE dbo.edex (
+    edex_mandant tinyint,
+    edex_bestnr int,
+    edex_gesendet datetime
+)
+
+CREATE TABLE dbo.beig (
+    beig_mandant tinyint,
+    beig_eigenschaft varchar(10),
+    beig_bez varchar(30)
+)
+
+CREATE TABLE dbo.ambm (
+    ambm_mandant tinyint,
+    ambm_key_lief int,
+    ambm_key_agru int,
+    ambm_key_aaus tinyint,
+    ambm_mindest_menge int
+)
+
+CREATE TABLE dbo.diku (
+    diku_mandant tinyint,
+    diku_key_diku int,
+    diku_bestnr int,
+    diku_key_agru int,
+    diku_key_aaus tinyint,
+    diku_lfdnr smallint,
+    diku_key_fili int,
+    diku_key_kund int,
+    diku_ansart smallint
+)
+
+CREATE TABLE dbo.bldi (
+    bldi_key_diku int,
+    bldi_key_blgk int
+)
+
+CREATE TABLE dbo.blgk (
+    blgk_key_blgk int,
+    blgk_belegnummer varchar(20)
+)
+
+CREATE TABLE dbo.kubk (
+    kubk_mandant tinyint,
+    kubk_key_fili int,
+    kubk_kasse tinyint,
+    kubk_key_kast int,
+    kubk_bonnr int,
+    kubk_key_kund int
+)
+
+CREATE TABLE dbo.kubp (
+    kubp_mandant tinyint,
+    kubp_key_fili int,
+    kubp_kasse tinyint,
+    kubp_key_kast int,
+    kubp_bonnr int,
+    kubp_pos_ref tinyint,
+    kubp_key_agru int,
+    kubp_key_aaus tinyint,
+    kubp_best_status tinyint
+)
+
+CREATE TABLE dbo.dlie (
+    dlie_mandant tinyint,
+    dlie_jobnr int,
+    dlie_bkor_nummer int,
+    dlie_editor smallint,
+    dlie_editdat datetime
 )
