@@ -1,5 +1,5 @@
 using GlobaleDefinitionen;
-using GlobaleDefinitionen.Extensions;
+using GlobaleDefinitionen.Extensions.ListExtensions;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using Datenzugriff;
 using ElvoNex.Backend.Basis;
 using ElvoNex.Tools;
 using GlobaleDefinitionen;

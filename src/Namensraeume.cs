@@ -5,3 +5,5 @@ namespace ElvoNex.Tools.Extensions { }
 namespace ElvoNex.Tools.Helfer { }
 namespace GlobaleDefinitionen.Enumerationen.Backend { }
 namespace ProWinTools { }
+namespace GlobaleDefinitionen.Extensions.ListExtensions { }
+namespace Datenzugriff { }

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace GlobaleDefinitionen.Extensions
+namespace GlobaleDefinitionen
 {
     public static class ListExtensions
     {
