@@ -259,6 +259,7 @@ CREATE TABLE dbo.agru (
     agru_schaufensterartikel bit,
     agru_editor smallint,
     agru_deleditor smallint,
+    agru_valuta int,
     agru_key_gebe int
 )
 
@@ -280,8 +281,16 @@ CREATE TABLE dbo.aaus (
     aaus_aktion varchar(10),
     aaus_editor smallint,
     aaus_editdat datetime,
+    aaus_lagernum decimal(18, 0),
+    aaus_abschlag decimal(18, 2),
+    aaus_onlineartikel bit,
+    aaus_lief_ausf varchar(30),
+    aaus_anrverein varchar(30),
+    aaus_vere_ausf varchar(30),
+    aaus_herst_ausf varchar(30),
+    aaus_war_eing_dat datetime,
+    aaus_OrderNr varchar(30),
     aaus_lianr_bereinigt varchar(30),
-    aaus_ordernr varchar(30),
     aaus_OrderNr_bereinigt varchar(30),
     aaus_katalognr varchar(30)
 )
@@ -313,7 +322,15 @@ CREATE TABLE dbo.abes (
     abes_key_aaus tinyint,
     abes_pos_ref tinyint,
     abes_key_fili int,
-    abes_m_bestand decimal(18, 2)
+    abes_m_bestand decimal(18, 2),
+    abes_min_best int,
+    abes_max_best int,
+    abes_m_dispo int,
+    abes_m_eingang int,
+    abes_m_bestellt int,
+    abes_m_transfer int,
+    abes_m_leihgabe int,
+    abes_m_verkauft int
 )
 
 CREATE TABLE dbo.lief (
@@ -321,7 +338,22 @@ CREATE TABLE dbo.lief (
     lief_key_lief int,
     lief_kurz varchar(30),
     lief_lief decimal(18, 0),
-    lief_rechkontrol_aktiv bit
+    lief_rechkontrol_aktiv bit,
+    lief_ilnummer varchar(13),
+    lief_mbw decimal(18, 2),
+    lief_verein varchar(12),
+    lief_retouren_konditionen varchar(200),
+    lief_retouren_mwst smallint,
+    lief_vertrauenslimit decimal(18, 2),
+    lief_mit_vertrauenslimit bit,
+    lief_ansart_retoure smallint,
+    lief_waer varchar(3),
+    lief_edem_empf decimal(18, 0),
+    lief_edem_abse decimal(18, 0),
+    lief_edi_abrufart bit,
+    lief_key_mkto_abruf int,
+    lief_key_mkto_versand int,
+    lief_ek_abwicklung varchar(10)
 )
 
 CREATE TABLE dbo.aetg (
@@ -348,14 +380,16 @@ CREATE TABLE dbo.mans (
     mans_vertriebskundennr varchar(20),
     mans_hauswaer varchar(4),
     mans_key_mans int,
-    mans_brief_firmenlogo varchar(255)
+    mans_brief_firmenlogo varchar(255),
+    mans_land varchar(3)
 )
 
 CREATE TABLE dbo.mwst (
     mwst_mandant tinyint,
     mwst_key_mwkz smallint,
     mwst_ab datetime,
-    mwst_proz decimal(18, 4)
+    mwst_proz decimal(18, 4),
+    mwst_land varchar(3)
 )
 
 CREATE TABLE dbo.farb (
@@ -373,12 +407,14 @@ CREATE TABLE dbo.matr (
 CREATE TABLE dbo.grga (
     grga_mandant tinyint,
     grga_gg smallint,
-    grga_gg_herkunft varchar(10)
+    grga_gg_herkunft varchar(10),
+    grga_bez varchar(30)
 )
 
 CREATE TABLE dbo.lage (
     lage_mandant tinyint,
-    lage_lagerplatz varchar(20)
+    lage_lagerplatz varchar(20),
+    lage_bez varchar(30)
 )
 
 CREATE TABLE dbo.arek (
@@ -390,9 +426,9 @@ CREATE TABLE dbo.arek (
     arek_brutto decimal(18, 2),
     arek_netto decimal(18, 2),
     arek_ek_lief decimal(18, 2),
-    arek_Kosten decimal(18, 2),
-    arek_ek_waer varchar(4),
     arek_kurs decimal(18, 4),
+    arek_kosten decimal(18, 2),
+    arek_ek_waer varchar(4),
     arek_key_prak int
 )
 
@@ -406,7 +442,8 @@ CREATE TABLE dbo.arvk (
     arvk_vk_soll decimal(18, 2),
     arvk_vk_akt decimal(18, 2),
     arvk_vk_redu decimal(18, 2),
-    arvk_mond decimal(18, 2)
+    arvk_mond decimal(18, 2),
+    arvk_aufs decimal(18, 2)
 )
 
 CREATE TABLE dbo.trmk (
@@ -422,7 +459,8 @@ CREATE TABLE dbo.fili (
     fili_kurz varchar(30),
     fili_deldat datetime,
     fili_deleditor smallint,
-    fili_land varchar(3)
+    fili_land varchar(3),
+    fili_onlinefiliale bit
 )
 
 CREATE TABLE dbo.epza (
@@ -495,9 +533,19 @@ CREATE TABLE dbo.bkor (
     bkor_key_agru int,
     bkor_key_aaus tinyint,
     bkor_key_fili int,
-    bkor_pos_ref tinyint,
     bkor_bestandsart varchar(1),
-    bkor_menge int,
+    bkor_menge decimal(18, 2),
+    bkor_ek_brutto decimal(18, 2),
+    bkor_ek_netto decimal(18, 2),
+    bkor_vk_auswert_brutto decimal(18, 2),
+    bkor_vk_auswert_netto decimal(18, 2),
+    bkor_vk_soll_brutto decimal(18, 2),
+    bkor_vk_soll_netto decimal(18, 2),
+    bkor_vk_akt_brutto decimal(18, 2),
+    bkor_vk_akt_netto decimal(18, 2),
+    bkor_vk_ist_brutto decimal(18, 2),
+    bkor_vk_ist_netto decimal(18, 2),
+    bkor_pos_ref tinyint,
     bkor_ek_wert decimal(18, 2),
     bkor_vk_wert decimal(18, 2),
     bkor_vk_reduzierung decimal(18, 2),
@@ -527,14 +575,11 @@ CREATE TABLE dbo.bkor (
     bkor_editdat datetime,
     bkor_vk_wert_netto decimal(18, 2),
     bkor_vk_reduzierung_netto decimal(18, 2),
-    bkor_ek_brutto decimal(18, 2),
     bkor_key_gebe int,
     bkor_fkat varchar(10),
     bkor_ferl varchar(10),
     bkor_fhpt varchar(10),
     bkor_funt varchar(10),
-    bkor_vk_auswert_brutto decimal(18, 2),
-    bkor_vk_auswert_netto decimal(18, 2),
     bkor_mwst_wert decimal(18, 2),
     bkor_trademark varchar(10),
     bkor_fedas varchar(40),
@@ -543,7 +588,10 @@ CREATE TABLE dbo.bkor (
 
 CREATE TABLE dbo.benu (
     benu_userid smallint,
-    benu_login varchar(30)
+    benu_login varchar(30),
+    benu_name varchar(60),
+    benu_telefon varchar(30),
+    benu_email varchar(80)
 )
 
 CREATE TABLE dbo.adre (
@@ -569,7 +617,9 @@ CREATE TABLE dbo.adre (
     adre_pofa_ort varchar(30),
     adre_hausnummer varchar(15),
     adre_infix varchar(15),
-    adre_Initials varchar(15)
+    adre_Initials varchar(15),
+    adre_telefax varchar(16),
+    adre_Mobiltel varchar(16)
 )
 
 CREATE TABLE dbo.opti (
@@ -622,9 +672,9 @@ CREATE TABLE dbo.bpag (
     bpag_ek_kosten decimal(18, 2),
     bpag_vk_soll_brutto decimal(18, 2),
     bpag_liefzeit datetime,
+    bpag_statusWE tinyint,
     bpag_ek_lief decimal(18, 2),
     bpag_vk_soll_netto decimal(18, 2),
-    bpag_statusWE tinyint,
     bpag_key_prak int,
     bpag_key_vert int,
     bpag_key_akez int,
@@ -723,7 +773,9 @@ CREATE TABLE dbo.adrek (
     adre_land varchar(3),
     adre_infix varbinary(max),
     adre_Initials varbinary(max),
-    adre_kategorie tinyint
+    adre_kategorie tinyint,
+    adre_telefax varbinary(max),
+    adre_Mobiltel varbinary(max)
 )
 
 CREATE TABLE dbo.land (
@@ -737,7 +789,8 @@ CREATE TABLE dbo.kdap (
     kdap_key_kund int,
     kdap_key_kdap int,
     kdap_name nvarchar(120),
-    kdap_position nvarchar(50)
+    kdap_position nvarchar(50),
+    kdap_deldat datetime
 )
 
 CREATE TABLE dbo.anre (
@@ -791,7 +844,8 @@ CREATE TABLE dbo.kabk (
     kabk_key_kast int,
     kabk_bonnr int,
     kabk_datum datetime,
-    kabk_key_kund int
+    kabk_key_kund int,
+    kabk_ansart smallint
 )
 
 CREATE TABLE dbo.kabp (
@@ -802,7 +856,11 @@ CREATE TABLE dbo.kabp (
     kabp_bonnr int,
     kabp_key_agru int,
     kabp_key_aaus tinyint,
-    kabp_pos_ref tinyint
+    kabp_pos_ref tinyint,
+    kabp_bonpos smallint,
+    kabp_groesse varchar(10),
+    kabp_vkist_hauswaer decimal(18, 2),
+    kabp_menge int
 )
 
 CREATE TABLE dbo.kabz (
@@ -817,7 +875,12 @@ CREATE TABLE dbo.kabz (
 CREATE TABLE dbo.guts (
     guts_mandant tinyint,
     guts_key_guts int,
-    guts_nummer varchar(30)
+    guts_nummer varchar(30),
+    guts_Betrag_erstellt decimal(18, 2),
+    guts_Betrag_eingeloest decimal(18, 2),
+    guts_Bemerkung varchar(200),
+    guts_erzeugt datetime,
+    guts_eingeloest datetime
 )
 
 CREATE TABLE dbo.kass (
@@ -1028,26 +1091,132 @@ CREATE TABLE dbo.attr (
     attr_werbeartikel bit,
     attr_werbemittel varchar(30),
     attr_key_stkz int,
-    attr_key_kond int
+    attr_key_kond int,
+    attr_geschlecht int,
+    attr_key_anla int,
+    attr_key_brei int,
+    attr_key_einl int,
+    attr_key_hoch int,
+    attr_key_ofar int,
+    attr_key_okat int,
+    attr_key_omat int,
+    attr_key_tief int,
+    attr_key_wass int,
+    attr_key_naen int,
+    attr_key_nama int,
+    attr_key_napl int,
+    attr_key_napr int,
+    attr_key_nave int,
+    attr_key_serv int,
+    attr_key_vart int,
+    attr_vers_vers varchar(10),
+    attr_farb_bez varchar(30),
+    attr_matr_bez varchar(30),
+    attr_bild_id decimal(18, 0),
+    attr_vland varchar(3),
+    attr_noei_eigenschaft varchar(30),
+    attr_oss bit,
+    attr_zugabe bit,
+    attr_export_schuhe24 bit,
+    attr_export_shopfair24 bit,
+    attr_wasserdicht bit,
+    attr_wechselfussbett bit,
+    attr_ohne_bestand bit,
+    attr_kein_etikett bit,
+    attr_sortiert bit,
+    attr_grosshandel bit,
+    attr_kassen_service bit,
+    attr_lieferzeit smallint,
+    attr_bestand_demo smallint,
+    attr_ek_abwicklung varchar(10),
+    attr_masse varchar(30)
 )
 
 CREATE TABLE dbo.rvwp (
     rvwp_mandant tinyint,
     rvwp_key_agru int,
     rvwp_key_aaus tinyint,
-    rvwp_versandkosten decimal(18, 2)
+    rvwp_versandkosten decimal(18, 2),
+    rvwp_key_rvwp int,
+    rvwp_retourenart smallint,
+    rvwp_key_lief int,
+    rvwp_key_kund int,
+    rvwp_key_kdap int,
+    rvwp_key_fili int,
+    rvwp_key_pers int,
+    rvwp_pos_ref tinyint,
+    rvwp_menge int,
+    rvwp_bonnr varchar(20),
+    rvwp_bezeichnung varchar(60),
+    rvwp_kaufdatum datetime,
+    rvwp_we_datum datetime,
+    rvwp_lieferscheinnummer varchar(20),
+    rvwp_rechnungsnummer varchar(20),
+    rvwp_gesamtbestand_uebernehmen bit,
+    rvwp_weite varchar(10),
+    rvwp_erledigungsdatum datetime,
+    rvwp_kunde_hat_ersatz bit,
+    rvwp_bestand_reduzieren bit,
+    rvwp_ek_brutto decimal(18, 2),
+    rvwp_rabatt_proz decimal(18, 2),
+    rvwp_ek_netto decimal(18, 2),
+    rvwp_reparatur decimal(18, 2),
+    rvwp_sonstiges1 decimal(18, 2),
+    rvwp_sonstiges2 decimal(18, 2),
+    rvwp_vk_ist_brutto decimal(18, 2),
+    rvwp_status_kunde tinyint,
+    rvwp_status_lieferant tinyint,
+    rvwp_retourennummer varchar(20),
+    rvwp_ruecksendenummer varchar(20),
+    rvwp_anlagedatum datetime,
+    rvwp_bemerkung varchar(500),
+    rvwp_ersatztext varchar(60),
+    rvwp_reva varchar(3),
+    rvwp_versandkosten_mwst_proz decimal(18, 2),
+    rvwp_kosten_mwst_proz decimal(18, 2),
+    rvwp_kund_benachrichtigung smallint,
+    rvwp_kund_benachrichtigt_am datetime,
+    rvwp_vertrauenslimit bit,
+    rvwp_adre_ansart smallint,
+    rvwp_status tinyint,
+    rvwp_editor smallint,
+    rvwp_editdat datetime,
+    rvwp_retouren_posnr int,
+    rvwp_gutschriftswert decimal(18, 2),
+    rvwp_antwort_datum datetime,
+    rvwp_bestand_gebucht bit,
+    rvwp_key_fili_bestand int,
+    rvwp_kunde_informiert bit,
+    rvwp_key_grund int,
+    rvwp_key_wunsch int,
+    rvwp_key_wo int,
+    rvwp_retourennummer_kasse varchar(20),
+    rvwp_retourennummer_kasse_bereinigt varchar(20),
+    rvwp_bonnr_bereinigt varchar(20),
+    rvwp_antwortart tinyint,
+    rvwp_gutscheinwert decimal(18, 2),
+    rvwp_kopfzeile varchar(200),
+    rvwp_kunde_veroeffentlicht_am datetime,
+    rvwp_key_guts int,
+    rvwp_bemerkungKundenanschreiben varchar(500),
+    rvwp_retoure bit,
+    rvwp_reklamation bit,
+    rvwp_anlageeditor smallint,
+    rvwp_key_rvwp_ursprung int
 )
 
 CREATE TABLE dbo.stkz (
     stkz_mandant tinyint,
     stkz_key_stkz int,
-    stkz_bez varchar(30)
+    stkz_bez varchar(30),
+    stkz_stkz varchar(10)
 )
 
 CREATE TABLE dbo.kond (
     kond_mandant tinyint,
     kond_key_kond int,
-    kond_bez varchar(30)
+    kond_bez varchar(30),
+    kond_kond varchar(10)
 )
 
 CREATE TABLE dbo.weit (
@@ -1177,14 +1346,453 @@ CREATE TABLE dbo.bkop (
     bkop_auftragsnr varchar(30),
     bkop_Auftrag_Lief varchar(30),
     bkop_key_lief int,
+    bkop_bestellt datetime,
+    bkop_gedruckt datetime,
+    bkop_statusbest tinyint,
+    bkop_statusWE tinyint,
+    bkop_editdat datetime,
+    bkop_beig varchar(10),
+    bkop_art_edi tinyint,
     bkop_memo varchar(max),
-    bkop_beig varchar(3),
     bkop_key_saison smallint,
     bkop_key_fili_Lieferort int,
-    bkop_statusWE tinyint,
-    bkop_bestellt datetime,
-    bkop_editor smallint,
-    bkop_editdat datetime
+    bkop_editor smallint
+)
+
+CREATE TABLE dbo.akti (
+    akti_mandant tinyint,
+    akti_aktion int,
+    akti_ab datetime,
+    akti_bis datetime
+)
+
+CREATE TABLE dbo.akpo (
+    akpo_mandant tinyint,
+    akpo_aktion int,
+    akpo_key_agru int
+)
+
+CREATE TABLE dbo.nose (
+    nose_mandant tinyint,
+    nose_key_lief int,
+    nose_aktiv bit,
+    nose_start_datum datetime,
+    nose_end_datum datetime,
+    nose_artikel_startvorgang tinyint,
+    nose_auswahl_ist_bestand bit,
+    nose_dispo_ist_bestand bit,
+    nose_bestand_tage_bis_lieferung smallint,
+    nose_bestand_tage_lieferverzug smallint,
+    nose_vpe_aufrunden bit,
+    nose_vpe_rundungspos tinyint,
+    nose_mindestauftragswert decimal(18, 2),
+    nose_maximalauftragswert decimal(18, 2),
+    nose_offene_auftraege_nutzen bit,
+    nose_beig varchar(50),
+    nose_liefertermin_heute_plus smallint,
+    nose_datum_letzte_ausfuehrung datetime,
+    nose_editor smallint,
+    nose_editdat datetime,
+    nose_anlagedatum datetime,
+    nose_auftrag_anlegen_wenn_mindestwert_unterschritten bit,
+    nose_auftrag_anlegen_wenn_maximalwert_ueberschritten bit,
+    nose_frequenz tinyint,
+    nose_montag bit,
+    nose_dienstag bit,
+    nose_mittwoch bit,
+    nose_donnerstag bit,
+    nose_freitag bit,
+    nose_samstag bit,
+    nose_sonntag bit,
+    nose_sortiment_aufrunden bit,
+    nose_key_fili_lieferort int
+)
+
+CREATE TABLE dbo.nosl (
+    nosl_mandant tinyint,
+    nosl_key_agru int,
+    nosl_key_aaus tinyint,
+    nosl_key_lief int,
+    nosl_editor smallint,
+    nosl_editdat datetime,
+    nosl_ohne_startvorgang bit
+)
+
+CREATE TABLE dbo.nosm (
+    nosm_mandant tinyint,
+    nosm_key_lief int,
+    nosm_aktiv bit,
+    nosm_auswahl_ist_bestand bit,
+    nosm_dispo_ist_bestand bit,
+    nosm_bestand_tage_bis_lieferung smallint,
+    nosm_bestand_tage_lieferverzug smallint,
+    nosm_vpe_aufrunden bit,
+    nosm_sortiment_aufrunden bit,
+    nosm_pro_filiale_ein_auftrag bit,
+    nosm_editor smallint,
+    nosm_editdat datetime,
+    nosm_anlagedatum datetime
+)
+
+CREATE TABLE dbo.anla (
+    anla_mandant tinyint,
+    anla_key_anla int,
+    anla_anla varchar(10),
+    anla_bez varchar(30)
+)
+
+CREATE TABLE dbo.brei (
+    brei_mandant tinyint,
+    brei_key_brei int,
+    brei_brei varchar(10),
+    brei_bez varchar(30)
+)
+
+CREATE TABLE dbo.einl (
+    einl_mandant tinyint,
+    einl_key_einl int,
+    einl_einl varchar(10),
+    einl_bez varchar(30)
+)
+
+CREATE TABLE dbo.hoch (
+    hoch_mandant tinyint,
+    hoch_key_hoch int,
+    hoch_hoch varchar(10),
+    hoch_bez varchar(30)
+)
+
+CREATE TABLE dbo.ofar (
+    ofar_mandant tinyint,
+    ofar_key_ofar int,
+    ofar_ofar varchar(10),
+    ofar_bez varchar(30)
+)
+
+CREATE TABLE dbo.okat (
+    okat_mandant tinyint,
+    okat_key_okat int,
+    okat_okat varchar(10),
+    okat_bez varchar(30)
+)
+
+CREATE TABLE dbo.omat (
+    omat_mandant tinyint,
+    omat_key_omat int,
+    omat_omat varchar(10),
+    omat_bez varchar(30)
+)
+
+CREATE TABLE dbo.tief (
+    tief_mandant tinyint,
+    tief_key_tief int,
+    tief_tief varchar(10),
+    tief_bez varchar(30)
+)
+
+CREATE TABLE dbo.wass (
+    wass_mandant tinyint,
+    wass_key_wass int,
+    wass_wass varchar(10),
+    wass_bez varchar(30)
+)
+
+CREATE TABLE dbo.naen (
+    naen_mandant tinyint,
+    naen_key_naen int,
+    naen_naen varchar(10),
+    naen_bez varchar(30)
+)
+
+CREATE TABLE dbo.nama (
+    nama_mandant tinyint,
+    nama_key_nama int,
+    nama_nama varchar(10),
+    nama_bez varchar(30)
+)
+
+CREATE TABLE dbo.napl (
+    napl_mandant tinyint,
+    napl_key_napl int,
+    napl_napl varchar(10),
+    napl_bez varchar(30)
+)
+
+CREATE TABLE dbo.napr (
+    napr_mandant tinyint,
+    napr_key_napr int,
+    napr_napr varchar(10),
+    napr_bez varchar(30)
+)
+
+CREATE TABLE dbo.nave (
+    nave_mandant tinyint,
+    nave_key_nave int,
+    nave_nave varchar(10),
+    nave_bez varchar(30)
+)
+
+CREATE TABLE dbo.serv (
+    serv_mandant tinyint,
+    serv_key_serv int,
+    serv_serv varchar(10),
+    serv_bez varchar(30)
+)
+
+CREATE TABLE dbo.vart (
+    vart_mandant tinyint,
+    vart_key_vart int,
+    vart_vart varchar(10),
+    vart_bez varchar(30)
+)
+
+CREATE TABLE dbo.absa (
+    absa_mandant tinyint,
+    absa_absa varchar(10),
+    absa_bez varchar(30)
+)
+
+CREATE TABLE dbo.bran (
+    bran_mandant tinyint,
+    bran_branche varchar(10),
+    bran_bez varchar(30)
+)
+
+CREATE TABLE dbo.form (
+    form_mandant tinyint,
+    form_form varchar(10),
+    form_bez varchar(30)
+)
+
+CREATE TABLE dbo.futt (
+    futt_mandant tinyint,
+    futt_futter varchar(10),
+    futt_bez varchar(30)
+)
+
+CREATE TABLE dbo.risi (
+    risi_mandant tinyint,
+    risi_risiko varchar(10),
+    risi_bez varchar(30)
+)
+
+CREATE TABLE dbo.sohl (
+    sohl_mandant tinyint,
+    sohl_sohle varchar(10),
+    sohl_bez varchar(30)
+)
+
+CREATE TABLE dbo.vers (
+    vers_mandant tinyint,
+    vers_vers varchar(10),
+    vers_bez varchar(30)
+)
+
+CREATE TABLE dbo.ages (
+    ages_mandant tinyint,
+    ages_geschlecht int,
+    ages_bez varchar(30)
+)
+
+CREATE TABLE dbo.fkat (
+    fkat_fkat varchar(10),
+    fkat_bez varchar(30)
+)
+
+CREATE TABLE dbo.ferl (
+    ferl_fkat varchar(10),
+    ferl_ferl varchar(10),
+    ferl_bez varchar(30)
+)
+
+CREATE TABLE dbo.fhpt (
+    fhpt_fkat varchar(10),
+    fhpt_ferl varchar(10),
+    fhpt_fhpt varchar(10),
+    fhpt_bez varchar(30)
+)
+
+CREATE TABLE dbo.funt (
+    funt_fkat varchar(10),
+    funt_ferl varchar(10),
+    funt_fhpt varchar(10),
+    funt_funt varchar(10),
+    funt_bez varchar(30)
+)
+
+CREATE TABLE dbo.liso (
+    liso_iso_code_2 varchar(2),
+    liso_land_bez varchar(30)
+)
+
+CREATE TABLE dbo.rvwb (
+    rvwb_mandant tinyint,
+    rvwb_key_rvwb int,
+    rvwb_retourenart smallint,
+    rvwb_retourennummer varchar(20),
+    rvwb_druckdatum datetime,
+    rvwb_druckart tinyint,
+    rvwb_key_lief int,
+    rvwb_lief_ansart smallint,
+    rvwb_key_absender int,
+    rvwb_absender_ansart smallint,
+    rvwb_filialweise bit,
+    rvwb_editor int,
+    rvwb_editdat datetime
+)
+
+CREATE TABLE dbo.vere (
+    vere_mandant tinyint,
+    vere_key_lief int,
+    vere_verein varchar(12)
+)
+
+CREATE TABLE dbo.tbst (
+    tbst_mandant tinyint,
+    tbst_key_tbst int,
+    tbst_kategorie varchar(30),
+    tbst_schluessel varchar(10),
+    tbst_kuerzel varchar(10),
+    tbst_bezeichnung varchar(60),
+    tbst_text varchar(200)
+)
+
+CREATE TABLE dbo.reva (
+    reva_mandant tinyint,
+    reva_reva varchar(3),
+    reva_bez varchar(30)
+)
+
+CREATE TABLE dbo.batb (
+    batb_mandant tinyint,
+    batb_key_blga int,
+    batb_betreff varchar(200),
+    batb_belegangaben varchar(500),
+    batb_fusszeile varchar(500)
+)
+
+CREATE TABLE dbo.dean (
+    dean_adre_typ tinyint,
+    dean_key_dean int,
+    dean_absenderzeile varchar(200),
+    dean_anschrift varchar(500),
+    dean_fusszeile varchar(500),
+    dean_logo_ausrichtung smallint
+)
+
+CREATE TABLE dbo.noei (
+    noei_mandant tinyint,
+    noei_eigenschaft varchar(10),
+    noei_bez varchar(30)
+)
+
+CREATE TABLE dbo.jzkz (
+    jzkz_mandant tinyint,
+    jzkz_jzkz tinyint,
+    jzkz_bez varchar(30)
+)
+
+CREATE TABLE dbo.prae (
+    prae_mandant tinyint,
+    prae_praemie varchar(10)
+)
+
+CREATE TABLE dbo.ftext (
+    ftext_mandant tinyint,
+    ftext_fkat varchar(10),
+    ftext_ferl varchar(10),
+    ftext_fhpt varchar(10),
+    ftext_funt varchar(10),
+    ftext_bez varchar(60)
+)
+
+CREATE TABLE dbo.bebw (
+    bebw_mandant tinyint,
+    bebw_key_agru int,
+    bebw_key_aaus tinyint,
+    bebw_key_fili int,
+    bebw_key_wkop int,
+    bebw_key_wpag int,
+    bebw_pos_ref tinyint,
+    bebw_EK_Preis_Netto decimal(18, 2),
+    bebw_EK_Preis_Brutto decimal(18, 2),
+    bebw_ek_kosten decimal(18, 2),
+    bebw_vk_soll_netto decimal(18, 2),
+    bebw_vk_soll_brutto decimal(18, 2),
+    bebw_key_saison_dispo smallint
+)
+
+CREATE TABLE dbo.edex (
+    edex_mandant tinyint,
+    edex_bestnr int,
+    edex_gesendet datetime
+)
+
+CREATE TABLE dbo.beig (
+    beig_mandant tinyint,
+    beig_eigenschaft varchar(10),
+    beig_bez varchar(30)
+)
+
+CREATE TABLE dbo.ambm (
+    ambm_mandant tinyint,
+    ambm_key_lief int,
+    ambm_key_agru int,
+    ambm_key_aaus tinyint,
+    ambm_mindest_menge int
+)
+
+CREATE TABLE dbo.diku (
+    diku_mandant tinyint,
+    diku_key_diku int,
+    diku_bestnr int,
+    diku_key_agru int,
+    diku_key_aaus tinyint,
+    diku_lfdnr smallint,
+    diku_key_fili int,
+    diku_key_kund int,
+    diku_ansart smallint,
+    diku_pos_ref tinyint,
+    diku_menge int
+)
+
+CREATE TABLE dbo.bldi (
+    bldi_key_diku int,
+    bldi_key_blgk int
+)
+
+CREATE TABLE dbo.blgk (
+    blgk_key_blgk int,
+    blgk_belegnummer varchar(20)
+)
+
+CREATE TABLE dbo.kubk (
+    kubk_mandant tinyint,
+    kubk_key_fili int,
+    kubk_kasse tinyint,
+    kubk_key_kast int,
+    kubk_bonnr int,
+    kubk_key_kund int
+)
+
+CREATE TABLE dbo.kubp (
+    kubp_mandant tinyint,
+    kubp_key_fili int,
+    kubp_kasse tinyint,
+    kubp_key_kast int,
+    kubp_bonnr int,
+    kubp_pos_ref tinyint,
+    kubp_key_agru int,
+    kubp_key_aaus tinyint,
+    kubp_best_status tinyint
+)
+
+CREATE TABLE dbo.dlie (
+    dlie_mandant tinyint,
+    dlie_jobnr int,
+    dlie_bkor_nummer int,
+    dlie_editor smallint,
+    dlie_editdat datetime
 )
 
 CREATE TABLE dbo.bafs (
@@ -1210,22 +1818,6 @@ CREATE TABLE dbo.bpla (
     bpla_key_fili int,
     bpla_pos_ref tinyint,
     bpla_auftragsnr_lieferant varchar(30)
-)
-
-CREATE TABLE dbo.bebw (
-    bebw_mandant tinyint,
-    bebw_key_wkop int,
-    bebw_key_wpag int,
-    bebw_key_agru int,
-    bebw_key_aaus tinyint,
-    bebw_key_fili int,
-    bebw_pos_ref tinyint,
-    bebw_EK_Preis_Netto decimal(18, 2),
-    bebw_EK_Preis_Brutto decimal(18, 2),
-    bebw_ek_kosten decimal(18, 2),
-    bebw_vk_soll_netto decimal(18, 2),
-    bebw_vk_soll_brutto decimal(18, 2),
-    bebw_key_saison_dispo smallint
 )
 
 CREATE TABLE dbo.dadk (
@@ -1265,30 +1857,6 @@ CREATE TABLE dbo.vert (
     vert_mandant tinyint,
     vert_key_vert int,
     vert_bez varchar(800)
-)
-
-CREATE TABLE dbo.diku (
-    diku_mandant tinyint,
-    diku_key_diku int,
-    diku_key_kund int,
-    diku_ansart smallint,
-    diku_bestnr int,
-    diku_lfdnr smallint,
-    diku_key_agru int,
-    diku_key_aaus tinyint,
-    diku_pos_ref tinyint,
-    diku_key_fili int,
-    diku_menge int
-)
-
-CREATE TABLE dbo.bldi (
-    bldi_key_diku int,
-    bldi_key_blgk int
-)
-
-CREATE TABLE dbo.blgk (
-    blgk_key_blgk int,
-    blgk_belegnummer varchar(20)
 )
 
 CREATE TABLE dbo.vlog (

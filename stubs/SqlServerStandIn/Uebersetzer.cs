@@ -214,9 +214,53 @@ namespace ElvoNex.SqlServerStandIn
                     ersatz.Add(new Token(TokenArt.Symbol, ")", false));
                     t.RemoveRange(i, zu - i + 1);
                     t.InsertRange(i, ersatz);
+                    _BenenneMitTyp(t, i, i + ersatz.Count, funktion.Typ);
                     ersetzt = true;
                 }
                 if (!ersetzt) return;
+            }
+        }
+
+        /// <summary>
+        /// A bit function as the first column of a SELECT, without a name, gets the column name
+        /// "sql_typ:bit", by which the Ausfuehrer gives its value as bool, as SQL Server does.
+        /// </summary>
+        private static void _BenenneMitTyp(List<Token> t, int von, int bis, string typ)
+        {
+            if (!string.Equals(typ, "bit", StringComparison.OrdinalIgnoreCase) || von == 0 || !t[von - 1].Ist("SELECT")) return;
+            if (bis < t.Count && !t[bis].Ist(",") && !t[bis].Ist("FROM") && !t[bis].Ist(")")) return;
+            t.InsertRange(bis, new[] { new Token(TokenArt.Wort, "AS", true), new Token(TokenArt.Bezeichner, "[sql_typ:bit]", true) });
+        }
+
+        /// <summary>
+        /// (SELECT expr [AS [text()]] FROM ... FOR XML PATH('')[, TYPE][, ROOT])[.value(...)], the
+        /// T-SQL way to join the texts of several rows, becomes
+        /// (SELECT group_concat(v, '') FROM (SELECT expr AS v FROM ...)).
+        /// </summary>
+        private static void _ErsetzeForXmlPath(List<Token> t)
+        {
+            for (int i = t.Count - 3; i > 0; i--)
+            {
+                if (!t[i].Ist("FOR") || !t[i + 1].Ist("XML") || !t[i + 2].Ist("PATH")) continue;
+                int offen = i, tiefe = 0;
+                while (--offen >= 0 && !(t[offen].Ist("(") && tiefe-- == 0))
+                    if (t[offen].Ist(")")) tiefe++;
+                if (offen < 0 || !t[offen + 1].Ist("SELECT")) continue;
+                int zu = Schliessend(t, offen);
+                int from = FindeOben(t, "FROM", offen + 2, i);
+                int listeEnde = from < 0 ? i : from;
+                if (listeEnde - 2 > offen && t[listeEnde - 2].Ist("AS") && t[listeEnde - 1].Text.Equals("[text()]", StringComparison.OrdinalIgnoreCase))
+                    listeEnde -= 2;
+                var neu = _Zerlege("(SELECT group_concat(v, '') FROM (");
+                neu.AddRange(t.Skip(offen + 1).Take(listeEnde - offen - 1));
+                neu.AddRange(_Zerlege("AS v"));
+                if (from >= 0) neu.AddRange(t.Skip(from).Take(i - from));
+                neu.AddRange(_Zerlege("))"));
+                int ende = zu + 1;
+                if (ende + 2 < t.Count && t[ende].Ist(".") && t[ende + 1].Ist("value") && t[ende + 2].Ist("(")) ende = Schliessend(t, ende + 2) + 1;
+                t.RemoveRange(offen, ende - offen);
+                t.InsertRange(offen, neu);
+                i = offen + neu.Count;
             }
         }
 
@@ -230,40 +274,6 @@ namespace ElvoNex.SqlServerStandIn
                 int von = i > 0 && t[i - 1].Ist("WITH") ? i - 1 : i;
                 t.RemoveRange(von, zu - von + 1);
                 i = von - 1;
-            }
-        }
-
-        /// <summary>
-        /// (SELECT x [AS alias] FROM ... [ORDER BY ...] FOR XML PATH('') [, TYPE, ROOT])[.value(...)]
-        /// joins the values of the rows into one text:
-        /// (SELECT group_concat(xml_wert, '') FROM (SELECT x AS xml_wert FROM ... ORDER BY ...)).
-        /// </summary>
-        private static void _ErsetzeForXmlPath(List<Token> t)
-        {
-            for (int i = 1; i + 2 < t.Count; i++)
-            {
-                if (!t[i].Ist("FOR") || !t[i + 1].Ist("XML") || !t[i + 2].Ist("PATH")) continue;
-                int offen = i - 1, tiefe = 0;
-                for (; offen >= 0; offen--)
-                {
-                    if (t[offen].Ist(")")) tiefe++;
-                    else if (t[offen].Ist("(") && tiefe-- == 0) break;
-                }
-                if (offen < 0 || !t[offen + 1].Ist("SELECT")) continue;
-                int zu = Schliessend(t, offen);
-                int from = FindeOben(t, "FROM", offen + 2, i);
-                int listeEnde = from < 0 ? i : from;
-                List<Token> liste = t.Skip(offen + 2).Take(listeEnde - offen - 2).ToList();
-                if (liste.Count > 2 && liste[liste.Count - 2].Ist("AS")) liste.RemoveRange(liste.Count - 2, 2);
-                var neu = _Zerlege("(SELECT group_concat(xml_wert, '') FROM (SELECT");
-                neu.AddRange(liste);
-                neu.AddRange(_Zerlege("AS xml_wert"));
-                neu.AddRange(t.Skip(listeEnde).Take(i - listeEnde));
-                neu.AddRange(_Zerlege("))"));
-                int ende = zu + 2 < t.Count && t[zu + 1].Ist(".") && t[zu + 2].Ist("value") ? Schliessend(t, zu + 3) : zu;
-                t.RemoveRange(offen, ende - offen + 1);
-                t.InsertRange(offen, neu);
-                i = offen;
             }
         }
 
@@ -533,6 +543,7 @@ namespace ElvoNex.SqlServerStandIn
             int fromEnde = where < 0 ? t.Count : where;
             string ziel = Zerleger.Verbinde(t.Skip(1).Take(set - 1));
             List<Token> quelle = t.Skip(from + 1).Take(fromEnde - from - 1).ToList();
+            if (FindeOben(quelle, "LEFT", 0, quelle.Count) >= 0) return _PasseUpdateMitLeftJoinAn(t, set, from, quelle, ziel) ?? t;
 
             // The first table of FROM must be the target, joined to the rest by inner joins.
             int join = FindeOben(quelle, "JOIN", 0, quelle.Count);
@@ -540,7 +551,7 @@ namespace ElvoNex.SqlServerStandIn
             string alias = erste.Last().Text;
             string tabelle = Zerleger.Verbinde(erste.Take(erste.Count == 1 || erste.Count == 3 && erste[1].Ist(".") ? erste.Count : erste.Count - 1));
             if (!string.Equals(alias, ziel, StringComparison.OrdinalIgnoreCase) && !string.Equals(tabelle, ziel, StringComparison.OrdinalIgnoreCase))
-                return t;
+                return _OhneZielVorSetSpalten(t, set, from);
 
             var bedingungen = new List<Token>();
             var weitere = new List<Token>();
@@ -583,6 +594,59 @@ namespace ElvoNex.SqlServerStandIn
                     if (bedingungen.Count > 0) neu.AddRange(_Zerlege(")"));
                 }
             }
+            return neu;
+        }
+
+        /// <summary>
+        /// UPDATE x SET x.col = ... FROM other: SQLite takes the SET columns without the table name.
+        /// </summary>
+        private static List<Token> _OhneZielVorSetSpalten(List<Token> t, int set, int from)
+        {
+            if (set != 2) return t;
+            int tiefe = 0;
+            for (int i = set + 1; i + 1 < from; i++)
+            {
+                bool anfang = t[i - 1].Ist("SET") || tiefe == 0 && t[i - 1].Ist(",");
+                if (anfang && string.Equals(t[i].Text, t[1].Text, StringComparison.OrdinalIgnoreCase) && t[i + 1].Ist("."))
+                {
+                    t.RemoveRange(i, 2);
+                    from -= 2;
+                }
+                if (t[i].Ist("(")) tiefe++;
+                else if (t[i].Ist(")")) tiefe--;
+            }
+            return t;
+        }
+
+        /// <summary>
+        /// UPDATE x SET ... FROM x LEFT JOIN ...: a SELECT over the whole FROM part computes the new
+        /// values, which are written back to the rows of x by rowid.
+        /// </summary>
+        private static List<Token> _PasseUpdateMitLeftJoinAn(List<Token> t, int set, int from, List<Token> quelle, string ziel)
+        {
+            List<Token> erste = quelle.TakeWhile(x => !x.Ist("LEFT") && !x.Ist("INNER") && !x.Ist("JOIN")).Where(x => !x.Ist("AS")).ToList();
+            string alias = erste.Last().Text;
+            string tabelle = Zerleger.Verbinde(erste.Take(erste.Count == 1 || erste.Count == 3 && erste[1].Ist(".") ? erste.Count : erste.Count - 1));
+            if (!string.Equals(alias, ziel, StringComparison.OrdinalIgnoreCase) && !string.Equals(tabelle, ziel, StringComparison.OrdinalIgnoreCase))
+                return null;
+            var neu = _Zerlege("UPDATE " + tabelle + " AS " + alias + " SET");
+            var werte = _Zerlege("(SELECT " + alias + ".rowid AS stand_in_zeile");
+            int nummer = 0;
+            foreach (List<Token> zuweisung in TeileAnKommas(t, set + 1, from))
+            {
+                int gleich = zuweisung.FindIndex(x => x.Ist("="));
+                int punkt = zuweisung.Count > 2 && zuweisung[1].Ist(".") ? 2 : 0;
+                if (nummer > 0) neu.Add(new Token(TokenArt.Symbol, ",", false));
+                neu.AddRange(zuweisung.Skip(punkt).Take(gleich - punkt));
+                neu.AddRange(_Zerlege("= stand_in_werte.w" + nummer));
+                werte.Add(new Token(TokenArt.Symbol, ",", false));
+                werte.AddRange(zuweisung.Skip(gleich + 1));
+                werte.AddRange(_Zerlege("AS w" + nummer++));
+            }
+            werte.AddRange(t.Skip(from));
+            neu.AddRange(_Zerlege("FROM"));
+            neu.AddRange(werte);
+            neu.AddRange(_Zerlege(") AS stand_in_werte WHERE " + alias + ".rowid = stand_in_werte.stand_in_zeile"));
             return neu;
         }
 
