@@ -89,7 +89,7 @@ namespace ElvoNex.Datenzugriff
     {
       // Must run first: the later steps read the statements, parameters and memo that this call
       // leaves on the string builder. If the keys or the change list fail validation, the builder
-      // keeps the values from its previous call.
+      // has no memo and the change record throws.
       _ErmittleStatementsUndParameter();
       _ErstelleUSatz();
       _AktualisiereBpag();

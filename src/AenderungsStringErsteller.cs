@@ -35,10 +35,9 @@ namespace ElvoNex.Datenzugriff
     #region Implementierung der Methoden des Interfaces IAenderungsStringErsteller
     public void ErstelleStatementsFuer(ServerParameter parameter, int keyAgru, byte keyAaus, IList<Aenderung> aenderungen, bool rueckwirkend)
     {
-      // Invalid input returns early without resetting anything, so the previous call's statements,
-      // parameters and memo stay in place.
-      if (!_SindDieDatenGueltig(keyAgru, keyAaus, aenderungen)) return;
+      // Invalid input returns after the reset, with no statements and no memo.
       _Initialisiere(parameter);
+      if (!_SindDieDatenGueltig(keyAgru, keyAaus, aenderungen)) return;
       _SetzeWerteFuerAusfuehrung(keyAgru, keyAaus, aenderungen);
       _SetzeWerteFuerArtikel(keyAgru, aenderungen);
       _SetzeWerteFuerBpag(keyAgru, keyAaus, aenderungen);
@@ -62,6 +61,7 @@ namespace ElvoNex.Datenzugriff
       StatementBkorUpdateFuerArtikel = string.Empty;
       StatementBkorUpdateFuerAusfuehrung = string.Empty;
       StatementBpagUpdate = string.Empty;
+      BkorMemo = null;
     }
 
     /// <summary>

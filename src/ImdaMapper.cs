@@ -89,10 +89,7 @@ namespace ElvoNex.Datenzugriff
         /// </summary>
         public ObservableCollection <Imda> HoleAlleFuerNachbearbeitung(ServerParameter serverParameter, IList <Filterkriterium> filter)
         {
-            // This overwrites _SqlSelectAlle on the instance, so any later call that relies on it
-            // gets this query instead of the plain select from _DefiniereGenerierteSqlStatements.
-            _SqlSelectAlle = _SqlDatenFuerNachbearbeitung;
-            return HoleAlleFuerFilter( serverParameter, filter );
+            return _HoleAlleFuerFilter( serverParameter, filter, _SqlDatenFuerNachbearbeitung );
         }
 
         public int HoleAnzahl(ServerParameter serverParameter)

@@ -61,9 +61,9 @@ namespace ElvoNex.Datenzugriff
             // caller prevents.
             _BestellnummerKriterium = " AND bkop_bestnr IN (" + string.Join(",", bestellNummern) + ")";
 
-            // The filter fields hold their LIKE clauses from setup and are blanked here when
-            // unused. Once blanked, they stay empty for later calls on the same instance, because
-            // only the statement setup refills them.
+            // The filter fields get their LIKE clauses from the statement setup and are blanked
+            // here when unused.
+            _Initialisiere();
             if (!_LieferantenArtikelnummerBeruecksichtigen(alleAuftragpositionenAnzeigen, lieferantenArtikelNummer))
             {
                 _LieferantenArtikelnummerKriterium = string.Empty;

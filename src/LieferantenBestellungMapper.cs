@@ -97,18 +97,12 @@ namespace ElvoNex.Datenzugriff
             return _FuehreSqlStatementAus(serverParameter, parameter, sqlStatement);
         }
 
-        /// <summary>
-        /// Unlike LadeBestellungenFuer, this does not call _Initialisiere; only the order number
-        /// criterion is reset here, so any other criterion blanked by an earlier call stays empty
-        /// unless something outside this method restores the templates.
-        /// </summary>
         public ObservableCollection<LieferantenBestellung> LadeAlleBestellungenFuerFilter(ServerParameter serverParameter,
             int status, DateTime? bearbeitungsDatum, string lieferantenArtikelnummer, string artikelnummer,
             string bestellEigenschaft, bool alleAuftragpositionenAnzeigen, string belegnummer, string modell, int keySaison)
         {
-            // An earlier LadeBestellungenFuer call may have left the criterion filled with
-            // concrete numbers; it is cleared so that no old number list leaks into this filter.
-            _BestellnummernKriterium = string.Empty;
+            // Restores the criterion and join templates that an earlier call blanked or filled.
+            _Initialisiere();
 
             var sqlStatement = _ErstelleSelectStatementFuerAlleBestellungen(serverParameter, status,
                 bearbeitungsDatum, lieferantenArtikelnummer, artikelnummer, bestellEigenschaft,
@@ -407,6 +401,8 @@ namespace ElvoNex.Datenzugriff
             _BestelleigenschaftKriterium = " AND CONVERT(VARCHAR, bkop_beig) LIKE @Bestelleigenschaft";
 
             _SaisonKriterium = " AND bkop_key_saison = @KeySaison";
+
+            _AllePositionenKriterium = String.Empty;
 
             _BestellnummernKriterium = " AND bkop_bestnr IN ( <<PlatzhalterBestellnummer>> )";
 

@@ -134,10 +134,10 @@ namespace ElvoNex.Datenzugriff
 
         private void _ErsetzeDiePlatzhalterInSelectStatement(ServerParameter parameter)
         {
-            // Replace changes _SqlSelectAlle itself, so each marker is filled only while it is
-            // still in the text. The markers come from _DefiniereGenerierteSqlStatements. Field
-            // list, join and order come straight from the SQL builder and must be set before this
-            // runs.
+            // Replace changes _SqlSelectAlle itself, so the markers of _DefiniereGenerierteSqlStatements
+            // are restored first. Field list, join and order come straight from the SQL builder and
+            // must be set before this runs.
+            _Initialisiere();
             _SqlSelectAlle = _SqlSelectAlle.Replace("<<PlatzhalterFeldListe>>", _SqlErsteller.PlatzhalterFeldListe);
             _SqlSelectAlle = _SqlSelectAlle.Replace("<<PlatzhalterJoin>>", _SqlErsteller.PlatzhalterJoin);
             _SqlSelectAlle = _SqlSelectAlle.Replace("<<PlatzhalterOrderBy>>", _SqlErsteller.PlatzhalterOrderBy);
@@ -212,8 +212,7 @@ UPDATE #temp
 
         private void _ErweitereDerSelectStatementUmDieMengen()
         {
-            // This is a substring search on the field list. "Umsatz" also matches "UmsatzPlus", so
-            // selecting only UmsatzPlus still loads the stock block.
+            // A whole-word search on the field list, so "Umsatz" does not match "UmsatzPlus".
             bool wirdDieMengeGeladen = _SqlErsteller.PlatzhalterFeldListe.SafeIndexOf(nameof(MasArtikelUebersicht.Dispo), true) >= 0 ||
                                        _SqlErsteller.PlatzhalterFeldListe.SafeIndexOf(nameof(MasArtikelUebersicht.Umsatz), true) >= 0 ||
                                        _SqlErsteller.PlatzhalterFeldListe.SafeIndexOf(nameof(MasArtikelUebersicht.Bestand), true) >= 0;
@@ -480,6 +479,8 @@ UPDATE #temp
                 vart_vart = _ErmittleWert<string>(datensatz, "vart_vart"),
                 vart_bez = _ErmittleWert<string>(datensatz, "vart_bez"),
 
+                OnlineVerkauf = _ErmittleWert<int>(datensatz, "OnlineVerkauf"),
+                OnlineRuecknahme = _ErmittleWert<int>(datensatz, "OnlineRuecknahme"),
                 OnlineRetourenquote = _ErmittleRetourenquote(datensatz),
                 UmsatzPlus = _ErmittleWert<int>(datensatz, "UmsatzPlus"),
                 lief_mbw = _ErmittleWert<decimal>(datensatz, "lief_mbw")

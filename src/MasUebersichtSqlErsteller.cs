@@ -44,7 +44,6 @@ namespace ElvoNex.Datenzugriff
             _FuegeFelderFuerPreiseHinZu();
             _FuegeFelderFuerMengenHinZu();
             _FuegeFelderFuerRetourenquoteHinZu();
-            _FuegeFelderFuerUmsatzPlusHinZu();
 
             base._ErstellePlatzhalterFeldListe();
 
@@ -179,17 +178,6 @@ namespace ElvoNex.Datenzugriff
         }
 
         /// <summary>
-        /// Appends UmsatzPlus only when it is already in the list, which leaves it in the list
-        /// twice.
-        /// </summary>
-        private void _FuegeFelderFuerUmsatzPlusHinZu()
-        {
-            if (_FeldListe.Contains("UmsatzPlus") == false) return;
-
-            _FeldListe.Add("UmsatzPlus");
-        }
-
-        /// <summary>
         /// Without any tables collected beforehand no join is built at all, even if the fields
         /// below would need some.
         /// </summary>
@@ -197,8 +185,7 @@ namespace ElvoNex.Datenzugriff
         {
             if (TabellenListe.Any() == false) return;
 
-            // Distinct keeps a field that occurs twice, such as UmsatzPlus, from being looked up
-            // twice.
+            // Distinct keeps a field that occurs twice from being looked up twice.
             var feldListe = _FeldListe.Distinct();
             foreach (var feld in feldListe)
             {

@@ -4,8 +4,9 @@ namespace GlobaleDefinitionen
 {
     /// <summary>
     /// The columns the returns overview can show, by list reference (ferg_listenreferenz): the
-    /// field of the SELECT and the key of its join in FilterJoinsRvwp. The key, the article and the
-    /// two states are part of every statement.
+    /// field of the SELECT and the key of its join in FilterJoinsRvwp. The key, the article, its
+    /// variant (the joins of colour and the other aaus columns need it) and the two states are
+    /// part of every statement.
     /// </summary>
     public class RetListenDefinitionen : Dictionary<int, ListenDefinition>
     {
@@ -34,7 +35,7 @@ namespace GlobaleDefinitionen
         public RetListenDefinitionen()
         {
             for (int i = 0; i < _Spalten.GetLength(0); i++)
-                Add(i + 1, new ListenDefinition { Feldname = _Spalten[i, 0], Tabelle = _Spalten[i, 1], ImmerHinzufuegen = i < 4 });
+                Add(i + 1, new ListenDefinition { Feldname = _Spalten[i, 0], Tabelle = _Spalten[i, 1], ImmerHinzufuegen = i < 5 });
         }
     }
 }

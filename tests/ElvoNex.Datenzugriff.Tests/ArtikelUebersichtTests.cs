@@ -28,7 +28,7 @@ namespace ElvoNex.Datenzugriff.Tests
             Sql("INSERT INTO dbo.fili (fili_mandant, fili_key_fili, fili_onlinefiliale) VALUES (1, 1, 0), (1, 9, 1)");
             foreach (var (fili, buchart, menge) in new[] { (9, 9, -4), (9, 9, -1), (9, 16, 2), (1, 9, -6) })
                 Sql("INSERT INTO dbo.bkor (bkor_mandant, bkor_key_agru, bkor_key_aaus, bkor_key_fili, bkor_bestandsart, bkor_buchart, bkor_budat, bkor_menge) VALUES (1, 100, 1, @p0, 'B', @p1, @p2, @p3)", fili, buchart, heute, menge);
-            var spalten = new[] { "agru_anr", "LiefSucheAnzeigeText", "aaus_farbe", "FarbSucheAnzeigeText", "VersSucheAnzeigeText", "LandIsoSucheAnzeigeText", "attr_oss", "Bestand", "VkSoll", "OnlineRetourenquote" }
+            var spalten = new[] { "agru_anr", "LiefSucheAnzeigeText", "aaus_farbe", "FarbSucheAnzeigeText", "VersSucheAnzeigeText", "LandIsoSucheAnzeigeText", "attr_oss", "Bestand", "VkSoll", "OnlineRetourenquote", "OnlineVerkauf", "OnlineRuecknahme" }
                 .Select(x => new Aein { aein_wert = x }).ToList();
 
             var mapper = new MasArtikelUebersichtMapper();
@@ -41,7 +41,11 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal((8, 1, 6), (zeile.Bestand, zeile.Dispo, zeile.Umsatz));
             Assert.Equal((20m, 23.8m, 59.95m, 49.95m, 69.95m), (zeile.EkNetto, zeile.EkBrutto, zeile.VkSoll, zeile.VkRedu, zeile.VkEmpf));
             // 2 online returns of 5 online sales; the sale of branch 1 is not online.
-            Assert.Equal(40m, zeile.OnlineRetourenquote);
+            Assert.Equal((40m, 5, 2), (zeile.OnlineRetourenquote, zeile.OnlineVerkauf, zeile.OnlineRuecknahme));
+
+            // A second call on the instance with UmsatzPlus alone: the sales of every branch, without the stock block.
+            var umsatzPlus = mapper.HoleArtikelUebersichtFuer(Server, null, new List<Aein> { new Aein { aein_wert = "UmsatzPlus" } }, new ArtikellistenDefinitionen());
+            Assert.Equal(new[] { (100, 11, 0), (200, 0, 0) }, umsatzPlus.Select(x => (x.agru_key_agru, x.UmsatzPlus, x.Bestand)).OrderBy(x => x));
         }
 
         private ListenArtikelMapper _ListenArtikelMapper()

@@ -12,6 +12,8 @@ namespace ElvoNex.Datenzugriff.Tests
     /// </summary>
     public class ArtikelaenderungTests : DatenbankTest
     {
+        private readonly AenderungsAusfuehrer _Ausfuehrer = new AenderungsAusfuehrer();
+
         private object _Bkor(string spalte, string bestandsart) => Wert("SELECT " + spalte + " FROM dbo.bkor WHERE bkor_bestandsart = @p0", bestandsart);
 
         private FehlerObjekt _AendereWarengruppeFarbeUndVk(bool rueckwirkend)
@@ -21,15 +23,14 @@ namespace ElvoNex.Datenzugriff.Tests
             Sql(@"INSERT dbo.bkor (bkor_mandant, bkor_key_agru, bkor_key_aaus, bkor_key_fili, bkor_pos_ref, bkor_bestandsart, bkor_buchart, bkor_menge, bkor_warengrp, bkor_farbe)
                   VALUES (1, 500, 2, 10, 1, 'B', 1, 4, 'ALT', 'alt'), (1, 500, 2, 10, 1, 'D', 2, 3, 'ALT', 'alt'), (1, 500, 1, 10, 1, 'V', 9, -1, 'ALT', 'alt')");
             Sql("INSERT dbo.bpag (bpag_mandant, bpag_bestnr, bpag_lfd_nr, bpag_key_agru, bpag_key_aaus, bpag_key_fili, bpag_pos_ref, bpag_vk_soll_brutto) VALUES (1, 100, 1, 500, 1, 10, 1, 59.95), (1, 100, 2, 500, 2, 10, 1, 59.95)");
-            var ausfuehrer = new AenderungsAusfuehrer();
-            ausfuehrer.Initialisiere(Db);
+            _Ausfuehrer.Initialisiere(Db);
             var aenderungen = new List<Aenderung>
             {
                 new Aenderung { Bkor = new USatz { Feldname = "bkor_warengrp", NeuerWert = "NEU", IstAgruFeld = true, Inhalt = "Warengruppe ALT/NEU" } },
                 new Aenderung { Bkor = new USatz { Feldname = "bkor_farbe", NeuerWert = "gruen", Inhalt = "Farbe alt/gruen" } },
                 new Aenderung { Bpag = new USatz { Feldname = "bpag_vk_soll_brutto", NeuerWert = 69.95m } }
             };
-            return ausfuehrer.Aendere(Server, 500, 1, aenderungen, new AenderungsInfo { Rueckwirkend = rueckwirkend });
+            return _Ausfuehrer.Aendere(Server, 500, 1, aenderungen, new AenderungsInfo { Rueckwirkend = rueckwirkend });
         }
 
         [Fact]
@@ -45,6 +46,11 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal("NEU", _Bkor("bkor_warengrp", "B"));
             Assert.Equal("blau", _Bkor("bkor_farbe", "D"));
             Assert.Equal("ALT", _Bkor("bkor_warengrp", "V"));
+
+            // Invalid input after a valid call builds nothing, as on a new instance: the change record lacks its memo.
+            Sql("UPDATE dbo.bpag SET bpag_vk_soll_brutto = 10");
+            Assert.Throws<ArgumentNullException>(() => _Ausfuehrer.Aendere(Server, 0, 1, new List<Aenderung>(), new AenderungsInfo()));
+            Assert.Equal(10m, Wert("SELECT bpag_vk_soll_brutto FROM dbo.bpag WHERE bpag_key_aaus = 1"));
         }
 
         [Fact]

@@ -68,7 +68,8 @@ namespace ElvoNex.Datenzugriff.Tests
             _PruefeBestellung77(alle[0]);
             Assert.Equal(string.Empty, alle[1].Kunde);
             Assert.Equal("A78", mapper.LadeAlleBestellungenFuerFilter(Server, 0, null, null, null, null, false, null, null, 0).Single().bkop_Auftragsnr);
-            Assert.Equal("A77", new LieferantenBestellungMapper().LadeAlleBestellungenFuerFilter(Server, 1, null, null, null, null, false, "A77", null, 0).Single().bkop_Auftragsnr);
+            Assert.Equal("A77", mapper.LadeAlleBestellungenFuerFilter(Server, 1, null, null, "4711", null, true, "A77", null, 0).Single().bkop_Auftragsnr);
+            Assert.Equal(2, mapper.LadeAlleBestellungenFuerFilter(Server, 1, null, null, null, null, false, null, null, 0).Count);
 
             Assert.Equal("A78", new LieferantenBestellungMapper().LadeBestellungenFuer(Server, new List<int> { 78 }).Single().bkop_Auftragsnr);
             Assert.Empty(mapper.LadeBestellungenFuer(Server, new List<int>()));
@@ -102,7 +103,7 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(500, position.agru_key_agru);
             Assert.Equal("1005 Max Meier", position.Kunde);
             Assert.Equal(52m, position.Rabatt);
-            Assert.Empty(new LieferantenBestellungDetailsMapper().LadeBestellungDetailsFuerFilter(Server, new List<int> { 77 }, false, "X%", null, null));
+            Assert.Empty(mapper.LadeBestellungDetailsFuerFilter(Server, new List<int> { 77 }, false, "X%", null, null));
 
             var enc = new LieferantenBestellungDetailsEncMapper();
             enc.InitialisiereMapper(Db);

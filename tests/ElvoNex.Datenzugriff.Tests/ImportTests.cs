@@ -33,6 +33,7 @@ namespace ElvoNex.Datenzugriff.Tests
             mapper.InitialisiereMapper(Db);
 
             Assert.Equal(new[] { 1, 3, 2 }, mapper.HoleAlleFuerNachbearbeitung(Server, _Filter("imda_Status", 0)).Select(x => x.imda_satznr));
+            Assert.Equal(5, mapper.HoleAlle(Server).Count);
             Assert.Equal(2, mapper.HoleAnzahl(Server));
 
             Assert.False(mapper.SetzeStatusFuer(Server, 2, 2, 6, 3).HatFehler());

@@ -207,6 +207,10 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(100, retoure.agru_key_agru);
             Assert.Equal("Kunde offen", retoure.StatusTextKunde);
             Assert.Equal("Retoure vorbereitet", retoure.StatusTextLieferant);
+
+            Sql("UPDATE dbo.aaus SET aaus_farbe = 'BL'");
+            Sql("INSERT dbo.farb (farb_mandant, farb_farbe, farb_bez) VALUES (1, 'BL', 'Blau')");
+            Assert.Equal("Blau", _Uebersicht().HoleRetourenFuer(Server, _Filter("rvwp_key_rvwp", 1), _Spalten(16), null).Single().farb_bez);
         }
 
         [Fact]

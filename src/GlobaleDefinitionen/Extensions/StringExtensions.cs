@@ -57,10 +57,15 @@ namespace GlobaleDefinitionen.Extensions
             return muster.Contains("%") ? muster : muster + "%";
         }
 
-        public static int SafeIndexOf(this string text, string suche, bool ignoriereGrossKlein)
+        /// <summary>
+        /// IndexOf without regard to case; with nurGanzesWort, only where suche is not part of a
+        /// longer name.
+        /// </summary>
+        public static int SafeIndexOf(this string text, string suche, bool nurGanzesWort)
         {
             if (text == null || suche == null) return -1;
-            return text.IndexOf(suche, ignoriereGrossKlein ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal);
+            Match treffer = Regex.Match(text, nurGanzesWort ? _GanzesWort(suche) : Regex.Escape(suche), RegexOptions.IgnoreCase);
+            return treffer.Success ? treffer.Index : -1;
         }
 
         /// <summary>
@@ -70,7 +75,12 @@ namespace GlobaleDefinitionen.Extensions
         {
             if (text == null || string.IsNullOrEmpty(alt)) return text;
             if (!nurGanzesWort) return text.Replace(alt, neu);
-            return Regex.Replace(text, @"(?<![\w])" + Regex.Escape(alt) + @"(?![\w])", neu.Replace("$", "$$"));
+            return Regex.Replace(text, _GanzesWort(alt), neu.Replace("$", "$$"));
+        }
+
+        private static string _GanzesWort(string wort)
+        {
+            return @"(?<![\w])" + Regex.Escape(wort) + @"(?![\w])";
         }
     }
 }
