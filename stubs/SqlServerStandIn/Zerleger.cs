@@ -88,6 +88,7 @@ namespace ElvoNex.SqlServerStandIn
 
                 string text = sql.Substring(start, i - start);
                 if (art == TokenArt.Temp && text.StartsWith("[")) text = text.Substring(1, text.Length - 2);
+                if (text == ")" && tokens.Count > 1 && tokens[tokens.Count - 1].Ist("(") && tokens[tokens.Count - 2].Ist("IN")) throw new System.InvalidOperationException("Incorrect syntax near ')'.");
                 tokens.Add(new Token(art, text, leer));
                 leer = false;
             }

@@ -262,6 +262,7 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(1, Wert("SELECT COUNT(*) FROM dbo.rvwp WHERE rvwp_key_rvwp = 1 AND rvwp_status_kunde = 1 AND rvwp_kunde_informiert = 1 AND rvwp_kund_benachrichtigt_am IS NOT NULL AND rvwp_erledigungsdatum IS NULL"));
             Assert.Equal(1, Wert("SELECT COUNT(*) FROM dbo.rvwp WHERE rvwp_key_rvwp = 2 AND rvwp_status_kunde = 9 AND rvwp_kund_benachrichtigt_am IS NULL AND rvwp_erledigungsdatum IS NOT NULL"));
             Assert.True(mapper.SetzeKundenStatus(Server, new List<int> { 99 }, 1).HatFehler());
+            Assert.ThrowsAny<Exception>(() => mapper.SetzeKundenStatus(Server, new List<int>(), 1));
         }
 
         [Fact]
