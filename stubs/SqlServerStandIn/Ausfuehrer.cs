@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
 
 namespace ElvoNex.SqlServerStandIn
@@ -94,7 +95,27 @@ namespace ElvoNex.SqlServerStandIn
             else if (erstes.Ist("RETURN")) throw new Rueckkehr();
             else if (erstes.Ist("EXEC") || erstes.Ist("EXECUTE")) _RufeAuf(t);
             else if (erstes.Ist("SELECT") && _IstZuweisung(t)) _WeiseZu(t);
-            else _Fuehre(_Uebersetzer.UebersetzeTokens(t), true);
+            else
+            {
+                List<Token> anweisung = _Uebersetzer.UebersetzeTokens(t);
+                _Fuehre(anweisung, true);
+                if (erstes.Ist("SELECT") && anweisung[0].Ist("CREATE")) _PruefeSpaltennamen(anweisung);
+            }
+        }
+
+        /// <summary>
+        /// SQL Server refuses SELECT ... INTO with a column named twice; SQLite numbers the second
+        /// ("name:1"), so the table is dropped again and the statement refused.
+        /// </summary>
+        private void _PruefeSpaltennamen(List<Token> anweisung)
+        {
+            int tabelle = anweisung.FindIndex(x => x.Ist("TABLE"));
+            string ziel = Zerleger.Verbinde(anweisung.Skip(tabelle + 1).TakeWhile(x => !x.Ist("AS")));
+            DataTable spalten = _Fuehre(Zerleger.Zerlege("SELECT * FROM " + ziel + " LIMIT 0"), false);
+            string doppelt = spalten.Columns.Cast<DataColumn>().Select(x => x.ColumnName).FirstOrDefault(x => Regex.IsMatch(x, @":\d+$"));
+            if (doppelt == null) return;
+            _Fuehre(Zerleger.Zerlege("DROP TABLE " + ziel), false);
+            throw new InvalidOperationException("Column name '" + doppelt.Split(':')[0] + "' in table " + ziel + " is specified more than once.");
         }
 
         /// <summary>
