@@ -185,6 +185,7 @@ namespace ElvoNex.Datenzugriff.Tests
             Sql("INSERT dbo.lief (lief_mandant, lief_key_lief, lief_kurz) VALUES (1, 9, 'Hersteller')");
             Sql("UPDATE dbo.agru SET agru_schaufensterartikel = 1");
             Sql("INSERT dbo.abes (abes_mandant, abes_key_agru, abes_key_aaus, abes_pos_ref, abes_m_bestand, abes_m_verkauft, abes_m_dispo) VALUES (1, 500, 1, 1, 3, 1, 2), (1, 500, 1, 2, 4, 0, 0)");
+            Sql("INSERT dbo.arvk (arvk_mandant, arvk_key_agru, arvk_key_aaus, arvk_key_fili, arvk_pos_ref, arvk_ab, arvk_vk_akt) VALUES (1, 500, 2, 0, 1, @p0, 99.90)", Mrz);
             var mapper = new SchaufensterArtikelMapper();
             mapper.InitialisiereMapper(Db);
 
