@@ -124,6 +124,7 @@ JOIN dbo.arek
      JOIN dbo.arvk
        ON arvk_mandant  = agru_mandant
       AND arvk_key_agru = agru_key_agru  
+      AND arvk_key_aaus = aaus_key_aaus
       AND arvk_key_fili = 0
       AND arvk_pos_ref  = arek_pos_ref
       AND arvk_ab       = arek_ab 

@@ -40,6 +40,10 @@ namespace ElvoNex.Datenzugriff.Tests
         public void HoleArtikelFuer_findet_Hausbarcode_und_Lieferanten_EAN()
         {
             _Artikel();
+            Sql("INSERT dbo.aaus (aaus_mandant, aaus_key_agru, aaus_key_aaus, aaus_lianr) VALUES (1, 500, 2, 'LI-79')");
+            Sql("INSERT dbo.aean (aean_mandant, aean_key_agru, aean_key_aaus, aean_pos_ref, aean_ean13_bereinigt) VALUES (1, 500, 2, 4, '4001234567906')");
+            Sql("INSERT dbo.arek (arek_mandant, arek_key_agru, arek_key_aaus, arek_pos_ref, arek_ab) VALUES (1, 500, 2, 10, @p0)", Datum);
+            Sql("INSERT dbo.arvk (arvk_mandant, arvk_key_agru, arvk_key_aaus, arvk_key_fili, arvk_pos_ref, arvk_ab, arvk_vk_akt) VALUES (1, 500, 2, 0, 10, @p0, 89.95)", Datum);
             var mapper = _Mapper();
 
             EpArtikel haus = mapper.HoleArtikelFuer(Server, Ipos);
@@ -47,6 +51,7 @@ namespace ElvoNex.Datenzugriff.Tests
 
             EpArtikel fremd = mapper.HoleArtikelFuer(Server, "004001234567890");
             Assert.Equal(("Sneaker", "43", (byte)4, 59.9m), (fremd.Modell, fremd.Groesse, fremd.PosRef, fremd.VkAkt));
+            Assert.Equal(89.95m, mapper.HoleArtikelFuer(Server, "4001234567906").VkAkt);
 
             Assert.Null(mapper.HoleArtikelFuer(Server, "4009999999999"));
         }
