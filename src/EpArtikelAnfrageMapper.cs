@@ -109,6 +109,7 @@ JOIN dbo.arek
                             WHERE B.arek_mandant  = agru_mandant
                               AND B.arek_key_agru = agru_key_agru
                               AND B.arek_key_aaus = aaus_key_aaus
+                              AND B.arek_pos_ref >= grps_pos_ref
                               AND DATEDIFF(DAY, arek_ab, (SELECT MAX(arek_ab) 
                                                             FROM dbo.arek 
                                                            WHERE arek_mandant  = agru_mandant 

@@ -42,12 +42,12 @@ namespace ElvoNex.Datenzugriff.Tests
             _Artikel();
             Sql("INSERT dbo.aaus (aaus_mandant, aaus_key_agru, aaus_key_aaus, aaus_lianr) VALUES (1, 500, 2, 'LI-79')");
             Sql("INSERT dbo.aean (aean_mandant, aean_key_agru, aean_key_aaus, aean_pos_ref, aean_ean13_bereinigt) VALUES (1, 500, 2, 4, '4001234567906')");
-            Sql("INSERT dbo.arek (arek_mandant, arek_key_agru, arek_key_aaus, arek_pos_ref, arek_ab) VALUES (1, 500, 2, 10, @p0)", Datum);
-            Sql("INSERT dbo.arvk (arvk_mandant, arvk_key_agru, arvk_key_aaus, arvk_key_fili, arvk_pos_ref, arvk_ab, arvk_vk_akt) VALUES (1, 500, 2, 0, 10, @p0, 89.95)", Datum);
+            Sql("INSERT dbo.arek (arek_mandant, arek_key_agru, arek_key_aaus, arek_pos_ref, arek_ab) VALUES (1, 500, 2, 10, @p0), (1, 500, 1, 3, @p0)", Datum);
+            Sql("INSERT dbo.arvk (arvk_mandant, arvk_key_agru, arvk_key_aaus, arvk_key_fili, arvk_pos_ref, arvk_ab, arvk_vk_akt) VALUES (1, 500, 2, 0, 10, @p0, 89.95), (1, 500, 1, 0, 3, @p0, 45)", Datum);
             var mapper = _Mapper();
 
             EpArtikel haus = mapper.HoleArtikelFuer(Server, Ipos);
-            Assert.Equal(("A-500", "Hersteller AG", "LI-77", "42", (byte)3, 59.9m, "L-01"), (haus.Artikelnummer, haus.Hersteller, haus.Herstellerartikelnr, haus.Groesse, haus.PosRef, haus.VkAkt, haus.Lagerplatz));
+            Assert.Equal(("A-500", "Hersteller AG", "LI-77", "42", (byte)3, 45m, "L-01"), (haus.Artikelnummer, haus.Hersteller, haus.Herstellerartikelnr, haus.Groesse, haus.PosRef, haus.VkAkt, haus.Lagerplatz));
 
             EpArtikel fremd = mapper.HoleArtikelFuer(Server, "004001234567890");
             Assert.Equal(("Sneaker", "43", (byte)4, 59.9m), (fremd.Modell, fremd.Groesse, fremd.PosRef, fremd.VkAkt));
