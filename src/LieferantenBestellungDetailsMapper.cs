@@ -214,7 +214,7 @@ namespace ElvoNex.Datenzugriff
             // together.
             _Sortiment =
                 " STUFF((SELECT '@@' + LTRIM(RTRIM(CONVERT(NVARCHAR, grps_groesse))) + '::' + CONVERT(NVARCHAR,bpag_menge) FROM #temp_bestelldetails\r\n" +
-                " WHERE (bpag_lfd_nr = Details.bpag_lfd_nr AND fili_fili = Details.fili_fili) FOR XML PATH(''),Type, Root).value('root[1]','NVARCHAR(MAX)') ,1,2,'') Sortiment,\r\n";
+                " WHERE (bkop_bestnr = Details.bkop_bestnr AND bpag_lfd_nr = Details.bpag_lfd_nr AND fili_fili = Details.fili_fili) FOR XML PATH(''),Type, Root).value('root[1]','NVARCHAR(MAX)') ,1,2,'') Sortiment,\r\n";
 
             // Per detail row, lists the linked customers as "@@kund::name;;beleg". Private
             // customers (kategorie 0 or null) show their names, others the company.

@@ -90,10 +90,11 @@ namespace ElvoNex.Datenzugriff.Tests
         public void LieferantenBestellungDetailsMapper_laedt_Positionen_mit_Groessen()
         {
             _Bestellungen();
+            Sql("INSERT dbo.bpag (bpag_mandant, bpag_bestnr, bpag_key_agru, bpag_key_aaus, bpag_lfd_nr, bpag_pos_ref, bpag_key_fili, bpag_menge, bpag_eing_menge, bpag_liefzeit) VALUES (1, 78, 500, 1, 1, 1, 3, 4, 0, @p0)", Mrz);
             var mapper = new LieferantenBestellungDetailsMapper();
             mapper.InitialisiereMapper(Db);
 
-            var position = mapper.LadeBestellungDetailsFuerFilter(Server, new List<int> { 77 }, true, null, null, null).Single();
+            var position = mapper.LadeBestellungDetailsFuerFilter(Server, new List<int> { 77, 78 }, true, null, null, null).Single(p => p.bkop_bestnr == 77);
             Assert.Equal(5m, position.Menge);
             Assert.Equal(1m, position.Menge - position.MengeOffen);
             Assert.Equal("     38     39", position.Sortiment.Split("\r\n")[0]);
