@@ -172,7 +172,7 @@ SELECT bkop_auftragsnr, bkop_Auftrag_Lief, bkop_bestellt, bpag_lfd_nr, bpar_stat
   JOIN dbo.lief
     ON lief_mandant  = bkop_mandant
    AND lief_key_lief = bkop_key_lief
- WHERE bpag_mandant  = 1
+ WHERE bpag_mandant  = @Mandant
    AND bpag_menge > 0
   <<PlatzhalterWhere>>
  ORDER BY bkop_auftragsnr, bpar_lfd_nr, bpag_key_agru, bpag_pos_ref

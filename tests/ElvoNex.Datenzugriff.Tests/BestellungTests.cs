@@ -149,6 +149,7 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(5m, detail.Menge);
             Assert.Equal(50m, detail.EkNetto);
             Assert.Equal("Hallo", detail.Bemerkung.Trim());
+            Assert.Empty(detailMapper.HoleAlleFuerFilter(new ServerParameter { Mandant = 2 }, new List<Filterkriterium>()));
         }
     
 
