@@ -125,12 +125,13 @@ LEFT JOIN dbo.agru
    AND agru_key_agru = rvwp_key_agru
 ";
     /// <summary>
-    /// Matches on the article group only, so each aaus row of that group gives its own result row.
+    /// Matches on the article group and the variant of the return position.
     /// </summary>
     private const string _AausJoin = @"
 LEFT JOIN dbo.aaus
     ON aaus_mandant  = rvwp_mandant
    AND aaus_key_agru = agru_key_agru
+   AND aaus_key_aaus = rvwp_key_aaus
 ";
     private const string _WeitJoin = @"
 LEFT JOIN dbo.weit

@@ -75,7 +75,7 @@ SELECT rvwp_key_rvwp AS KeyRvwp,
  LEFT JOIN dbo.rvwb ON rvwb_mandant = rvwp_mandant AND rvwb_retourenart = rvwp_retourenart AND rvwb_retourennummer = rvwp_retourennummer
  LEFT JOIN dbo.agru ON agru_mandant = rvwp_mandant AND agru_key_agru = rvwp_key_agru
  LEFT JOIN dbo.reva ON reva_mandant = rvwp_mandant AND reva_reva = rvwp_reva
- LEFT JOIN dbo.aaus ON aaus_mandant = rvwp_mandant AND aaus_key_agru = agru_key_agru
+ LEFT JOIN dbo.aaus ON aaus_mandant = rvwp_mandant AND aaus_key_agru = agru_key_agru AND aaus_key_aaus = rvwp_key_aaus
  LEFT JOIN dbo.grps ON grps_mandant = agru_mandant AND grps_gg = agru_gg AND grps_pos_ref = rvwp_pos_ref
  LEFT JOIN dbo.fili ON fili_mandant = rvwp_mandant AND fili_key_fili = rvwp_key_fili
  LEFT JOIN dbo.lief ON lief_mandant = rvwp_mandant AND lief_key_lief = rvwp_key_lief

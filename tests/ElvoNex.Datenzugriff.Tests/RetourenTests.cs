@@ -18,7 +18,8 @@ namespace ElvoNex.Datenzugriff.Tests
         }
 
         /// <summary>
-        /// Return position 1 (supplier 20, article 100/1 of manufacturer 30, customer 50) and 2.
+        /// Return position 1 (supplier 20, article 100/1 of manufacturer 30, customer 50) and 2;
+        /// article 100 has a second variant.
         /// </summary>
         private void _Positionen()
         {
@@ -28,7 +29,7 @@ namespace ElvoNex.Datenzugriff.Tests
                   VALUES (1, 1, 1, 20, 100, 1, 50, 5, 2, 2, 10, 1, 0.5, 0, 2, 1, 0, 0, 'R-1', 'alt', 4, @p0, @p0, 1),
                          (1, 2, 2, 20, 100, 1, 50, 5, 2, 1, 8, 0, 0, 0, 0, 1, 1, 5, 'R-1', 'zwei', NULL, @p0, @p0, 0)", Datum);
             Sql("INSERT dbo.agru (agru_mandant, agru_key_agru, agru_anr, agru_libez, agru_gg, agru_key_lief, agru_key_herst, agru_key_mwkz) VALUES (1, 100, 'A-100', 'Stiefel', 7, 30, 20, 1)");
-            Sql("INSERT dbo.aaus (aaus_mandant, aaus_key_agru, aaus_key_aaus, aaus_lianr, aaus_herst_anr, aaus_lief_ausf) VALUES (1, 100, 1, '', 'H-9', 'blau')");
+            Sql("INSERT dbo.aaus (aaus_mandant, aaus_key_agru, aaus_key_aaus, aaus_lianr, aaus_herst_anr, aaus_lief_ausf) VALUES (1, 100, 1, '', 'H-9', 'blau'), (1, 100, 2, 'LI-800-2', 'H-8', 'rot')");
             Sql("INSERT dbo.grps (grps_mandant, grps_gg, grps_pos_ref, grps_groesse, grps_druck) VALUES (1, 7, 2, '42', '42')");
             Sql("INSERT dbo.lief (lief_mandant, lief_key_lief, lief_lief, lief_kurz, lief_retouren_konditionen) VALUES (1, 30, 300, 'Hersteller', 'frei Haus'), (1, 50, 500, 'Kundenlief', NULL), (1, 20, 200, 'Lieferant', NULL)");
             Sql("INSERT dbo.kund (kund_mandant, kund_key_kund, kund_kund) VALUES (1, 50, 4711)");
@@ -216,7 +217,7 @@ namespace ElvoNex.Datenzugriff.Tests
             Sql("UPDATE dbo.rvwp SET rvwp_key_rvwp = 3 WHERE rvwp_key_rvwp = 2");
             Sql("INSERT dbo.rvwp (rvwp_mandant, rvwp_key_rvwp, rvwp_key_agru, rvwp_key_aaus) VALUES (1, 2, 100, 1), (2, 4, 100, 1)");
             var mapper = _Uebersicht();
-            Func<int> anzahl = () => mapper.HoleRetourenFuer(Server, null, _Spalten(7), null).Count;
+            Func<int> anzahl = () => mapper.HoleRetourenFuer(Server, null, _Spalten(7, 14), null).Count;
 
             Assert.Equal(1, anzahl());
             mapper.MitBild = false;
