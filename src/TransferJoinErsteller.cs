@@ -26,6 +26,7 @@ namespace ElvoNex.Datenzugriff
                                              WHERE v1.arvk_mandant = v2.arvk_mandant
                                                AND v1.arvk_key_agru = v2.arvk_key_agru
                                                AND v1.arvk_key_aaus = v2.arvk_key_aaus
+                                               AND v2.arvk_key_fili = 0
                                                AND v2.arvk_ab <= GETDATE())
                           AND v1.arvk_pos_ref = (SELECT MIN(v3.arvk_pos_ref) 
                                                       FROM dbo.arvk v3

@@ -48,6 +48,7 @@ namespace ElvoNex.Datenzugriff.Tests
         public void HoleAlleTransferPositionenFuer_Filter_gibt_Positionen_mit_Status_Wert_und_Empfang()
         {
             _Transfers();
+            Sql("INSERT dbo.arvk (arvk_mandant, arvk_key_agru, arvk_key_aaus, arvk_key_fili, arvk_pos_ref, arvk_ab, arvk_vk_akt) VALUES (1, 500, 1, 1, 10, @p0, 49.9)", new DateTime(2026, 2, 1));
 
             var positionen = _TrfsMapper().HoleAlleTransferPositionenFuer(Server, new TrfsAuswahlFilterParameter { KeyFiliVon = 1, KeyLief = 10, KeySaison = 3, Warengruppe = "H" });
 
