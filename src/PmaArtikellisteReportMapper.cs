@@ -120,7 +120,7 @@ LEFT JOIN dbo.arek e1
                             AND e2.arek_key_agru = pmap_key_agru
                             AND e2.arek_key_aaus = pmap_key_aaus
                             AND e2.arek_pos_ref  >= grps_pos_ref
-                            AND e2.arek_ab       =  e2.arek_ab)
+                            AND e2.arek_ab       =  e1.arek_ab)
    AND e1.arek_ab       =  ISNULL((SELECT MAX(arek_ab) 
 						           FROM dbo.arek e3
 						           WHERE e3.arek_mandant  = pmap_mandant

@@ -168,8 +168,8 @@ namespace ElvoNex.Datenzugriff.Tests
             Sql("INSERT dbo.farb (farb_mandant, farb_farbe, farb_bez) VALUES (1, 'rot', 'Rot')");
             Sql("INSERT dbo.wgru (wgru_mandant, wgru_warengrp, wgru_bez) VALUES (1, 'WG1', 'Schuhe')");
             Sql("INSERT dbo.sais (sais_mandant, sais_key_saison, sais_saison, sais_jzkz, sais_bez) VALUES (1, 4, 2, 1, 'Sommer')");
-            Sql("INSERT dbo.arek (arek_mandant, arek_key_agru, arek_key_aaus, arek_pos_ref, arek_ab) VALUES (1, 100, 1, 2, @p0), (1, 100, 1, 2, @p1)", new DateTime(2026, 1, 1), new DateTime(2026, 2, 1));
-            Sql("INSERT dbo.arvk (arvk_mandant, arvk_key_agru, arvk_key_aaus, arvk_pos_ref, arvk_key_fili, arvk_ab, arvk_vk_akt) VALUES (1, 100, 1, 2, 0, @p0, 29.99), (1, 100, 1, 2, 3, @p0, 27.99), (1, 100, 1, 2, 3, @p1, 24.99)", new DateTime(2026, 1, 1), new DateTime(2026, 2, 1));
+            Sql("INSERT dbo.arek (arek_mandant, arek_key_agru, arek_key_aaus, arek_pos_ref, arek_ab) VALUES (1, 100, 1, 2, @p0), (1, 100, 1, 2, @p1), (1, 101, 1, 4, @p0), (1, 101, 1, 2, @p1)", new DateTime(2026, 1, 1), new DateTime(2026, 2, 1));
+            Sql("INSERT dbo.arvk (arvk_mandant, arvk_key_agru, arvk_key_aaus, arvk_pos_ref, arvk_key_fili, arvk_ab, arvk_vk_akt) VALUES (1, 100, 1, 2, 0, @p0, 29.99), (1, 100, 1, 2, 3, @p0, 27.99), (1, 100, 1, 2, 3, @p1, 24.99), (1, 101, 1, 4, 0, @p0, 18)", new DateTime(2026, 1, 1), new DateTime(2026, 2, 1));
             Sql("INSERT dbo.abes (abes_mandant, abes_key_agru, abes_key_aaus, abes_key_fili, abes_pos_ref, abes_m_bestand) VALUES (1, 100, 1, 3, 2, 4)");
             var mapper = _Mapper<PmaArtikellisteReportMapper>();
 
@@ -179,7 +179,7 @@ namespace ElvoNex.Datenzugriff.Tests
             PmaArtikellisteReportPosition a = liste[1];
             Assert.Equal(new object[] { 555, "L-1", "Notiz", 77, "Alpha", 12, "Mitte", 27.99m, 19.99m, 4, "Rot", (byte)2, "Sommer", "WG1", 1, ElementStatus.NichtBearbeitet },
                 new object[] { a.IdentNr, a.LiefArtikelNr, a.Bemerkung, a.LieferantenNr, a.Lieferant, a.FilialNr, a.Filiale, a.AlterPreis, a.NeuerPreis, a.Menge, a.FarbBez, a.Saison, a.SaisonBez, a.Warengruppe, a.LaufendeNr, a.Status });
-            Assert.Equal(new object[] { 0m, 0 }, new object[] { liste[0].AlterPreis, liste[0].Menge });
+            Assert.Equal(new object[] { 18m, 0 }, new object[] { liste[0].AlterPreis, liste[0].Menge });
             Assert.Throws<ArgumentException>(() => mapper.HoleArtikellistenFuer(Server, 1, "ORDER BY agru_anr; DELETE FROM dbo.pmap"));
         }
 
