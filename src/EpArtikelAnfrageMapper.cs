@@ -109,6 +109,7 @@ JOIN dbo.arek
                             WHERE B.arek_mandant  = agru_mandant
                               AND B.arek_key_agru = agru_key_agru
                               AND B.arek_key_aaus = aaus_key_aaus
+                              AND B.arek_pos_ref >= grps_pos_ref
                               AND DATEDIFF(DAY, arek_ab, (SELECT MAX(arek_ab) 
                                                             FROM dbo.arek 
                                                            WHERE arek_mandant  = agru_mandant 
@@ -124,6 +125,7 @@ JOIN dbo.arek
      JOIN dbo.arvk
        ON arvk_mandant  = agru_mandant
       AND arvk_key_agru = agru_key_agru  
+      AND arvk_key_aaus = aaus_key_aaus
       AND arvk_key_fili = 0
       AND arvk_pos_ref  = arek_pos_ref
       AND arvk_ab       = arek_ab 
