@@ -133,6 +133,7 @@ namespace ElvoNex.Datenzugriff
    LEFT JOIN dbo.aaus 
      ON aaus_mandant  = awal_mandant 
     AND aaus_key_agru = awal_key_agru 
+    AND aaus_key_aaus = awal_key_aaus 
     AND awal_pos_ref  < 255 
    LEFT JOIN dbo.lief 
      ON lief_mandant  = awal_mandant 
@@ -171,6 +172,7 @@ namespace ElvoNex.Datenzugriff
 		          LEFT JOIN dbo.aaus 
 			        ON aaus_mandant  = awal_mandant 
 		           AND aaus_key_agru = awal_key_agru 
+		           AND aaus_key_aaus = awal_key_aaus 
 			      LEFT JOIN dbo.agru 
 			        ON agru_mandant  = awal_mandant 
 		           AND agru_key_agru = awal_key_agru

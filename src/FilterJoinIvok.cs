@@ -26,6 +26,7 @@ LEFT OUTER JOIN dbo.agru
 LEFT OUTER JOIN dbo.aaus
                ON aaus_mandant  = ivop_mandant
               AND aaus_key_agru = ivop_key_agru
+              AND aaus_key_aaus = ivop_key_aaus
 ";
         /// <summary>
         /// The entry is keyed "wkop", but it needs the wezi link table, so both joins are added
@@ -56,8 +57,7 @@ LEFT OUTER JOIN dbo.wkop
             // The article joins hang off ivop, so a filter on agru or aaus also needs the ivop
             // join ahead of them.
             Add("agru", _AgruJoin);
-            // Only client and article key are joined, so every variant of an article matches and
-            // document rows can repeat.
+            // Joined on the position's variant, so a filter on aaus matches only that variant.
             Add("aaus", _AausJoin);
             Add("wkop", _WkopJoin);
         }

@@ -58,7 +58,7 @@ SELECT diku_mandant AS Mandant, diku_key_diku AS KeyDiku, diku_key_fili AS KeyFi
    bpag_bestnr AS BestellNr
 FROM dbo.diku WITH (NOLOCK)
 JOIN dbo.agru WITH (NOLOCK) ON agru_mandant = diku_mandant AND agru_key_agru = diku_key_agru
-JOIN dbo.aaus WITH (NOLOCK) ON aaus_mandant = agru_mandant AND aaus_key_agru = agru_key_agru
+JOIN dbo.aaus WITH (NOLOCK) ON aaus_mandant = agru_mandant AND aaus_key_agru = agru_key_agru AND aaus_key_aaus = diku_key_aaus
 JOIN dbo.grps WITH (NOLOCK) ON grps_mandant = agru_mandant AND grps_gg = agru_gg AND grps_pos_ref = diku_pos_ref
 JOIN dbo.fili WITH (NOLOCK) ON fili_mandant = diku_mandant AND fili_key_fili = diku_key_fili
 JOIN dbo.bpag WITH (NOLOCK) ON bpag_mandant = diku_mandant 

@@ -473,7 +473,7 @@ LEFT JOIN dbo.bpag
       AND bpag_key_aaus = bpar_key_aaus
       AND bpag_bestnr = bpar_bestnr
 LEFT JOIN dbo.fili ON fili_mandant = @Mandant AND fili_key_fili = bpag_key_fili
-LEFT JOIN dbo.ambm ON ambm_mandant = @Mandant AND ambm_key_lief = bkop_key_lief AND ambm_key_agru = bpar_key_agru
+LEFT JOIN dbo.ambm ON ambm_mandant = @Mandant AND ambm_key_lief = bkop_key_lief AND ambm_key_agru = bpar_key_agru AND ambm_key_aaus = bpar_key_aaus
 LEFT JOIN dbo.lief ON lief_mandant = @Mandant and lief_key_lief = bkop_key_lief
     WHERE bpar_mandant = @Mandant AND bpag_menge > 0
 " + (serverParameter.IposVedes ? _VedesLieferantenArtikelnummerKriterium : _LieferantenArtikelnummerKriterium) + _ArtikelnummerKriterium + _ArtikelmodellKriterium +
@@ -559,7 +559,7 @@ SELECT edex_bestnr AS BestNr , max(edex_gesendet) AS gesendet
            FROM dbo.bkop
            JOIN dbo.lief ON lief_mandant = @Mandant AND lief_key_lief = bkop_key_lief
            JOIN #temp_bparMitKunde On bpar_bestnr = bkop_bestnr
-           JOIN dbo.bpag ON bpag_mandant = @Mandant AND bpag_bestnr   = bkop_bestnr AND bpag_key_agru = bpar_key_agru
+           JOIN dbo.bpag ON bpag_mandant = @Mandant AND bpag_bestnr   = bkop_bestnr AND bpag_key_agru = bpar_key_agru AND bpag_key_aaus = bpar_key_aaus
            JOIN dbo.fili ON fili_mandant = @Mandant AND fili_key_fili = bpag_key_fili
 LEFT OUTER JOIN #temp_edex ON BestNr = bkop_bestnr
       LEFT JOIN dbo.beig ON beig_mandant = @Mandant AND beig_eigenschaft = bkop_beig

@@ -132,8 +132,8 @@ namespace ElvoNex.Datenzugriff.Tests
         public void KundeEinerDispoZuordnenAuswahlMapper_gibt_Kundenanteile_mit_Filialpreis_und_Preisoption()
         {
             _Bestellung();
-            Sql("INSERT dbo.aaus (aaus_mandant, aaus_key_agru, aaus_key_aaus, aaus_lianr) VALUES (1, 500, 1, 'L-1')");
-            Sql("INSERT dbo.arek (arek_mandant, arek_key_agru, arek_key_aaus, arek_pos_ref, arek_ab) VALUES (1, 500, 1, 1, '2026-01-01'), (1, 500, 1, 1, '2099-01-01')");
+            Sql("INSERT dbo.aaus (aaus_mandant, aaus_key_agru, aaus_key_aaus, aaus_lianr) VALUES (1, 500, 1, 'L-1'), (1, 500, 2, 'L-2')");
+            Sql("INSERT dbo.arek (arek_mandant, arek_key_agru, arek_key_aaus, arek_pos_ref, arek_ab) VALUES (1, 500, 1, 1, '2026-01-01'), (1, 500, 1, 1, '2099-01-01'), (1, 500, 2, 1, '2026-01-01')");
             Sql("INSERT dbo.arvk (arvk_mandant, arvk_key_agru, arvk_key_aaus, arvk_key_fili, arvk_pos_ref, arvk_ab, arvk_vk_soll, arvk_vk_akt) VALUES (1, 500, 1, 0, 1, '2026-01-01', 59.95, 49.95), (1, 500, 1, 10, 1, '2026-01-01', 59.95, 45)");
             Sql("INSERT dbo.diku (diku_mandant, diku_key_diku, diku_bestnr, diku_lfdnr, diku_key_agru, diku_key_aaus, diku_pos_ref, diku_key_fili, diku_menge) VALUES (1, 1, 100, 1, 500, 1, 1, 10, 2), (1, 2, 101, 1, 500, 1, 1, 11, 3)");
             Sql("INSERT dbo.opti (opti_mandant, opti_option, opti_wert) VALUES (1, 56, '0')");

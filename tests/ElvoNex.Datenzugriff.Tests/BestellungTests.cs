@@ -60,6 +60,9 @@ namespace ElvoNex.Datenzugriff.Tests
         public void LieferantenBestellungMapper_laedt_Bestellungen_fuer_Filter_und_Nummern()
         {
             _Bestellungen();
+            Sql("INSERT dbo.ambm (ambm_mandant, ambm_key_lief, ambm_key_agru, ambm_key_aaus, ambm_mindest_menge) VALUES (1, 9, 500, 1, 1), (1, 9, 500, 2, 10)");
+            Sql("INSERT dbo.bpar (bpar_mandant, bpar_bestnr, bpar_key_agru, bpar_key_aaus, bpar_lfd_nr, bpar_statusWe) VALUES (1, 78, 500, 2, 2, 0)");
+            Sql("INSERT dbo.bpag (bpag_mandant, bpag_bestnr, bpag_key_agru, bpag_key_aaus, bpag_lfd_nr, bpag_pos_ref, bpag_key_fili, bpag_menge, bpag_eing_menge, bpag_ek) VALUES (1, 78, 500, 2, 2, 1, 4, 2, 0, 10)");
             var mapper = new LieferantenBestellungMapper();
             mapper.InitialisiereMapper(Db);
 
@@ -67,6 +70,7 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(new[] { "A77", "A78" }, alle.Select(b => b.bkop_Auftragsnr));
             _PruefeBestellung77(alle[0]);
             Assert.Equal(string.Empty, alle[1].Kunde);
+            Assert.Equal((3m, 30m), (alle[1].Menge, alle[1].EK_Netto));
             Assert.Equal("A78", mapper.LadeAlleBestellungenFuerFilter(Server, 0, null, null, null, null, false, null, null, 0).Single().bkop_Auftragsnr);
             Assert.Equal("A77", mapper.LadeAlleBestellungenFuerFilter(Server, 1, null, null, "4711", null, true, "A77", null, 0).Single().bkop_Auftragsnr);
             Assert.Equal(2, mapper.LadeAlleBestellungenFuerFilter(Server, 1, null, null, null, null, false, null, null, 0).Count);

@@ -54,6 +54,7 @@ namespace ElvoNex.Datenzugriff.Tests
             _Ivop(2, 100, 2, 3, 0);
             _Wezi(1, 1, 1, 3);
             _Wezi(2, 2, 2, 2);
+            Sql("INSERT dbo.aaus (aaus_mandant, aaus_key_agru, aaus_key_aaus, aaus_lianr) VALUES (1, 100, 1, 'L-1'), (1, 100, 2, 'L-2')");
             var mapper = new InvRechnungskopfMapper();
             mapper.InitialisiereMapper(Db);
 
@@ -63,6 +64,8 @@ namespace ElvoNex.Datenzugriff.Tests
             InvRechnungskopf kopf = mapper.HoleAlleFuerFilter(Server, new List<Filterkriterium> { new Filterkriterium { Tabellenfeld = "agru_anr", Operator = Operator.Gleich, Wert = "A-100" } }).Single();
             Assert.Equal(new object[] { (short)1, 5, 7.5m, 8m, 15m, 100m, "Alpha", 20m, (Rechnungsstatus)3 },
                 new object[] { kopf.IvokKeyIvok, kopf.Wareneingangsmenge, kopf.WareneingangsBetrag, kopf.EkNettoWeMitAnreizpraemie, kopf.MwstBetrag, kopf.RechnungsBetrag, kopf.Lieferant, kopf.Rabatt, kopf.Rechnungsstatus });
+            Assert.Equal("R-2", mapper.HoleAlleFuerFilter(Server, new List<Filterkriterium> { new Filterkriterium { Tabellenfeld = "aaus_lianr", Operator = Operator.Gleich, Wert = "L-1" } }).Single().Rechnungsnummer);
+            Assert.Empty(mapper.HoleAlleFuerFilter(Server, new List<Filterkriterium> { new Filterkriterium { Tabellenfeld = "aaus_lianr", Operator = Operator.Gleich, Wert = "L-2" } }));
         }
 
         [Fact]

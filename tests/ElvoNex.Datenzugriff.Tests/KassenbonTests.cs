@@ -24,13 +24,14 @@ namespace ElvoNex.Datenzugriff.Tests
             Sql("INSERT dbo.land (land_mandant, land_land, land_bez) VALUES (1, 'DE', 'Deutschland')");
             Sql("INSERT dbo.kdap (kdap_mandant, kdap_key_kund, kdap_key_kdap, kdap_name) VALUES (1, 5, 9, @p0)", v("Eva Einkauf"));
             Sql("INSERT dbo.agru (agru_mandant, agru_key_agru, agru_anr, agru_libez, agru_key_lief, agru_gg) VALUES (1, 100, 'A-100', 'Modell X', 8, 1)");
+            Sql("INSERT dbo.aaus (aaus_mandant, aaus_key_agru, aaus_key_aaus, aaus_lianr) VALUES (1, 100, 1, 'L-1'), (1, 100, 2, 'L-2')");
             Sql("INSERT dbo.lief (lief_mandant, lief_key_lief, lief_lief, lief_kurz) VALUES (1, 8, 800, 'Hersteller')");
             Sql("INSERT dbo.grps (grps_mandant, grps_gg, grps_pos_ref, grps_groesse, grps_druck) VALUES (1, 1, 3, '42', '8')");
             Sql(@"INSERT dbo.awal (awal_posnr, awal_bonpos, awal_bonnr, awal_key_kast, awal_kasse, awal_mandant, awal_key_fili, awal_key_pers, awal_key_kund,
                     awal_key_agru, awal_key_aaus, awal_pos_ref, awal_Menge, awal_VK_Akt, awal_Ausgabe_datum, awal_Offen, awal_belegnummer, awal_key_kdap)
                   VALUES (1, 1, 20, 7, 1, 1, 3, 4, 5, 100, 1, 3, 1, 99.9, @p0, 1, NULL, 9), (1, 2, 20, 7, 1, 1, 3, 4, 5, 0, 0, 255, 0, 20, @p0, 1, NULL, 9),
                          (1, 3, 20, 7, 1, 1, 3, 4, 5, 100, 1, 3, 1, 50, @p0, 0, 'R-1', 9), (1, 1, 21, 7, 1, 1, 3, 4, 6, 100, 1, 3, 2, 10, @p0, 1, NULL, NULL),
-                         (1, 1, 22, 7, 1, 1, 4, 4, 5, 100, 1, 3, 1, 10, @p0, 1, NULL, NULL)", Datum);
+                         (1, 1, 22, 7, 1, 1, 4, 4, 5, 100, 1, 3, 1, 10, @p0, 1, NULL, NULL), (1, 1, 23, 7, 1, 1, 4, 4, 5, 100, 2, 3, 1, 10, @p0, 1, NULL, NULL)", Datum);
         }
 
         [Theory]
@@ -58,6 +59,7 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal("Meier", auswahlen[1].Kunde);
             Assert.Null(auswahlen[1].KeyKdap);
             Assert.Equal(new[] { 21 }, mapper.HoleAuswahlenFuerFilter(Server, Filterkriterium.FilterkriterienFuer(Filtertyp.Gleich, Operator.Gleich, "awal_key_kund", 6)).Select(a => a.Bon));
+            Assert.Equal(new[] { 23 }, mapper.HoleAuswahlenFuerFilter(Server, Filterkriterium.FilterkriterienFuer(Filtertyp.Gleich, Operator.Gleich, "aaus_lianr", "L-2")).Select(a => a.Bon));
             Assert.Empty(mapper.HoleAuswahlenFuerFilter(Server, new List<Filterkriterium>()));
         }
 
