@@ -56,8 +56,7 @@ namespace ElvoNex.Datenzugriff
 				this.Abfragen.ErzeugeParameter("@Liefertermin", liefertermin)
 			};
 
-			// The @Mandant parameter is passed, but the statement text does not reference it. Rows
-			// are matched only by order number and running number.
+			// Rows are matched by client, order number and running number.
 			base.Abfragen.FuehreStatementAus(serverParameter, this._SqlAktualisiereBparLiefertermin, parameterArray, CommandType.Text);
 		}
 
@@ -78,8 +77,8 @@ namespace ElvoNex.Datenzugriff
 
 		protected override void _DefiniereZusaetzlicheSqlStatements()
 		{
-			this._SqlAktualisiereBparLiefertermin = @"UPDATE bpar SET bpar_editor = @Editor, bpar_editdat = @Editdat, bpar_liefzeit = @Liefertermin WHERE bpar_lfd_nr = @LaufendeNr AND bpar_bestnr = @BestellNr";
-			this._SqlAktualisiereBpagLiefertermin = @"UPDATE bpag SET bpag_editdat = @Editdat, bpag_liefzeit = @Liefertermin WHERE bpag_lfd_nr = @LaufendeNr AND bpag_bestnr = @BestellNr";
+			this._SqlAktualisiereBparLiefertermin = @"UPDATE bpar SET bpar_editor = @Editor, bpar_editdat = @Editdat, bpar_liefzeit = @Liefertermin WHERE bpar_mandant = @Mandant AND bpar_lfd_nr = @LaufendeNr AND bpar_bestnr = @BestellNr";
+			this._SqlAktualisiereBpagLiefertermin = @"UPDATE bpag SET bpag_editdat = @Editdat, bpag_liefzeit = @Liefertermin WHERE bpag_mandant = @Mandant AND bpag_lfd_nr = @LaufendeNr AND bpag_bestnr = @BestellNr";
 		}
 
 		protected override void _PruefeSchluesselFelder(AnbAusgewaehltePosition element)

@@ -29,6 +29,8 @@ namespace ElvoNex.Datenzugriff.Tests
         public void AnbLieferterminMapper_setzt_Liefertermin_ohne_Uhrzeit_in_bpar_und_bpag()
         {
             _Bestellung();
+            Sql("INSERT dbo.bpar (bpar_mandant, bpar_bestnr, bpar_lfd_nr) VALUES (2, 100, 1)");
+            Sql("INSERT dbo.bpag (bpag_mandant, bpag_bestnr, bpag_lfd_nr) VALUES (2, 100, 1)");
             var mapper = new AnbLieferterminMapper();
             mapper.InitialisiereMapper(Db);
 
@@ -39,6 +41,7 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(7, Convert.ToInt32(Wert("SELECT bpar_editor FROM dbo.bpar WHERE bpar_bestnr = 100")));
             Assert.Equal(2L, Convert.ToInt64(Wert("SELECT COUNT(*) FROM dbo.bpag WHERE bpag_liefzeit = @p0", new DateTime(2026, 5, 8))));
             Assert.Equal(DBNull.Value, Wert("SELECT bpag_liefzeit FROM dbo.bpag WHERE bpag_bestnr = 101"));
+            Assert.Equal(DBNull.Value, Wert("SELECT bpar_liefzeit FROM dbo.bpar WHERE bpar_mandant = 2"));
         }
 
         [Fact]
