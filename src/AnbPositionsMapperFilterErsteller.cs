@@ -161,7 +161,7 @@ namespace ElvoNex.Datenzugriff
                 whereStatement += "(bpag_bestnr IS NULL AND bpag_lfd_nr IS NULL ";
 
                 // Article group takes precedence over order number. If neither is set, the "("
-                // opened above is never closed, because no branch appends ")".
+                // opened above is closed without further narrowing.
                 if (positionen[i].KeyAgru > 0)
                 {
                     whereStatement += "AND agru_key_agru = " + string.Format(" {0}{1} )", KeyAgru, i);
@@ -170,6 +170,10 @@ namespace ElvoNex.Datenzugriff
                 {
                     whereStatement += "AND bpag_bestnr = " + string.Format(" {0}{1} ", BpagBestellNr, i);
                     whereStatement += "AND bpag_lfd_nr = " + string.Format(" {0}{1} )", BpagLfdNr, i);
+                }
+                else
+                {
+                    whereStatement += ")";
                 }
             }
 
@@ -191,7 +195,7 @@ namespace ElvoNex.Datenzugriff
 
                 // The three branches are mutually exclusive, checked in order: article group, then
                 // order and line number, then the goods receipt key pair. A position matching none
-                // adds only a dangling "OR" or "AND (".
+                // adds a condition that is never true.
                 if (positionen[i].KeyAgru > 0)
                 {
                     whereStatement += "agru_key_agru = " + string.Format(" {0}{1} ", KeyAgru, i);
@@ -205,6 +209,10 @@ namespace ElvoNex.Datenzugriff
                 {
                     whereStatement += "(wpag_key_wkop = " + string.Format(" {0}{1} ", KeyWkop, i);
                     whereStatement += "AND wpag_key_wpar = " + string.Format(" {0}{1} )", KeyWpar, i);
+                }
+                else
+                {
+                    whereStatement += "1 = 0 ";
                 }
             }
 
@@ -232,12 +240,13 @@ namespace ElvoNex.Datenzugriff
 
             for (int i = 0; i < positionen.Count; i++)
             {
-                whereStatement += i != 0 ? "\r\n   OR " : "\r\n   AND (";
+                whereStatement += i != 0 ? "\r\n   OR " : "\r\n   AND ((";
                 whereStatement += "dadp_key_dadk = " + string.Format(" {0}{1}", KeyDadk, i);
             }
+            whereStatement += ")";
 
-            // The date conditions are appended inside the still-open "(" group. They therefore
-            // bind to the last OR term only, and the closing parenthesis comes after them.
+            // The date conditions are appended after the OR terms are grouped. They therefore
+            // apply to every position, and the outer closing parenthesis comes after them.
             if (_AuftragsauswahlFilter != null && _AuftragsauswahlFilter.LieferterminVon != null)
             {
                 whereStatement = _ErweitereFilterUm(whereStatement, "dadk_lieferdatum", LieferterminVon, Operator.GroesserGleich);
