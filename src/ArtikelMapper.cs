@@ -151,7 +151,7 @@ namespace ElvoNex.Datenzugriff
                                        "AND b.aaus_key_aaus = @KeyAaus " +
                                        "AND a.akti_mandant = @Mandant " +
                                        "AND a.akti_bis IS NOT NULL " +
-                                       "AND (a.akti_ab >= @PruefDatum OR @PruefDatum <= a.akti_bis)";
+                                       "AND (a.akti_ab <= @PruefDatum AND @PruefDatum <= a.akti_bis)";
         }
               
         public override Artikel ErzeugeDatenObjektAus(IDataRecord datensatz)

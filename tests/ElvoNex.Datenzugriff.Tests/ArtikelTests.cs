@@ -73,6 +73,7 @@ namespace ElvoNex.Datenzugriff.Tests
 
             Sql("INSERT dbo.akti (akti_mandant, akti_aktion, akti_ab, akti_bis) VALUES (1, 'SALE', @p0, @p1)", Jan, Mrz);
             Assert.True(mapper.IstArtikelInPreisAktion(Server, 500, 1, Jan.AddDays(5)));
+            Assert.False(mapper.IstArtikelInPreisAktion(Server, 500, 1, Jan.AddDays(-1)));
             Assert.False(mapper.IstArtikelInPreisAktion(Server, 500, 2, Jan.AddDays(5)));
         }
 
