@@ -81,8 +81,8 @@ namespace ElvoNex.Datenzugriff.Artikelverwaltung
         }
 
         /// <summary>
-        /// Any exception while reading the option is logged and treated as not encrypted, so a
-        /// failed lookup yields the plain variants instead of an error.
+        /// Any exception while reading the option is logged and rethrown, so a failed lookup
+        /// yields an error instead of the plain variants.
         /// </summary>
         private static bool _IstDieDbVerschluesselt(ServerParameter serverParameter, IDbZugriff dbZugriff)
         {
@@ -98,6 +98,7 @@ namespace ElvoNex.Datenzugriff.Artikelverwaltung
             {
                 // When no user id is set, "User" is written to the log in its place.
                 LogSchreiber.SchreibeException(exception, serverParameter.UserId ?? "User", "IPOS");
+                throw;
             }
             return istDieDbVerschluesselt;
         }

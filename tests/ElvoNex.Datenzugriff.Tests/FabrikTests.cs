@@ -54,9 +54,9 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.IsType<RetourePositionMapper>(DatenMapperFabrik.Erzeuge<IRetourePositionMapper>(new ServerParameter { Mandant = 2 }, Db));
             Assert.Throws<NotSupportedException>(() => DatenMapperFabrik.Erzeuge<IFwgrMapper>(Server, Db));
 
-            // A failed lookup is logged and gives the plain variant.
+            // A failed lookup is logged and rethrown, so no plain variant is handed out.
             Sql("DROP TABLE dbo.opti");
-            Assert.IsType<AnbPositionsMapperStatementFabrik>(DatenMapperFabrik.Erzeuge<IAnbPositionsMapperStatementFabrik>(Server, Db));
+            Assert.ThrowsAny<Exception>(() => DatenMapperFabrik.Erzeuge<IAnbPositionsMapperStatementFabrik>(Server, Db));
         }
     }
 }
