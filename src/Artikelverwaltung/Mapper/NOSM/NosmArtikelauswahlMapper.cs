@@ -50,7 +50,7 @@ UPDATE #temp SET LetzterVerkauf =
    AND bkor_key_fili = abes_key_fili
    AND bkor_bestandsart in ('B') 
    AND bkor_buchart IN (9, 16)
-   AND bkor_budat <= CONVERT(DATE, CONVERT(CHAR(10), GETDATE(), 104), 104))";
+   AND bkor_budat < DATEADD(DAY, 1, CONVERT(DATE, CONVERT(CHAR(10), GETDATE(), 104), 104)))";
 
         /// <summary>
         /// Covers January 1st of this year up to the day after today, exclusive. On 15 March it
