@@ -48,7 +48,7 @@ SELECT *
     ON adre_mandant = fili_mandant
    AND adre_key_adre = fili_key_fili
    AND adre_typ = 3
-   AND adre_ansart = (CASE WHEN EXISTS (SELECT x.adre_mandant FROM adre x WHERE x.adre_typ = 3 AND x.adre_key_adre = fili_key_fili AND adre_ansart = 2) THEN 2 ELSE 1 END) 
+   AND adre_ansart = (CASE WHEN EXISTS (SELECT x.adre_mandant FROM adre x WHERE x.adre_mandant = fili_mandant AND x.adre_typ = 3 AND x.adre_key_adre = fili_key_fili AND x.adre_ansart = 2) THEN 2 ELSE 1 END) 
   LEFT OUTER JOIN dbo.bank
     ON bank_mandant = fili_mandant
    AND bank_key_bank = fili_key_fili
