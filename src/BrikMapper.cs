@@ -42,13 +42,13 @@ namespace ElvoNex.Datenzugriff
                          "  @BrikAnzahlOhneHersteller, @BrikAnzahlOhneGroesse, @BrikAnzahlOhneWg, @BrikAnzahlOhneSaison, " +
                          "  @BrikAnzahlFehlerhafteGtins, @BrikEditor, @BrikEditdat, @BrikAnzahlBereitsErstellteArtikel)";
 
-            // Returns a row only if the highest brik_key_brik in the whole table belongs to the
-            // client and its status is not 10; otherwise the result is empty.
+            // Returns the row with the client's highest brik_key_brik if its status is not 10;
+            // otherwise the result is empty.
             _SqlLetzteImportierteDatei = "SELECT * \r\n" +
                                          "FROM dbo.brik \r\n" +
                                          "WHERE brik_mandant = @Mandant\r\n" +
                                          "AND brik_importstatus <> 10\r\n" +
-                                         "AND brik_key_brik = (SELECT MAX(brik_key_brik) FROM dbo.brik)";
+                                         "AND brik_key_brik = (SELECT MAX(brik_key_brik) FROM dbo.brik WHERE brik_mandant = @Mandant)";
         }
 
         // Kapulation des lesenden Zugriffs.

@@ -115,6 +115,7 @@ namespace ElvoNex.Datenzugriff.Tests
             var mapper = new BrikMapper();
             mapper.InitialisiereMapper(Db);
             mapper.Speichere(Server, new Brik { brik_mandant = 1, brik_dateiname = "a.csv", brik_importstatus = 3, brik_bestand_ek_brutto_wert = 12.5m, brik_editdat = Datum });
+            Sql("INSERT dbo.brik (brik_mandant, brik_dateiname, brik_importstatus) VALUES (2, 'b.csv', 3)");
             var datei = mapper.HoleLetzteImportierteDatei(Server);
             Assert.Equal("1 a.csv 12.5", string.Join(" ", datei.brik_key_brik, datei.brik_dateiname, datei.brik_bestand_ek_brutto_wert.ToString(CultureInfo.InvariantCulture)));
 
