@@ -82,12 +82,14 @@ SELECT DISTINCT agru_anr AS Artikelnummer,
                                                   WHERE arvk_mandant  =  agru_mandant
                                                     AND arvk_key_agru =  agru_key_agru
                                                     AND arvk_key_aaus =  aaus_key_aaus 
+                                                    AND arvk_key_fili IN (0, epza_key_fili)
                                                     AND arvk_ab       <= GETDATE()))
       AND arvk_ab = (SELECT MAX(arvk_ab) 
                     FROM dbo.arvk 
                    WHERE arvk_mandant  = agru_mandant
                      AND arvk_key_agru = agru_key_agru
                      AND arvk_key_aaus = aaus_key_aaus 
+                     AND arvk_key_fili IN (0, epza_key_fili)
                      AND arvk_ab <= GETDATE())
       AND arvk_key_fili = (SELECT MAX(arvk_key_fili) 
                           FROM dbo.arvk 
@@ -100,6 +102,7 @@ SELECT DISTINCT agru_anr AS Artikelnummer,
                                                  WHERE arvk_mandant  = agru_mandant
                                                    AND arvk_key_agru = agru_key_agru
                                                    AND arvk_key_aaus = aaus_key_aaus 
+                                                   AND arvk_key_fili IN (0, epza_key_fili)
                                                    AND arvk_ab <= GETDATE()))
 	
      LEFT JOIN dbo.trmk ON trmk_mandant = epza_mandant AND trmk_Trademark = agru_trademark

@@ -108,6 +108,7 @@ namespace ElvoNex.Datenzugriff.Tests
                 "(1, 'E5', 500, 1, 3, 5, '111', 7, @p0), (1, 'E6', 500, 1, 4, 6, '222', 7, @p0), (1, 'E7', 501, 1, 3, 6, '333', 7, @p0)", Datum);
             Sql("INSERT dbo.farb (farb_mandant, farb_farbe, farb_bez) VALUES (1, 3, 'rot')");
             Sql("INSERT dbo.trmk (trmk_mandant, trmk_Trademark, trmk_Bez) VALUES (1, 'TM', 'Marke')");
+            Sql("INSERT dbo.arvk (arvk_mandant, arvk_key_agru, arvk_key_aaus, arvk_key_fili, arvk_pos_ref, arvk_ab, arvk_vk_soll) VALUES (1, 500, 1, 7, 10, @p0, 1)", Datum.AddDays(1));
             var mapper = new EpEtikettendatenMapper();
             mapper.InitialisiereMapper(Db);
 
