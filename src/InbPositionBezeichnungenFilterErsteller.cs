@@ -128,7 +128,7 @@ namespace ElvoNex.Datenzugriff {
         }
 
         private void _ErstelleKassenFilter() {
-            if(_Kassen == null || !_Kassen.Any()) return;
+            if(_Kassen == null || !_Kassen.Any()) { FilterKasse = null; return; }
             // Anonymous types compare by value, so Distinct removes repeated branch and till
             // pairs.
             var _KassenAnlagen = _Kassen.Select(kas => new {kabp_key_fili = kas.kabp_key_fili, kabp_kasse = kas.kabp_kasse});
@@ -151,7 +151,7 @@ namespace ElvoNex.Datenzugriff {
         }
 
         private void _ErstelleKabkFilter() {
-            if(_Kabks == null || !_Kabks.Any()) return;
+            if(_Kabks == null || !_Kabks.Any()) { FilterKabk = null; return; }
             var _KassenAnlagen = _Kabks.Select(ka => new { kabp_key_fili = ka.kabp_key_fili, kabp_kasse = ka.kabp_kasse, kabp_bonnr = ka.kabp_bonnr, kabp_key_kast = ka.kabp_key_kast });
             Filterkriterium kassenFilter = new Filterkriterium { FilterListe = new List<Filterkriterium>(), Filtertyp = Filtertyp.Oder };
             // One group per distinct branch, till, receipt number and cashier type combination,
