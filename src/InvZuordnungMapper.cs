@@ -576,18 +576,20 @@ SELECT ivok_key_ivok,
                        AND e1.arvk_key_agru = aaus_key_agru
                        AND e1.arvk_key_aaus = aaus_key_aaus
                        AND e1.arvk_key_fili = 0
-                       AND e1.arvk_ab = (SELECT MAX(e3.arek_ab)
-                                           FROM dbo.arek e3
-                                          WHERE e3.arek_mandant  = e1.arvk_mandant
-                                            AND e3.arek_key_agru = e1.arvk_key_agru
-                                            AND e3.arek_key_aaus = e1.arvk_key_aaus
-                                            AND e3.arek_ab <= GETDATE())
-                       AND e1.arvk_pos_ref = (SELECT MIN(e2.arek_pos_ref) 
-                                               FROM dbo.arek e2
-                                              WHERE e2.arek_mandant  = e1.arvk_mandant
-                                                AND e2.arek_key_agru = e1.arvk_key_agru
-                                                AND e2.arek_key_aaus = e1.arvk_key_aaus
-                                                AND e2.arek_ab       = e1.arvk_ab)
+                       AND e1.arvk_ab = (SELECT MAX(e3.arvk_ab)
+                                           FROM dbo.arvk e3
+                                          WHERE e3.arvk_mandant  = e1.arvk_mandant
+                                            AND e3.arvk_key_agru = e1.arvk_key_agru
+                                            AND e3.arvk_key_aaus = e1.arvk_key_aaus
+                                            AND e3.arvk_key_fili = 0
+                                            AND e3.arvk_ab <= GETDATE())
+                       AND e1.arvk_pos_ref = (SELECT MIN(e2.arvk_pos_ref) 
+                                               FROM dbo.arvk e2
+                                              WHERE e2.arvk_mandant  = e1.arvk_mandant
+                                                AND e2.arvk_key_agru = e1.arvk_key_agru
+                                                AND e2.arvk_key_aaus = e1.arvk_key_aaus
+                                                AND e2.arvk_key_fili = 0
+                                                AND e2.arvk_ab       = e1.arvk_ab)
  WHERE ivok_mandant = @Mandant
 <<PlatzhalterWhere>>
 ORDER BY ivop_key_ivod, ivop_key_ivok, ivop_key_ivop, ISNULL(ivop_pos_ref, 0)

@@ -43,6 +43,17 @@ namespace ElvoNex.Datenzugriff.Tests
                 + "VALUES (1, 50, @p0, @p1, 3, @p2, @p3, 20, 16, 4, 700, 1)", wpar, wpag, posRef, menge);
         }
 
+        /// <summary>
+        /// Variant 1 of article 100: a purchase price from Datum, a sales price of branch 0 from
+        /// the next day and a later one of branch 3.
+        /// </summary>
+        private void _Preise()
+        {
+            Sql("INSERT dbo.aaus (aaus_mandant, aaus_key_agru, aaus_key_aaus) VALUES (1, 100, 1)");
+            Sql("INSERT dbo.arek (arek_mandant, arek_key_agru, arek_key_aaus, arek_pos_ref, arek_ab) VALUES (1, 100, 1, 1, @p0)", Datum);
+            Sql("INSERT dbo.arvk (arvk_mandant, arvk_key_agru, arvk_key_aaus, arvk_key_fili, arvk_pos_ref, arvk_ab, arvk_vk_akt) VALUES (1, 100, 1, 0, 1, @p0, 59.9), (1, 100, 1, 3, 1, @p1, 49.9)", Datum.AddDays(1), Datum.AddDays(2));
+        }
+
         [Fact]
         public void InvRechnungskopfMapper_liest_Koepfe_mit_Wareneingangssummen_nach_wechselndem_Filter()
         {
@@ -136,6 +147,7 @@ namespace ElvoNex.Datenzugriff.Tests
             _Wpag(1, 100, 2, 2, 3);
             _Wezi(1, 1, 1, 2);
             _Wezi(2, 2, 2, 1);
+            _Preise();
             var mapper = new InvZuordnungMapper();
             mapper.InitialisiereMapper(Db);
 
@@ -147,6 +159,7 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(new object[] { 100, 50, "Mitte", "Alpha", "Alpha", 2, 2 },
                 new object[] { eingang.KeyAgru, eingang.KeyWkop, eingang.Filiale, eingang.Lieferant, eingang.Hersteller, eingang.Groessen.Count, eingang.Offen });
             Assert.Equal(new[] { 2, 1 }, eingang.Groessen.Select(g => g.WeMenge));
+            Assert.Equal(59.9m, ergebnis.Rechnungspositionen[0].Groessen.First().VkAkt);
         }
     }
 }
