@@ -28,11 +28,11 @@ namespace ElvoNex.Datenzugriff {
             // The open quantity is ordered minus received minus already assigned. diku is summed
             // first in a subquery so that several assignments per line count once. For example,
             // ordered 10, received 3 and assigned 4 leave 3. Only lines with a positive rest are
-            // returned. Because the GROUP BY includes bpar and bafs columns, one order line can
-            // still appear several times. The join to fili has no client condition.
+            // returned. The GROUP BY uses only order line, order head and size columns, so each
+            // order line appears once. The join to fili has no client condition.
             _SelectOffeneDisposOhneKundenzuordnung = @"SELECT bkop_Auftragsnr,
 	grps_groesse,
-	SUM(bpag_menge - bpag_eing_menge - ISNULL(diku_Menge, 0)) AS Menge,
+	MAX(bpag_menge - bpag_eing_menge - ISNULL(diku_Menge, 0)) AS Menge,
     bpag_key_agru,
     bpag_key_aaus,
     bpag_pos_ref,
@@ -85,7 +85,7 @@ WHERE bpag_mandant = @Mandant
   AND bpag_key_aaus = @KeyAaus
   AND bpag_menge - bpag_eing_menge - ISNULL(diku_Menge, 0) >  0
 GROUP BY grps_groesse, bpag_key_agru, bpag_key_aaus, bpag_key_fili, bpag_bestnr, bpag_lfd_nr, bpag_pos_ref, bpag_menge, bpag_eing_menge, bpag_ek_brutto, diku_Menge,
-		 bpag_ek, bpag_vk_soll_brutto, bpar_fs_anzahl, bpar_liefzeit, bpar_fs_eannr, bpar_fs_name, bafs_fs_name, bafs_menge, bafs_fs_nr, bkop_key_lief, bkop_Auftragsnr
+		 bpag_ek, bpag_vk_soll_brutto, bkop_key_lief, bkop_Auftragsnr
 ORDER by bkop_Auftragsnr, grps_groesse";
         }
 

@@ -119,6 +119,7 @@ namespace ElvoNex.Datenzugriff.Tests
         {
             _Bestellung();
             Sql("INSERT dbo.diku (diku_mandant, diku_key_diku, diku_bestnr, diku_lfdnr, diku_key_agru, diku_key_aaus, diku_pos_ref, diku_key_fili, diku_menge) VALUES (1, 1, 100, 1, 500, 1, 1, 10, 2), (1, 2, 100, 1, 500, 1, 1, 10, 1), (1, 3, 101, 1, 500, 1, 1, 11, 3)");
+            Sql("INSERT dbo.bafs (bafs_mandant, bafs_bestnr, bafs_lfd_nr, bafs_key_agru, bafs_key_aaus, bafs_pos_ref, bafs_fs_nr, bafs_fs_name, bafs_menge) VALUES (1, 100, 1, 500, 1, 1, 2, 'S2', 1)");
             var mapper = new KundeEinerDispoZuordnenMapper();
             mapper.InitialisiereMapper(Db);
 
