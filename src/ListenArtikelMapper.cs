@@ -82,6 +82,11 @@ SELECT agru_anr, agru_key_agru, lief_kurz, agru_libez, aaus_lianr, lief_key_lief
       /// </summary>
       public IList<ListenArtikel> LadeBilderFuer(ServerParameter serverParameter, List<int> keyAgruListe)
       {
+         if (keyAgruListe.Count == 0)
+         {
+            return new List<ListenArtikel>();
+         }
+
          var sql = _SqlSelectArtikeleingenschaft.Replace("<<FeldListe>>", "agru_key_agru, aaus_bild_name");
          sql = sql.Replace("<<PlatzhalterWhere>>", "AND agru_key_agru IN (" + string.Join(",", keyAgruListe) + ")");
 
@@ -105,6 +110,11 @@ SELECT agru_anr, agru_key_agru, lief_kurz, agru_libez, aaus_lianr, lief_key_lief
       /// </summary>
       public IList<ListenArtikel> LadeHerstellerdatenFuer(ServerParameter serverParameter, List<int> keyAgruListe)
       {
+         if (keyAgruListe.Count == 0)
+         {
+            return new List<ListenArtikel>();
+         }
+
          var sql = _SqlSelectArtikeleingenschaft.Replace("<<FeldListe>>", "agru_key_agru, aaus_lianr, lief_kurz");
          sql = sql.Replace("<<PlatzhalterWhere>>", "AND agru_key_agru IN (" + string.Join(",", keyAgruListe) + ")");
 
@@ -127,6 +137,11 @@ SELECT agru_anr, agru_key_agru, lief_kurz, agru_libez, aaus_lianr, lief_key_lief
       /// </summary>
       public IList<ListenArtikel> LadeEingenschaftenFuer(ServerParameter serverParameter, List<int> keyAgruListe)
       {
+         if (keyAgruListe.Count == 0)
+         {
+            return new List<ListenArtikel>();
+         }
+
          var sql = _SqlSelectArtikeleingenschaft.Replace("<<FeldListe>>", "agru_key_agru, aaus_bild_name, aaus_lianr, lief_kurz");
          sql = sql.Replace("<<PlatzhalterWhere>>", "AND agru_key_agru IN (" + string.Join(",", keyAgruListe) + ")");
 

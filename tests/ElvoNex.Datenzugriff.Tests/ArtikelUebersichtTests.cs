@@ -86,6 +86,7 @@ namespace ElvoNex.Datenzugriff.Tests
             var eigenschaften = mapper.LadeEingenschaftenFuer(Server, new List<int> { 200 }).Single();
             Assert.Equal(("slipper.jpg", "H-2", "Schuhfix", (string)null), (eigenschaften.Bildname, eigenschaften.BestellNrHersteller, eigenschaften.HerstellerKurzBez, eigenschaften.Artikelnummer));
             Assert.Empty(mapper.LadeEingenschaftenFuer(Server, new List<int> { 999 }));
+            Assert.Empty(mapper.LadeEingenschaftenFuer(Server, new List<int>()));
         }
     }
 }
