@@ -225,23 +225,23 @@ SELECT
     SELECT
       CONVERT(INT, COUNT(*)) AS anzahlPositionen
       ,CONVERT(INT, COUNT(*) / COUNT(mpap_key_mapl) ) AS artikel_summe
-      ,CONVERT(NUMERIC(11,0),(SUM(mpap_bestand) / COUNT(mpap_key_mapl))) mpap_bestand
-      ,CONVERT(NUMERIC(11,0), ISNULL(SUM(mpap_dispo), 0) / COUNT(mpap_key_mapl)) AS mpap_dispo
-      ,CONVERT(NUMERIC(11,0), ISNULL(SUM(mpap_umsatz), 0) / COUNT(mpap_key_mapl)) AS mpap_umsatz
-      ,CONVERT(NUMERIC(11,2), ISNULL(SUM(mpap_ek_brutto * mpap_bestand), 0) / COUNT(mpap_key_mapl))  AS mpap_ek_brutto
+      ,CONVERT(NUMERIC(11,0),(SUM(mpap_bestand) / COUNT(DISTINCT mpap_key_mapl))) mpap_bestand
+      ,CONVERT(NUMERIC(11,0), ISNULL(SUM(mpap_dispo), 0) / COUNT(DISTINCT mpap_key_mapl)) AS mpap_dispo
+      ,CONVERT(NUMERIC(11,0), ISNULL(SUM(mpap_umsatz), 0) / COUNT(DISTINCT mpap_key_mapl)) AS mpap_umsatz
+      ,CONVERT(NUMERIC(11,2), ISNULL(SUM(mpap_ek_brutto * mpap_bestand), 0) / COUNT(DISTINCT mpap_key_mapl))  AS mpap_ek_brutto
       ,CONVERT(NUMERIC(11,2), ISNULL(SUM(CASE WHEN mpap_vk_redu = 0 THEN mpap_vk_soll ELSE mpap_vk_redu END * mpap_bestand), 0) 
-      / COUNT(mpap_key_mapl))  AS mpap_vk_akt_summe
-      ,CONVERT(NUMERIC(11,2), ISNULL(SUM(mpap_ek_netto * mpap_bestand), 0) / COUNT(mpap_key_mapl)) AS mpap_ek_netto
+      / COUNT(DISTINCT mpap_key_mapl))  AS mpap_vk_akt_summe
+      ,CONVERT(NUMERIC(11,2), ISNULL(SUM(mpap_ek_netto * mpap_bestand), 0) / COUNT(DISTINCT mpap_key_mapl)) AS mpap_ek_netto
 
       ,dbo.FRD_Get_Kalkulation (
-      @Mandant, ISNULL(SUM(mpap_ek_brutto * mpap_bestand), 0) / COUNT(mpap_key_mapl),
-      ISNULL(SUM(mpap_ek_netto * mpap_bestand), 0) / COUNT(mpap_key_mapl) ,
-      ISNULL(SUM(mpap_vk_soll * mpap_bestand), 0) / COUNT(mpap_key_mapl),
+      @Mandant, ISNULL(SUM(mpap_ek_brutto * mpap_bestand), 0) / COUNT(DISTINCT mpap_key_mapl),
+      ISNULL(SUM(mpap_ek_netto * mpap_bestand), 0) / COUNT(DISTINCT mpap_key_mapl) ,
+      ISNULL(SUM(mpap_vk_soll * mpap_bestand), 0) / COUNT(DISTINCT mpap_key_mapl),
       @Kalkulationsberechnungsart)
       AS mpap_kalkulation
 
-      ,CONVERT(NUMERIC(11,2), ISNULL(SUM(mpap_vk_soll * mpap_bestand), 0) / COUNT(mpap_key_mapl))  AS mpap_vk_soll
-      ,CONVERT(NUMERIC(11,2), ISNULL(SUM(mpap_vk_redu * mpap_bestand), 0) / COUNT(mpap_key_mapl))  AS mpap_vk_redu
+      ,CONVERT(NUMERIC(11,2), ISNULL(SUM(mpap_vk_soll * mpap_bestand), 0) / COUNT(DISTINCT mpap_key_mapl))  AS mpap_vk_soll
+      ,CONVERT(NUMERIC(11,2), ISNULL(SUM(mpap_vk_redu * mpap_bestand), 0) / COUNT(DISTINCT mpap_key_mapl))  AS mpap_vk_redu
 
       ,CASE WHEN @AnzahlAusgewaehlteMarktplaetze = 1 THEN 
           ISNULL(SUM((CASE WHEN mpap_vk_mp <> 0 THEN mpap_vk_mp ELSE (CASE WHEN mpap_vk_redu = 0 THEN mpap_vk_soll ELSE mpap_vk_redu END) END) * mpap_bestand), 0) 
