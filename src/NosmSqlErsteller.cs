@@ -39,7 +39,7 @@ namespace ElvoNex.Datenzugriff
 
             // A column mentioning BevorzugterLieferant needs table alias "lief h". It is added
             // only once, before the column's own table.
-            if (definition.Feldname.Contains("BevorzugterLieferant") && !TabellenListe.Contains("lief h"))
+            if (definition.Feldname != null && definition.Feldname.Contains("BevorzugterLieferant") && !TabellenListe.Contains("lief h"))
             {
                 TabellenListe.Add("lief h");
             }
