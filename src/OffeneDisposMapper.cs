@@ -77,7 +77,7 @@ namespace ElvoNex.Datenzugriff {
         protected override void _DefiniereGenerierteSqlStatements() {
             // A position counts as open while ordered quantity exceeds received quantity, e.g.
             // ordered 12 and received 5 leaves 7 open and the row is returned; at 12 received it
-            // is not. If bpag_eing_menge is null the difference is null and the row is excluded.
+            // is not. A null bpag_eing_menge counts as nothing received, so the row is returned.
             _SelectOffeneDispos = @"SELECT grps_groesse, 
                                            bpag_key_agru, 
                                            bpag_key_aaus, 
@@ -125,7 +125,7 @@ namespace ElvoNex.Datenzugriff {
                                   WHERE bpag_mandant = @Mandant                                                                                  
                                   AND bpag_key_agru = @KeyAgru                                                                                   
                                   AND bpag_key_aaus = @KeyAaus                                                                                   
-                                  AND bpag_menge - bpag_eing_menge >  0";
+                                  AND bpag_menge - ISNULL(bpag_eing_menge, 0) >  0";
 
           // Same joins and open-quantity filter as above, but filtered by supplier from the order
           // head instead of by article; fili_fili is not selected.
@@ -147,7 +147,7 @@ namespace ElvoNex.Datenzugriff {
                                 JOIN dbo.fili on fili_key_fili = bpag_key_fili                                                                     
                                 JOIN dbo.lief ON lief_mandant = bkop_mandant AND lief_key_lief = bkop_key_lief
                                 WHERE bpag_mandant = @Mandant                                                                                  								  
-                                AND bpag_menge - bpag_eing_menge >  0
+                                AND bpag_menge - ISNULL(bpag_eing_menge, 0) >  0
 	                            AND bkop_key_lief = @KeyLief";
         }
 

@@ -102,6 +102,7 @@ namespace ElvoNex.Datenzugriff.Tests
         public void OffeneDisposMapper_gibt_offene_Positionen_des_Artikels_und_des_Lieferanten()
         {
             _Bestellung();
+            Sql("UPDATE dbo.bpag SET bpag_eing_menge = NULL WHERE bpag_bestnr = 101");
             var mapper = new OffeneDisposMapper();
             mapper.InitialisiereMapper(Db);
 
