@@ -50,6 +50,7 @@ INSERT INTO dbo.pmap(pmap_mandant,
                      pmap_editdat, 
                      pmap_deldat, 
                      pmap_deleditor,
+                     pmap_key_fili,
                      pmap_reduziert,
                      pmap_vk_soll_start)
      SELECT          pmap_mandant, 
@@ -64,6 +65,7 @@ INSERT INTO dbo.pmap(pmap_mandant,
                      GETDATE(), 
                      pmap_deldat, 
                      pmap_deleditor,
+                     pmap_key_fili,
                      pmap_reduziert,
                      pmap_vk_soll_start
        FROM dbo.pmap

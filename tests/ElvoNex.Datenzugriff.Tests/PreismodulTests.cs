@@ -266,7 +266,7 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.False(mapper.KopierePositionen(Server, 1, 5).HatFehler());
 
             Pmap kopie = mapper.HoleAlle(Server).Single(x => x.pmap_key_pmak == 5);
-            Assert.Equal(new object[] { 1, 19.99m, (short)7, true, 30m }, new object[] { kopie.pmap_key_pmap, kopie.pmap_vk_neu, kopie.pmap_editor, kopie.pmap_reduziert, kopie.pmap_vk_soll_start });
+            Assert.Equal(new object[] { 1, 19.99m, (short)7, true, 30m, 3 }, new object[] { kopie.pmap_key_pmap, kopie.pmap_vk_neu, kopie.pmap_editor, kopie.pmap_reduziert, kopie.pmap_vk_soll_start, kopie.pmap_key_fili });
             Assert.True(kopie.pmap_editdat > Datum);
         }
 
