@@ -93,7 +93,7 @@ dean_logo_ausrichtung,
 	   rvwp.*
   FROM dbo.rvwp
    LEFT JOIN dbo.adre ka ON ka.adre_mandant = rvwp_mandant AND ka.adre_key_adre = rvwp_key_kund AND ka.adre_ansart = rvwp_adre_ansart AND ka.adre_typ = 2
-   LEFT JOIN dbo.kdap ON kdap_mandant = rvwp_mandant AND kdap_key_kund = rvwp_key_kund AND kdap_deldat IS NULL
+   LEFT JOIN dbo.kdap ON kdap_mandant = rvwp_mandant AND kdap_key_kund = rvwp_key_kund AND kdap_key_kdap = rvwp_key_kdap AND kdap_deldat IS NULL
    LEFT JOIN dbo.kund ON kund_mandant = rvwp_mandant AND kund_key_kund = rvwp_key_kund 
    LEFT JOIN dbo.anre ON anre_Anre = adre_anre
    LEFT JOIN dbo.guts ON guts.guts_mandant = rvwp_mandant AND guts_key_guts = rvwp_key_guts 

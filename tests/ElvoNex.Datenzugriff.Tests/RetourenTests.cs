@@ -157,6 +157,8 @@ namespace ElvoNex.Datenzugriff.Tests
             Sql("INSERT dbo.batb (batb_mandant, batb_key_blga, batb_betreff) VALUES (1, 160, 'Ihre Retoure'), (1, 170, 'Ihre Gutschrift')");
             Sql("INSERT dbo.mans (mans_mandant, mans_key_mans, mans_brief_firmenlogo) VALUES (1, 1, 'logo.png')");
             Sql("INSERT dbo.dean (dean_adre_typ, dean_key_dean, dean_absenderzeile, dean_logo_ausrichtung) VALUES (5, 1, 'Schuhhaus', 2)");
+            Sql("INSERT dbo.kdap (kdap_mandant, kdap_key_kund, kdap_key_kdap, kdap_name) VALUES (1, 50, 1, 'Anna'), (1, 50, 2, 'Bernd')");
+            Sql("UPDATE dbo.rvwp SET rvwp_key_kdap = 2 WHERE rvwp_key_rvwp = 1");
 
             var mapper = new RetourenKundenanschreibenMapper();
             mapper.InitialisiereMapper(Db);
@@ -166,6 +168,7 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(25m, briefe[1].Gutscheinwert);
             Assert.Equal(Datum.DatumAlsString(), briefe[1].Gutscheindatum);
             Assert.Equal("Klar", briefe[1].adre_name1);
+            Assert.Equal("Bernd", briefe[1].kdap_name);
             Assert.Equal("Frau", briefe[1].anre_kurz);
             Assert.Equal("Schuhhaus", briefe[1].Absenderzeile);
             Assert.Equal(2, briefe[1].LogoAusrichtung);
