@@ -134,6 +134,7 @@ WHERE rvwp_mandant = @Mandant
 UPDATE dbo.rvwp 
    SET rvwp_status_lieferant = @StatusLieferant,
        rvwp_antwort_datum = @Datum,
+       rvwp_gutschriftswert = @Gutschrift,
        rvwp_key_wunsch = @Lieferantenantwort,
        rvwp_kunde_informiert = @KundeInformiert,
        rvwp_kund_benachrichtigt_am = @KundeBenachrichtigtAm,
@@ -258,6 +259,7 @@ WHERE rvwp_mandant = @Mandant
                             Abfragen.ErzeugeParameter("@StatusLieferant", 9),
                             Abfragen.ErzeugeParameter("@StatusKunde", kundeInformiert ? 1 : 0),
                             Abfragen.ErzeugeParameter("@Datum", datum),
+                            Abfragen.ErzeugeParameter("@Gutschrift", gutschrift),
                             Abfragen.ErzeugeParameter("@Lieferantenantwort", lieferantenAntwort),
                             Abfragen.ErzeugeParameter("@KundeInformiert", kundeInformiert),
                             Abfragen.ErzeugeParameter("@KundeBenachrichtigtAm", DateTime.Now),

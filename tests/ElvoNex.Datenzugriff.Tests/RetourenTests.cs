@@ -280,6 +280,7 @@ namespace ElvoNex.Datenzugriff.Tests
             var mapper = _Uebersicht();
 
             Assert.False(mapper.SetzeLieferantenantwort(Server, new List<int> { 1, 2 }, 10m, Datum, 6, false).HatFehler());
+            Assert.Equal(2, Wert("SELECT COUNT(*) FROM dbo.rvwp WHERE rvwp_gutschriftswert = 10"));
 
             Assert.Equal(2, Wert("SELECT COUNT(*) FROM dbo.rvwp WHERE rvwp_status_lieferant = 9 AND rvwp_key_wunsch = 6 AND rvwp_antwort_datum = @p0 AND rvwp_kunde_informiert = 0", Datum));
             Assert.Equal((byte)0, Wert("SELECT rvwp_status_kunde FROM dbo.rvwp WHERE rvwp_key_rvwp = 1"));
