@@ -326,8 +326,8 @@ UPDATE dbo.rvwp
 WHERE rvwp_mandant = @RvwpMandant
 AND rvwp_key_rvwp = @RvwpKeyRvwp";
             
-            // An exception here is only logged and not rethrown. The caller gets no result and
-            // cannot tell that saving failed.
+            // An exception here is logged and not rethrown. Its message is added to
+            // AktuelleFehlermeldungen, so the caller can tell that saving failed.
             try
             {
                 this.SpeichereListe(serverParameter, elemente);
@@ -335,6 +335,7 @@ AND rvwp_key_rvwp = @RvwpKeyRvwp";
             catch (Exception ex)
             {
                 LogSchreiber.SchreibeLogEintrag(LogLevel.Fehler, "Fehler beim Speichern der Liste.", serverParameter.UserId, "RvwpMapper", ex);
+                this._ErweitereAktuelleFehlermeldungenUm("Unbekannter Fehler:" + Environment.NewLine + ex.Message);
             }
             finally
             {
@@ -367,7 +368,7 @@ UPDATE dbo.rvwp SET
 WHERE rvwp_mandant = @RvwpMandant
   AND rvwp_key_rvwp = @RvwpKeyRvwp";
             // The error object is reset before saving, so the object returned below holds only
-            // messages from this call. An exception is logged but adds nothing to it.
+            // messages from this call. An exception is logged and its message is added to it.
             this.AktuelleFehlermeldungen = new FehlerObjekt();
             try
             {
@@ -376,6 +377,7 @@ WHERE rvwp_mandant = @RvwpMandant
             catch (Exception ex)
             {
                 LogSchreiber.SchreibeLogEintrag(LogLevel.Fehler, "Fehler beim Speichern der Liste.", serverParameter.UserId, "RvwpMapper", ex);
+                this._ErweitereAktuelleFehlermeldungenUm("Unbekannter Fehler:" + Environment.NewLine + ex.Message);
             }
             finally
             {

@@ -94,7 +94,7 @@ namespace ElvoNex.Datenzugriff.Tests
         }
 
         [Fact]
-        public void RvwpMapper_SpeichereGutschrift_und_UpdateListeRvwp_schreiben_nur_ihre_Spalten()
+        public void RvwpMapper_SpeichereGutschrift_und_UpdateListeRvwp_schreiben_nur_ihre_Spalten_und_melden_Fehler()
         {
             _Positionen();
             var mapper = _RvwpMapper();
@@ -108,6 +108,11 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(2, Wert("SELECT COUNT(*) FROM dbo.rvwp WHERE rvwp_bemerkung = 'geprüft' AND rvwp_key_wo = 2 AND rvwp_menge <> 99"));
             mapper.Speichere(Server, positionen[0]);
             Assert.Equal(99, _Feld("rvwp_menge", 1));
+
+            Sql("DROP TABLE dbo.rvwp");
+            mapper.SpeichereGutschrift(Server, positionen);
+            Assert.True(mapper.AktuelleFehlermeldungen.HatFehler());
+            Assert.True(mapper.UpdateListeRvwp(Server, positionen).HatFehler());
         }
 
         [Fact]
