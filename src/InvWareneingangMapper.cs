@@ -247,18 +247,20 @@ SELECT CONVERT(CHAR(2), wpag_mandant) + ' ' + CONVERT(CHAR(7), wpar_key_agru) + 
                        AND e1.arvk_key_agru = aaus_key_agru
                        AND e1.arvk_key_aaus = aaus_key_aaus
                        AND e1.arvk_key_fili = 0
-                       AND e1.arvk_ab = (SELECT MAX(e3.arek_ab)
-                                           FROM dbo.arek e3
-                                          WHERE e3.arek_mandant  = e1.arvk_mandant
-                                            AND e3.arek_key_agru = e1.arvk_key_agru
-                                            AND e3.arek_key_aaus = e1.arvk_key_aaus
-                                            AND e3.arek_ab <= GETDATE())
-                       AND e1.arvk_pos_ref = (SELECT MIN(e2.arek_pos_ref) 
-                                               FROM dbo.arek e2
-                                              WHERE e2.arek_mandant  = e1.arvk_mandant
-                                                AND e2.arek_key_agru = e1.arvk_key_agru
-                                                AND e2.arek_key_aaus = e1.arvk_key_aaus
-                                                AND e2.arek_ab       = e1.arvk_ab)				  				  
+                       AND e1.arvk_ab = (SELECT MAX(e3.arvk_ab)
+                                           FROM dbo.arvk e3
+                                          WHERE e3.arvk_mandant  = e1.arvk_mandant
+                                            AND e3.arvk_key_agru = e1.arvk_key_agru
+                                            AND e3.arvk_key_aaus = e1.arvk_key_aaus
+                                            AND e3.arvk_key_fili = 0
+                                            AND e3.arvk_ab <= GETDATE())
+                       AND e1.arvk_pos_ref = (SELECT MIN(e2.arvk_pos_ref) 
+                                               FROM dbo.arvk e2
+                                              WHERE e2.arvk_mandant  = e1.arvk_mandant
+                                                AND e2.arvk_key_agru = e1.arvk_key_agru
+                                                AND e2.arvk_key_aaus = e1.arvk_key_aaus
+                                                AND e2.arvk_key_fili = 0
+                                                AND e2.arvk_ab       = e1.arvk_ab)				  				  
       
       LEFT OUTER JOIN dbo.lief l ON l.lief_mandant = wpag_mandant
                               AND l.lief_key_lief = wkop_key_lief

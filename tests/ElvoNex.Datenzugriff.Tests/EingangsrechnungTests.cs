@@ -124,6 +124,7 @@ namespace ElvoNex.Datenzugriff.Tests
             _Ivop(3, 101, 1, 1, 0);
             _Wezi(1, 2, 2, 1);
             _Wezi(2, 3, 3, 1);
+            _Preise();
             var mapper = new InvWareneingangMapper();
             mapper.InitialisiereMapper(Db);
 
@@ -132,6 +133,7 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(new object[] { 100, "Alpha", "Beta", "Mitte", 3, "LS-1", "A-7", 4 },
                 new object[] { eingang.KeyAgru, eingang.Lieferant, eingang.Hersteller, eingang.Filiale, eingang.KeyFili, eingang.Lieferscheinnummer, eingang.EigeneAuftragsnummer, eingang.Offen });
             Assert.Equal(new[] { "1:2:2:6:20", "2:2:3:0:20" }, eingang.Groessen.Select(g => $"{g.PosRef}:{g.Offen}:{g.WeMenge}:{g.GesamtDispo}:{g.RabatteWe:0}"));
+            Assert.Equal(59.9m, eingang.Groessen.First().VkAkt);
         }
 
         [Fact]
