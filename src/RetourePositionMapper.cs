@@ -242,7 +242,7 @@ namespace ElvoNex.Datenzugriff {
    LEFT JOIN dbo.adre ON adre_mandant = rvwp_mandant AND adre_key_adre = rvwp_key_kund AND adre_ansart = rvwp_adre_ansart AND adre_typ = 2
    LEFT JOIN dbo.weit ON weit_mandant = rvwp_mandant AND weit_weite = rvwp_weite
    LEFT JOIN dbo.lief l ON l.lief_mandant = rvwp_mandant AND l.lief_key_lief = rvwp_key_kund 
-   LEFT JOIN dbo.kdap ON kdap_mandant = rvwp_mandant AND kdap_key_kund = rvwp_key_kund AND kdap_deldat IS NULL
+   LEFT JOIN dbo.kdap ON kdap_mandant = rvwp_mandant AND kdap_key_kund = rvwp_key_kund AND kdap_key_kdap = rvwp_key_kdap AND kdap_deldat IS NULL
    LEFT JOIN dbo.kund ON kund_mandant = rvwp_mandant AND kund_key_kund = rvwp_key_kund 
    LEFT JOIN dbo.lief a ON a.lief_mandant = rvwp_mandant  AND a.lief_key_lief = agru_key_lief
    LEFT JOIN dbo.grps ON grps_mandant = rvwp_mandant  AND grps_gg = agru_gg AND grps_pos_ref = rvwp_pos_ref
