@@ -69,7 +69,7 @@ SELECT *
     ON adre_mandant = lief_mandant
    AND adre_key_adre = lief_key_lief
    AND adre_typ = 1
-   AND adre_ansart = CASE WHEN EXISTS (SELECT x.adre_mandant FROM adre x WHERE x.adre_typ = 1 AND x.adre_key_adre = lief_key_lief AND adre_ansart = @AnsArt) 
+   AND adre_ansart = CASE WHEN EXISTS (SELECT x.adre_mandant FROM adre x WHERE x.adre_mandant = lief_mandant AND x.adre_typ = 1 AND x.adre_key_adre = lief_key_lief AND adre_ansart = @AnsArt) 
 					 THEN @AnsArt 
 					 ELSE 1 
 					 END
