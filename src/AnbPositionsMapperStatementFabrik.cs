@@ -612,6 +612,7 @@ SELECT DISTINCT Auftrag, bpag_bestnr, bpag_lfd_nr, agru_key_agru, aaus_key_aaus,
                                                        WHERE v1.arvk_mandant = v3.arvk_mandant
                                                          AND v1.arvk_key_agru = v3.arvk_key_agru
 														 	AND v1.arvk_key_aaus = v3.arvk_key_aaus
+															AND v3.arvk_key_fili = 0
 															AND v3.arvk_ab <= GETDATE())
 						             AND v1.arvk_pos_ref = (SELECT MIN(v2.arvk_pos_ref) 
 						             				       FROM dbo.arvk v2 WITH (NOLOCK)
