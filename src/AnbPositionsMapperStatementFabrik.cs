@@ -365,7 +365,7 @@ SELECT 2 AS Auftrag, bpag_mandant AS mandant, bpag_bestnr, bpag_lfd_nr,
   LEFT JOIN dbo.vert WITH (NOLOCK) ON vert_mandant = bpag_mandant
                                   AND vert_key_vert = bpag_key_vert
   <<TempDadpJoin>>
-WHERE ((bpag_statuswe <= 3 AND bpag_menge > 0 AND bpag_menge - bpag_eing_menge <> 0)
+WHERE ((bpag_statuswe <= 3 AND bpag_menge > 0 AND bpag_menge - ISNULL(bpag_eing_menge, 0) <> 0)
     OR (dadp_status <= 6))
   AND agru_deldat IS NULL
 <<filterDispo>>

@@ -32,7 +32,7 @@ namespace ElvoNex.Datenzugriff {
             // order line appears once. The join to fili has no client condition.
             _SelectOffeneDisposOhneKundenzuordnung = @"SELECT bkop_Auftragsnr,
 	grps_groesse,
-	MAX(bpag_menge - bpag_eing_menge - ISNULL(diku_Menge, 0)) AS Menge,
+	MAX(bpag_menge - ISNULL(bpag_eing_menge, 0) - ISNULL(diku_Menge, 0)) AS Menge,
     bpag_key_agru,
     bpag_key_aaus,
     bpag_pos_ref,
@@ -83,7 +83,7 @@ JOIN dbo.fili on fili_key_fili = bpag_key_fili
 WHERE bpag_mandant = @Mandant
   AND bpag_key_agru = @KeyAgru
   AND bpag_key_aaus = @KeyAaus
-  AND bpag_menge - bpag_eing_menge - ISNULL(diku_Menge, 0) >  0
+  AND bpag_menge - ISNULL(bpag_eing_menge, 0) - ISNULL(diku_Menge, 0) >  0
 GROUP BY grps_groesse, bpag_key_agru, bpag_key_aaus, bpag_key_fili, bpag_bestnr, bpag_lfd_nr, bpag_pos_ref, bpag_menge, bpag_eing_menge, bpag_ek_brutto, diku_Menge,
 		 bpag_ek, bpag_vk_soll_brutto, bkop_key_lief, bkop_Auftragsnr
 ORDER by bkop_Auftragsnr, grps_groesse";

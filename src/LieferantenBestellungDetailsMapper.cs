@@ -259,7 +259,7 @@ namespace ElvoNex.Datenzugriff
                    " SUM(bpag_menge * bpag_ek) EK_Netto,\r\n" +
                    " SUM(bpag_menge * bpag_ek_brutto) Ek_brutto,\r\n" +
                    " SUM(bpag_ek_kosten) EK_Kosten,\r\n" +
-                   " SUM(bpag_menge - bpag_eing_menge) MengeOffen,\r\n" +
+                   " SUM(bpag_menge - ISNULL(bpag_eing_menge, 0)) MengeOffen,\r\n" +
                    " SUM(bpag_menge * bpag_vk_soll_brutto) VK_Wert,\r\n" +
                    " Liefertermin1 = bpar_liefzeit,\r\n" +
                    " AnFiliale1 = MIN(fili_fili), AnFiliale2 = MAX(fili_fili)\r\n" +

@@ -536,7 +536,7 @@ SELECT edex_bestnr AS BestNr , max(edex_gesendet) AS gesendet
                 EK_Kosten  = ROUND(SUM(bpag_ek_kosten),2),
                 VK_Wert    = ROUND(SUM(bpag_menge*bpag_vk_soll_brutto),2),
                 DiffMbw    = ROUND(SUM(bpag_menge*bpag_ek),2) - ISNULL(lief_mbw, 0),
-                MengeOffen = SUM(bpag_menge - bpag_eing_menge),
+                MengeOffen = SUM(bpag_menge - ISNULL(bpag_eing_menge, 0)),
                 AnzahlArtikel = (SELECT COUNT(bpar_key_agru)
                          FROM #temp_bparMitKunde
                         WHERE bpar_bestnr = bkop_bestnr),

@@ -204,7 +204,7 @@ SELECT bkop_bestnr, bkop_Auftragsnr, bkop_key_lief, bkop_bestellt, bkop_gedruckt
 	   Ek_brutto  = ROUND(SUM(bpag_menge * bpag_ek_brutto), 2),
 	   EK_Netto   = ROUND(SUM(bpag_menge*bpag_ek),2), 
    	   VK_Wert    = ROUND(SUM(bpag_menge * bpag_vk_soll_brutto),2),
-	   MengeOffen = SUM(bpag_menge - bpag_eing_menge),
+	   MengeOffen = SUM(bpag_menge - ISNULL(bpag_eing_menge, 0)),
 	   Art = (SELECT COUNT(bpar_key_agru) 
 	   		    FROM #temp_bpar 
 	   		   WHERE bpar_bestnr = bkop_bestnr),

@@ -33,7 +33,7 @@ UPDATE #temp SET NaechsterLiefertermin =
      AND bpag_key_aaus = abes_key_aaus
      AND bpag_key_fili = abes_key_fili
 	 AND bpag_statusWE < 4 
-     AND bpag_menge - bpag_eing_menge > 0
+     AND bpag_menge - ISNULL(bpag_eing_menge, 0) > 0
 	 AND bpag_liefzeit >= CONVERT(DATE, CONVERT(CHAR(10), GETDATE(), 104), 104))";
 
         /// <summary>
@@ -170,7 +170,7 @@ LEFT JOIN dbo.nosm AS b WITH(NOLOCK)
 
 UPDATE #temp SET Dispos =
 (
-	SELECT	ISNULL(SUM(bpag_menge - bpag_eing_menge), 0)
+	SELECT	ISNULL(SUM(bpag_menge - ISNULL(bpag_eing_menge, 0)), 0)
 	FROM	dbo.bpag WITH(NOLOCK)
 	WHERE	bpag_mandant = @Mandant
 	AND		bpag_key_agru = abes_key_agru
