@@ -365,7 +365,7 @@ SELECT 2 AS Auftrag, bpag_mandant AS mandant, bpag_bestnr, bpag_lfd_nr,
   LEFT JOIN dbo.vert WITH (NOLOCK) ON vert_mandant = bpag_mandant
                                   AND vert_key_vert = bpag_key_vert
   <<TempDadpJoin>>
-WHERE ((bpag_statuswe <= 3 AND bpag_menge > 0 AND bpag_menge - bpag_eing_menge <> 0)
+WHERE ((bpag_statuswe <= 3 AND bpag_menge > 0 AND bpag_menge - ISNULL(bpag_eing_menge, 0) <> 0)
     OR (dadp_status <= 6))
   AND agru_deldat IS NULL
 <<filterDispo>>
@@ -612,6 +612,7 @@ SELECT DISTINCT Auftrag, bpag_bestnr, bpag_lfd_nr, agru_key_agru, aaus_key_aaus,
                                                        WHERE v1.arvk_mandant = v3.arvk_mandant
                                                          AND v1.arvk_key_agru = v3.arvk_key_agru
 														 	AND v1.arvk_key_aaus = v3.arvk_key_aaus
+															AND v3.arvk_key_fili = 0
 															AND v3.arvk_ab <= GETDATE())
 						             AND v1.arvk_pos_ref = (SELECT MIN(v2.arvk_pos_ref) 
 						             				       FROM dbo.arvk v2 WITH (NOLOCK)

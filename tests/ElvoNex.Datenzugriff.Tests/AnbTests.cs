@@ -29,6 +29,8 @@ namespace ElvoNex.Datenzugriff.Tests
         public void AnbLieferterminMapper_setzt_Liefertermin_ohne_Uhrzeit_in_bpar_und_bpag()
         {
             _Bestellung();
+            Sql("INSERT dbo.bpar (bpar_mandant, bpar_bestnr, bpar_lfd_nr) VALUES (2, 100, 1)");
+            Sql("INSERT dbo.bpag (bpag_mandant, bpag_bestnr, bpag_lfd_nr) VALUES (2, 100, 1)");
             var mapper = new AnbLieferterminMapper();
             mapper.InitialisiereMapper(Db);
 
@@ -39,6 +41,7 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(7, Convert.ToInt32(Wert("SELECT bpar_editor FROM dbo.bpar WHERE bpar_bestnr = 100")));
             Assert.Equal(2L, Convert.ToInt64(Wert("SELECT COUNT(*) FROM dbo.bpag WHERE bpag_liefzeit = @p0", new DateTime(2026, 5, 8))));
             Assert.Equal(DBNull.Value, Wert("SELECT bpag_liefzeit FROM dbo.bpag WHERE bpag_bestnr = 101"));
+            Assert.Equal(DBNull.Value, Wert("SELECT bpar_liefzeit FROM dbo.bpar WHERE bpar_mandant = 2"));
         }
 
         [Fact]
@@ -99,6 +102,7 @@ namespace ElvoNex.Datenzugriff.Tests
         public void OffeneDisposMapper_gibt_offene_Positionen_des_Artikels_und_des_Lieferanten()
         {
             _Bestellung();
+            Sql("UPDATE dbo.bpag SET bpag_eing_menge = NULL WHERE bpag_bestnr = 101");
             var mapper = new OffeneDisposMapper();
             mapper.InitialisiereMapper(Db);
 
@@ -116,6 +120,7 @@ namespace ElvoNex.Datenzugriff.Tests
         {
             _Bestellung();
             Sql("INSERT dbo.diku (diku_mandant, diku_key_diku, diku_bestnr, diku_lfdnr, diku_key_agru, diku_key_aaus, diku_pos_ref, diku_key_fili, diku_menge) VALUES (1, 1, 100, 1, 500, 1, 1, 10, 2), (1, 2, 100, 1, 500, 1, 1, 10, 1), (1, 3, 101, 1, 500, 1, 1, 11, 3)");
+            Sql("INSERT dbo.bafs (bafs_mandant, bafs_bestnr, bafs_lfd_nr, bafs_key_agru, bafs_key_aaus, bafs_pos_ref, bafs_fs_nr, bafs_fs_name, bafs_menge) VALUES (1, 100, 1, 500, 1, 1, 2, 'S2', 1)");
             var mapper = new KundeEinerDispoZuordnenMapper();
             mapper.InitialisiereMapper(Db);
 
