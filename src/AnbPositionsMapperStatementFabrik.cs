@@ -577,7 +577,7 @@ SELECT DISTINCT Auftrag, bpag_bestnr, bpag_lfd_nr, agru_key_agru, aaus_key_aaus,
                                                       AND d2.diku_lfdnr    = <<TempTab>>.bpag_lfd_nr
                                                       AND d2.diku_key_fili = <<TempTab>>.key_fili
                                                     ORDER BY d2.diku_key_diku
-                                                    FOR XML PATH(''))), 1, 2, '') AS Kundenbestellung
+                                                    FOR XML PATH(''),Type, Root).value('root[1]','NVARCHAR(MAX)')), 1, 2, '') AS Kundenbestellung
     <<VedesLieferantenAnr>>
   FROM <<TempTab>>
   LEFT JOIN dbo.agru WITH (NOLOCK) ON agru_mandant = mandant 

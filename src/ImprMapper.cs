@@ -149,13 +149,13 @@ SELECT ISNULL(MAX(impr_fehler_nr), 0) + 1 AS impr_fehler_nr
         }
 
         /// <summary>
-        /// Type, register and client must be greater than zero, otherwise the element is rejected.
-        /// impr_fehler_nr, impr_impexp_nr and impr_key_fili are not checked here.
+        /// Type and client must be greater than zero, otherwise the element is rejected.
+        /// impr_fehler_nr, impr_impexp_nr, impr_kasse (usually 0) and impr_key_fili are not checked
+        /// here.
         /// </summary>
         protected override void _PruefeSchluesselFelder(Impr element) {
 
             if (element.impr_typ <= 0
-             || element.impr_kasse <= 0
              || element.impr_mandant <= 0) {
                 throw new ArgumentException();
             }

@@ -130,7 +130,7 @@ DELETE FROM dbo.wezi
  WHERE wezi_mandant = @Mandant
    AND wezi_key_ivop IN (SELECT ivop_key_ivop 
                            FROM dbo.ivop 
-                          WHERE ivop_key_ivod = wezi_key_ivod AND ivop_key_ivok = wezi_key_ivok AND ivop_status <= 6)
+                          WHERE ivop_mandant = wezi_mandant AND ivop_key_ivod = wezi_key_ivod AND ivop_key_ivok = wezi_key_ivok AND ivop_status <= 6)
    AND wezi_key_ivod = @KeyIvod
    AND wezi_key_ivok = @KeyIvok
 

@@ -237,7 +237,7 @@ namespace ElvoNex.Datenzugriff
                     "   AND d2.diku_lfdnr    = Details.bpag_lfd_nr\r\n" +
                     "   AND d2.diku_key_fili = Details.bpag_key_fili\r\n" +
                     " ORDER BY d2.diku_key_diku\r\n" +
-                    " FOR XML PATH(''))), 1, 2, '') AS KundenDispos,\r\n",
+                    " FOR XML PATH(''),Type, Root).value('root[1]','NVARCHAR(MAX)')), 1, 2, '') AS KundenDispos,\r\n",
                                   platzhalterAdreName1,
                                   platzhalterAdreName2,
                                   platzhalterFirma,

@@ -455,7 +455,7 @@ SELECT DISTINCT bpar_bestnr,
 										adre_firma,
 										adre_firma2,
 										blgk_belegnummer  
-                               FOR XML PATH(''))), 1, 2, '')
+                               FOR XML PATH(''),Type, Root).value('root[1]','NVARCHAR(MAX)')), 1, 2, '')
  INTO #temp_bpar
  FROM dbo.bpar
  JOIN dbo.bkop

@@ -52,8 +52,7 @@ SELECT <<PlatzhalterFeldListe>>
         private int _MaxAnzahlErgebnisse;
         private int _MaxAnzahlErgebnisseOhneBild;
         /// <summary>
-        /// Row limit put into TOP {0}. It follows MitBild, so it stays the image limit until
-        /// MitBild is set.
+        /// Row limit put into TOP {0}. It follows MitBild, so it starts as the limit without images.
         /// </summary>
         private int _AnzahlErgebnisse;
         private bool _MitBild;
@@ -152,8 +151,8 @@ WHERE rvwp_mandant = @Mandant
             // Otherwise both limits are still 0 and the query would run as TOP 0.
             _MaxAnzahlErgebnisseOhneBild = KonfigurationsManager.Lies("AnzahlErgebnisseOhneBild[Retoure]", 10000);
             _MaxAnzahlErgebnisse = KonfigurationsManager.Lies("AnzahlErgebnisse[Retoure]", 1000);
-            // Starts with the image limit, to match MitBild being false by default.
-            _AnzahlErgebnisse = _MaxAnzahlErgebnisse;
+            // Starts with the limit that matches MitBild, which is false by default.
+            _AnzahlErgebnisse = _MitBild ? _MaxAnzahlErgebnisse : _MaxAnzahlErgebnisseOhneBild;
             // The base call comes last, because it may define the statements, and the TOP value
             // must be known by then.
             base.InitialisiereMapper(dbZugriff);

@@ -148,14 +148,12 @@ namespace ElvoNex.Datenzugriff
 
         private void _ErstelleIposBarcode(TfLsArtikelGroessen groesse, IDataRecord datensatz)
         {
-            // Client and variant are fixed at 1 here whatever the row holds. Only the article
-            // group and the size position come from the data, so the barcode is built the same way
-            // for every client.
+            // Client, article, variant and size position all come from the row.
             var iposBarcode = new IposBarcode
             {
-                Mandant = 1,
+                Mandant = _ErmittleWert<byte>(datensatz, "Mandant"),
                 KeyAgru = _ErmittleWert<int>(datensatz, "KeyAgru"),
-                KeyAaus = 1,
+                KeyAaus = _ErmittleWert<byte>(datensatz, "KeyAaus"),
                 PosRef = groesse.PosRef
             };
             groesse.IposBarcode = iposBarcode.ErstelleBarcode();

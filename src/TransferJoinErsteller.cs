@@ -33,6 +33,7 @@ namespace ElvoNex.Datenzugriff
                                                      WHERE v1.arvk_mandant = v3.arvk_mandant
                                                        AND v1.arvk_key_agru = v3.arvk_key_agru
                                                        AND v1.arvk_key_aaus = v3.arvk_key_aaus
+                                                       AND v3.arvk_key_fili = 0
                                                        AND v1.arvk_ab = v3.arvk_ab)
 ";
 

@@ -31,11 +31,6 @@ namespace ElvoNex.Datenzugriff
         public TrfsExportSatzErsteller(IWinWaResourcenManager winWaResourcenManager)
         {
             this._WinWaResourcenManager = winWaResourcenManager;
-        }
-
-        public TrfsExportSatzErsteller()
-            : this(new WinWaResourcenManager())
-        {
             // A comma is used as the decimal separator and a dot as the group separator, so 1234.5
             // is written as 1.234,5.
             this._NumberFormat = new NumberFormatInfo();
@@ -52,6 +47,11 @@ namespace ElvoNex.Datenzugriff
             }
 
             this._CsvFormat = this._CsvFormat.Trim(';');
+        }
+
+        public TrfsExportSatzErsteller()
+            : this(new WinWaResourcenManager())
+        {
         }
 
         #endregion Konstruktoren

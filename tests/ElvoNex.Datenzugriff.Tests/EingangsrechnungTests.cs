@@ -89,6 +89,7 @@ namespace ElvoNex.Datenzugriff.Tests
             _Ivop(2, 100, 2, 3, 7);
             _Wezi(1, 1, 1, 2);
             _Wezi(2, 2, 2, 3);
+            Sql("INSERT dbo.ivop (ivop_mandant, ivop_key_ivod, ivop_key_ivok, ivop_key_ivop, ivop_status) VALUES (2, 10, 1, 2, 0)");
             var mapper = new InvRechnungskopfMapper();
             mapper.InitialisiereMapper(Db);
 

@@ -50,7 +50,7 @@ namespace ElvoNex.Datenzugriff.Tests
             mapper.InitialisiereMapper(Db);
 
             mapper.SpeicherMeldung(Server, 5, 1, 1, "T", "k1", "ware", "Fehlt", 8, Datum, 0, "<x/>");
-            mapper.SpeicherMeldung(Server, 5, 1, 1, "T", "k2", "ware", "Neu", 10, Datum, 0, null);
+            mapper.SpeicherMeldung(Server, 5, 0, 1, "T", "k2", "ware", "Neu", 10, Datum, 0, null);
 
             var gelesen = mapper.HoleAlle(Server).Where(x => x.impr_memo != null).OrderBy(x => x.impr_fehler_nr).ToList();
             Assert.Equal(new[] { "1 10 Neu", "42 8 Fehlt" }, gelesen.Select(x => x.impr_fehler_nr + " " + x.impr_impexp_nr + " " + x.impr_memo));

@@ -226,7 +226,7 @@ namespace ElvoNex.Datenzugriff.Tests
             var mapper = _Uebersicht();
             Func<int> anzahl = () => mapper.HoleRetourenFuer(Server, null, _Spalten(7, 14), null).Count;
 
-            Assert.Equal(1, anzahl());
+            Assert.Equal(2, anzahl());
             mapper.MitBild = false;
             mapper.AktualisiereSqlStatements();
             Assert.Equal(2, anzahl());

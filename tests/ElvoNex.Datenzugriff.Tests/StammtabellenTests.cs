@@ -69,7 +69,7 @@ namespace ElvoNex.Datenzugriff.Tests
 
             _SpeichereAendereLiesLoesche(new ImprMapper(),
                 new Impr { impr_fehler_nr = 3, impr_impexp_nr = 8, impr_typ = 1, impr_kasse = 1, impr_mandant = 1, impr_key_fili = 5, impr_status = "T", impr_datum = Datum },
-                x => x.impr_bearbeitet = 1, x => x.impr_fehler_nr + x.impr_status + x.impr_bearbeitet, "3T1", new Impr { impr_typ = 1, impr_kasse = 0, impr_mandant = 1 });
+                x => x.impr_bearbeitet = 1, x => x.impr_fehler_nr + x.impr_status + x.impr_bearbeitet, "3T1", new Impr { impr_kasse = 1, impr_mandant = 1 });
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using ElvoNex.Resourcen;
 using GlobaleDefinitionen;
 using GlobaleDefinitionen.Enum.Transferbeleg;
 using Xunit;
@@ -48,7 +49,7 @@ namespace ElvoNex.Datenzugriff.Tests
         public void HoleAlleTransferPositionenFuer_Filter_gibt_Positionen_mit_Status_Wert_und_Empfang()
         {
             _Transfers();
-            Sql("INSERT dbo.arvk (arvk_mandant, arvk_key_agru, arvk_key_aaus, arvk_key_fili, arvk_pos_ref, arvk_ab, arvk_vk_akt) VALUES (1, 500, 1, 1, 10, @p0, 49.9)", new DateTime(2026, 2, 1));
+            Sql("INSERT dbo.arvk (arvk_mandant, arvk_key_agru, arvk_key_aaus, arvk_key_fili, arvk_pos_ref, arvk_ab, arvk_vk_akt) VALUES (1, 500, 1, 1, 10, @p0, 49.9), (1, 500, 1, 2, 5, @p1, 39.9)", new DateTime(2026, 2, 1), new DateTime(2026, 1, 1));
 
             var positionen = _TrfsMapper().HoleAlleTransferPositionenFuer(Server, new TrfsAuswahlFilterParameter { KeyFiliVon = 1, KeyLief = 10, KeySaison = 3, Warengruppe = "H" });
 
@@ -111,6 +112,7 @@ namespace ElvoNex.Datenzugriff.Tests
                 string[] felder = zeilen[1].Split(';');
                 Assert.Equal("\"Sued\";\"Nord\";\"Umbestellt\";\"A-500\";\"LI-77\";\"Hersteller AG\";1;1;59,9;\"LS-2\";01.03.2026;10:30:00", string.Join(";", felder.Take(12)));
                 Assert.Equal("\"schulz\";\"L-01\"", string.Join(";", felder.Skip(13)));
+                Assert.Equal(new TrfsExportSatzErsteller().ErstelleZeileAus(null), new TrfsExportSatzErsteller(new WinWaResourcenManager()).ErstelleZeileAus(null));
             }
             finally
             {
@@ -131,6 +133,10 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(new[] { "001000000500001003", "001000000500001003", "001000000500001004" }, lieferschein.Artikel.Groessen.Select(g => g.IposBarcode).OrderBy(x => x));
             Assert.Equal((lieferschein.Artikel.Groessen[0].IposBarcode, "L-01"), (lieferschein.Artikel.IposBarcode, lieferschein.Artikel.Lagerplatz));
             Assert.Null(mapper.HoleLieferscheinFuer(Server, "LS-1", 1));
+
+            Sql("INSERT dbo.aaus (aaus_mandant, aaus_key_agru, aaus_key_aaus, aaus_lagerplatz) VALUES (1, 500, 2, 'L-01')");
+            Sql("UPDATE dbo.lsbp SET lsbp_key_aaus = 2 WHERE lsbp_ls_artikel = 'LS-2'");
+            Assert.Equal("001000000500002003", mapper.HoleLieferscheinFuer(Server, "LS-2", 1).Artikel.IposBarcode);
         }
 
         [Fact]
