@@ -248,8 +248,8 @@ namespace ElvoNex.Datenzugriff
         {
             return TfLieferscheinStatementFabrik.SqlSelectLagerplatz.Replace("<<PlatzhalterFilialfilter>>", @" 					   AND lsbp_key_fili_an = @KeyFili")
                 .Replace("<<PlatzhalterFelder>>", @"        , lsbp_key_lsbp, lsbp_menge, lsbp_menge_offen,
-          (SELECT grps_pos_ref FROM dbo.grps WHERE grps_gg = agru_gg AND grps_int_pos = 1) AS grps_pos_ref,
-		  (SELECT grps_druck FROM dbo.grps WHERE grps_gg = agru_gg AND grps_int_pos = 1) AS grps_druck")
+          (SELECT grps_pos_ref FROM dbo.grps WHERE grps_mandant = agru_mandant AND grps_gg = agru_gg AND grps_int_pos = 1) AS grps_pos_ref,
+		  (SELECT grps_druck FROM dbo.grps WHERE grps_mandant = agru_mandant AND grps_gg = agru_gg AND grps_int_pos = 1) AS grps_druck")
                 .Replace("<<PlatzhalterJoins>>", string.Empty).Replace("<<PlatzhalterWhere>>", "lage_lagerplatz = @LagerplatzBarcode");
         }
 
@@ -259,8 +259,8 @@ namespace ElvoNex.Datenzugriff
             // supply @KeyAgru and @KeyAaus to match.
             return TfLieferscheinStatementFabrik.SqlSelectArtikel.Replace("<<PlatzhalterFilialfilter>>", @" 					   AND lsbp_key_fili_an = @KeyFili")
                 .Replace("<<PlatzhalterFelder>>", @"        , lsbp_key_lsbp, lsbp_menge, lsbp_menge_offen,
-          (SELECT grps_pos_ref FROM dbo.grps WHERE grps_gg = agru_gg AND grps_int_pos = 1) AS grps_pos_ref,
-		  (SELECT grps_druck FROM dbo.grps WHERE grps_gg = agru_gg AND grps_int_pos = 1) AS grps_druck")
+          (SELECT grps_pos_ref FROM dbo.grps WHERE grps_mandant = agru_mandant AND grps_gg = agru_gg AND grps_int_pos = 1) AS grps_pos_ref,
+		  (SELECT grps_druck FROM dbo.grps WHERE grps_mandant = agru_mandant AND grps_gg = agru_gg AND grps_int_pos = 1) AS grps_druck")
                 .Replace("<<PlatzhalterJoins>>", string.Empty).Replace("<<PlatzhalterWhere>>", "agru_key_agru = @KeyAgru \r\n      AND aaus_key_aaus = @KeyAaus");
         }
 
@@ -270,8 +270,8 @@ namespace ElvoNex.Datenzugriff
             // cleaned EAN column.
             return TfLieferscheinStatementFabrik.SqlSelectArtikel.Replace("<<PlatzhalterFilialfilter>>", @" 					   AND lsbp_key_fili_an = @KeyFili")
                 .Replace("<<PlatzhalterFelder>>", @"        , lsbp_key_lsbp, lsbp_menge, lsbp_menge_offen,
-          (SELECT grps_pos_ref FROM dbo.grps WHERE grps_gg = agru_gg AND grps_int_pos = 1) AS grps_pos_ref,
-		  (SELECT grps_druck FROM dbo.grps WHERE grps_gg = agru_gg AND grps_int_pos = 1) AS grps_druck")
+          (SELECT grps_pos_ref FROM dbo.grps WHERE grps_mandant = agru_mandant AND grps_gg = agru_gg AND grps_int_pos = 1) AS grps_pos_ref,
+		  (SELECT grps_druck FROM dbo.grps WHERE grps_mandant = agru_mandant AND grps_gg = agru_gg AND grps_int_pos = 1) AS grps_druck")
                 .Replace("<<PlatzhalterJoins>>", @"     LEFT JOIN dbo.aean ON aean_mandant = agru_mandant AND aean_key_agru = agru_key_agru AND aean_key_aaus = aaus_key_aaus")
                 .Replace("<<PlatzhalterWhere>>", "aean_ean13_bereinigt = @Barcode");
         }

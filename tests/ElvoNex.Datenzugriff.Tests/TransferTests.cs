@@ -142,6 +142,7 @@ namespace ElvoNex.Datenzugriff.Tests
         [Fact]
         public void TfLieferscheinMapper_sucht_ueber_Artikelbarcode_und_Lagerplatz_die_offenen_Positionen_der_Filiale()
         {
+            Sql("INSERT dbo.grps (grps_mandant, grps_gg, grps_pos_ref, grps_int_pos, grps_druck) VALUES (2, 12, 9, 1, 'XL')");
             _Transfers();
             var mapper = new TfLieferscheinMapper();
             mapper.InitialisiereMapper(Db);
