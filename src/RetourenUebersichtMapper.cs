@@ -151,8 +151,8 @@ WHERE rvwp_mandant = @Mandant
             // Otherwise both limits are still 0 and the query would run as TOP 0.
             _MaxAnzahlErgebnisseOhneBild = KonfigurationsManager.Lies("AnzahlErgebnisseOhneBild[Retoure]", 10000);
             _MaxAnzahlErgebnisse = KonfigurationsManager.Lies("AnzahlErgebnisse[Retoure]", 1000);
-            // Starts with the limit that matches MitBild, which is false by default.
-            _AnzahlErgebnisse = _MitBild ? _MaxAnzahlErgebnisse : _MaxAnzahlErgebnisseOhneBild;
+            // The setter picks the limit that matches MitBild, which is false by default.
+            MitBild = _MitBild;
             // The base call comes last, because it may define the statements, and the TOP value
             // must be known by then.
             base.InitialisiereMapper(dbZugriff);
